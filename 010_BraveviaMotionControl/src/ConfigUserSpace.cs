@@ -1,0 +1,90 @@
+using System;
+
+namespace Bravevia.MotionControl
+{
+    /// <summary>
+    /// This wraps the native user-space calls. Addresses given by callers are relative, and offset
+    /// 70 is added before the native call.
+    /// </summary>
+    public class ConfigUserSpace
+    {
+        #region private dataMember
+        private readonly String FnapName;
+        private readonly Device Owner;
+
+        private enum ConfigType
+        {
+            INT = 1,
+            BIT
+        }
+
+        private const byte offset = 70;
+        #endregion
+
+        #region public
+        public ConfigUserSpace(Device d, String name)
+        {
+            Owner = d;
+            this.FnapName = name;
+        }
+
+        public unsafe bool Set(ConfigAdapter aptPara)
+        {
+            if (!Verify(ref aptPara)) return false;
+            fixed (byte* p = aptPara.Vals)
+            {
+                if (!NativeMethods.SetUserSpace(aptPara.Type, aptPara.Addr, p, aptPara.Len))
+                {
+                    return false;
+                }
+            }
+            return true;
+        }
+        public unsafe bool Get(ConfigAdapter aptPara)
+        {
+            if (!Verify(ref aptPara)) return false;
+            fixed (byte* p = aptPara.Vals)
+            {
+                if (!NativeMethods.GetUserSpace(aptPara.Type, aptPara.Addr, p, aptPara.Len))
+                {
+                    return false;
+                }
+            }
+            return true;
+        }
+
+        /// <summary>
+        /// Only the INT type is accepted. Addr must be at most 10 and Len must be 1..10-Addr; for
+        /// example, Addr 7 allows at most 3.
+        /// </summary>
+        private Boolean Verify(ref ConfigAdapter aptPara)
+        {
+            if (aptPara.Type != (byte)(ConfigType.INT) || aptPara.Vals == null) return false;
+            if (aptPara.Addr < 0 ||
+            aptPara.Vals.Length != aptPara.Len ||
+            aptPara.Len == 0) return false;
+            if (aptPara.Type == (byte)(ConfigType.INT))
+            {
+                if (aptPara.Addr > 10) return false;
+                if (aptPara.Len > 10 - aptPara.Addr) return false;
+            }
+            // aptPara is a struct passed by value into Set and Get, so the offset added here
+            // reaches the native call only through ref.
+            aptPara.Addr += offset;
+            return true;
+        }
+
+        #endregion
+
+        #region ConfigAdapter
+        public struct ConfigAdapter
+        {
+            public Byte Type;
+            public Byte Addr;  //起始地址
+            public Byte[] Vals;
+            public Byte Len; // 长度
+        }
+
+        #endregion
+    }
+}

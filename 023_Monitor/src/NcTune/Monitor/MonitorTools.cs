@@ -1,0 +1,54 @@
+namespace NcTune.Monitor
+{
+    using ICSharpCode.Core;
+    using ICSharpCode.SharpDevelop;
+    using ICSharpCode.SharpDevelop.Gui;
+    using ICSharpCode.SharpDevelop.NcAdapter;
+    using ICSharpCode.SharpDevelop.Workbench;
+
+    using NcTune.Base;
+    using NcTune.Delegate;
+    using NcTune.Properties;
+
+    using PhoenixDynamicObject = Bravevia.Phoenix.Framework.DynamicObject;
+
+    /// <summary>
+    /// The view is created lazily on first access to Control and then reused for the life of the
+    /// pad.
+    /// </summary>
+    public class MonitorPad : AbstractPadContent
+    {
+        private UserControl1 view;
+
+        public override object Control
+        {
+            get
+            {
+                if (view == null)
+                {
+                    view = new UserControl1();
+                }
+
+                return view;
+            }
+        }
+    }
+
+    public class MonitorMenuItem : AbstractMenuCommand
+    {
+        /// <summary>
+        /// Finds the pad by its full type name and brings every matching descriptor to the front;
+        /// with no match nothing happens.
+        /// </summary>
+        public override void Run()
+        {
+            foreach (PadDescriptor pad in SD.Workbench.PadContentCollection)
+            {
+                if (pad.Class == typeof(MonitorPad).FullName)
+                {
+                    pad.BringPadToFront();
+                }
+            }
+        }
+    }
+}

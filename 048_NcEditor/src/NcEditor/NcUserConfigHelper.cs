@@ -1,0 +1,9 @@
+namespace NcEditor
+{
+	/// <summary>
+	/// Declares no members.
+	/// </summary>
+	public class NcUserConfigHelper
+	{
+	}
+}

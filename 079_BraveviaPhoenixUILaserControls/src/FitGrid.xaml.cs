@@ -1,0 +1,347 @@
+using System;
+using System.Collections.Generic;
+using System.Collections.ObjectModel;
+using System.Windows;
+using System.Windows.Controls;
+using Bravevia.Phoenix.UI.Interactions;
+
+namespace Bravevia.Phoenix.UI.LaserControls
+{
+    /// <summary>
+    /// FitGrid.xaml 的交互逻辑
+    /// </summary>
+    public partial class FitGrid : UserControl
+    {
+        /// <summary>
+        /// The grid shows copies of the points; edits go to the shared FitParam point list and
+        /// reach this collection only when UpdateRandom or ForceRefresh changes.
+        /// </summary>
+        private ObservableCollection<Point> list = new ObservableCollection<Point>();
+
+        public FitGrid()
+        {
+            InitializeComponent();
+        }
+
+        protected override void OnInitialized(EventArgs e)
+        {
+            base.OnInitialized(e);
+            fpGird.ItemsSource = list;
+        }
+
+        private static readonly DependencyProperty FitParamNameProperty
+                                    = DependencyProperty.Register("FitParamName"
+                                                                  , typeof (string)
+                                                                  , typeof (FitGrid));
+
+        public string FitParamName
+        {
+            get { return (string)GetValue(FitParamNameProperty); }
+            set { SetValue(FitParamNameProperty, value); }
+        }
+
+
+        private static readonly DependencyProperty UpdateRandomProperty
+                                    = DependencyProperty.Register("UpdateRandom"
+                                                                  , typeof (double)
+                                                                  , typeof (FitGrid)
+                                                                  , new PropertyMetadata((double)0
+                                                                                     , PropertyChanged));
+
+        public double UpdateRandom
+        {
+            get { return (double)GetValue(UpdateRandomProperty); }
+            set { SetValue(UpdateRandomProperty, value); }
+        }
+
+        private static readonly DependencyProperty ForceRefreshProperty
+                                    = DependencyProperty.Register("ForceRefresh"
+                                                                  , typeof (int)
+                                                                  , typeof (FitGrid)
+                                                                  , new PropertyMetadata((int)0
+                                                                                     , PropertyChanged));
+        public int ForceRefresh
+        {
+            get { return (int)GetValue(ForceRefreshProperty); }
+            set { SetValue(ForceRefreshProperty, value); }
+        }
+
+        private static readonly DependencyProperty SlaveHeaderProperty
+                                        = DependencyProperty.Register("SlaveHeader"
+                                                                      , typeof(string)
+                                                                      , typeof(FitGrid)
+                                                                      , new PropertyMetadata(Localization.Localizer.LS("UI.PowerTxt", "功率")
+                                                                                             ,SlaveHeaderChaneged));
+
+        public string SlaveHeader
+        {
+            get { return (string)GetValue(SlaveHeaderProperty); }
+            set { SetValue(SlaveHeaderProperty, value); }
+        }
+ 
+        private static void SlaveHeaderChaneged(DependencyObject d, DependencyPropertyChangedEventArgs e)
+        {
+            var k = d as FitGrid;
+            if (k != null)  k.SlaveColumn.Header = e.NewValue;
+        }
+
+        /// <summary>
+        /// Shared callback for UpdateRandom and ForceRefresh: any new value rebuilds the grid rows
+        /// from the FitParam named by FitParamName.
+        /// </summary>
+        private static void PropertyChanged(DependencyObject d,DependencyPropertyChangedEventArgs e)
+        {
+            var k = d as FitGrid;
+            if (k!=null)
+            {
+                var par = FitParam.GetObjects(k.FitParamName, "");
+                // Clearing first keeps rows from piling up across refreshes; each point is copied
+                // so grid rows are not the stored values.
+                k.list.Clear();
+                foreach (var v in par.PointList)
+                {
+                    k.list.Add(new Point(v.X,v.Y));
+                }
+            }
+        }
+
+        /// <summary>
+        /// Inserts the midpoint of the last two points, e.g. X 60 and 100 with Y 40 and 80 give
+        /// (80, 60); needs at least two points or the indexing throws.
+        /// </summary>
+        public void AddPoint(object sender,RoutedEventArgs e)
+        {
+            var par = FitParam.GetObjects(FitParamName, "");
+            var vs = par.PointList;
+            var vcount = vs.Count;
+            int vx, vy;
+            var vw = vs[vcount - 2].X;
+            var vn = vs[vcount - 1].X;
+            // The cast truncates, so X 99 and 100 give 99, which already exists and makes the
+            // method return without adding.
+            vx = (int)((vw + vn) / 2);
+            vy = (int)((vs[vcount - 2].Y + vs[vcount - 1].Y) / 2);
+            foreach (var t in vs)
+            {
+                if (t.X ==vx) return;
+            }
+            var vt = new Point(vx, vy);
+            if (!par.PointList.Contains(vt))
+            {
+                par.PointList.Add(vt);
+                Refresh();
+            }
+        }
+
+        public void DeletePoint(object sender, RoutedEventArgs e)
+        {
+            var par = FitParam.GetObjects(FitParamName, "");
+            var vs = par.PointList;
+            int vindex = fpGird.SelectedIndex;
+            if (vindex >= 0)
+            {
+                // Points at X 0 and X 100 are the fixed endpoints and are never removed;
+                // SelectedIndex matches the list only while both are sorted by X.
+                if (vs[vindex].X!=0 && vs[vindex].X!=100)
+                {
+                    par.PointList.RemoveAt(vindex);
+                    Refresh();
+                }
+            }
+        }
+
+        /// <summary>
+        /// Removes everything between the first and last point, so the two endpoints stay; with
+        /// fewer than two points the count passed is negative and RemoveRange throws.
+        /// </summary>
+        public void ClearPoint(object sender, RoutedEventArgs e)
+        {
+            var par = FitParam.GetObjects(FitParamName, "");
+            var vs = par.PointList;
+            var vcount = vs.Count;
+            par.PointList.RemoveRange(1, vcount - 2); 
+            Refresh();
+        }
+
+        /// <summary>
+        /// Keeps the list ordered by X, drops the selected point marker, and writes a new random
+        /// value so bound grids and charts see a change and reload.
+        /// </summary>
+        private void Refresh()
+        {
+            var par = FitParam.GetObjects(FitParamName, "");
+            par.PointList.Sort(
+                (a1, b1) => a1.X.CompareTo(b1.X));
+            par.SelectedPoint.X = -1;
+            var rand = new Random();
+            par.UpdateGridRandom = rand.NextDouble();
+        }
+
+        /// <summary>
+        /// Only the act of setting matters; the value is ignored and the setter saves the parameter
+        /// to its path.
+        /// </summary>
+        public bool ConfirmSave
+        {
+            set
+            {
+                var par = FitParam.GetObjects(FitParamName, "");
+                par.SaveDataToPath();
+            }
+        }
+
+        /// <summary>
+        /// Setting any value reloads the parameter, discarding edits not yet saved.
+        /// </summary>
+        public bool CacelSave
+        {
+            set
+            {
+                var par = FitParam.GetObjects(FitParamName, "");
+                par.Refresh();
+            }
+        }
+
+        /// <summary>
+        /// Column 0 edits X, column 1 edits Y. Invalid input puts the old text back instead of
+        /// cancelling the edit.
+        /// </summary>
+        private void fpGird_CellEditEnding(object sender, DataGridCellEditEndingEventArgs e)
+        {
+            Point vpoint = (Point)fpGird.SelectedItem;
+            int vindex = e.Column.DisplayIndex;
+            var vtext = e.EditingElement as TextBox;
+            if (vtext == null) return;
+            if (vindex == 0)
+            {
+                // Endpoint X values are fixed, so edits to their X are reverted.
+                if (vpoint.X == 0 || vpoint.X == 100)
+                {
+                    vtext.Text =vpoint.X.ToString();
+                    return;
+                }
+            }
+            var vvalue = vtext.Text;
+            int vargs1 = -1;
+            // Values must be whole numbers from 0 to 100; anything else restores the old value of
+            // the edited column.
+            if (!int.TryParse(vvalue, out vargs1) || vargs1 < 0 || vargs1 > 100)
+            {
+                if (vindex == 0)
+                {
+                    vtext.Text = vpoint.X.ToString();
+                    return;
+                }
+                vtext.Text = vpoint.Y.ToString();
+                return;
+            }
+            bool vbool = false;
+            var par = FitParam.GetObjects(FitParamName, "");
+            if (vindex == 0)
+            {
+                // A non-endpoint may not move onto 0 or 100, which would duplicate an endpoint.
+                if (vargs1 == 0 || vargs1 == 100)
+                {
+                    vtext.Text = vpoint.X.ToString();
+                    return;
+                }
+                // Two points may not share an X; on a match the X text is restored.
+                foreach (var t in par.PointList)
+                {
+                    int vv = (int) t.X;
+                    if (vargs1 == vv)
+                    {
+                        vbool=true;
+                        break;
+                    }
+                }
+            }
+            if (vbool)
+            {
+                int vxnum = (int)vpoint.X;
+                (e.EditingElement as TextBox).Text =vxnum.ToString();
+                return;
+            }
+            if (vindex == 0)
+            {
+                Point vNewpoint = new Point();
+                vNewpoint.Y = vpoint.Y;
+                var vseindex = fpGird.SelectedIndex;
+                var count = fpGird.Items.Count;
+                // A new X outside the range of its neighbours leaves X unchanged, so the order by
+                // X holds without changing who is next to whom.
+                if (vseindex == 0)
+                {
+                    if (vargs1 > par.PointList[vseindex+1].X)
+                    {
+                        vNewpoint.X = vpoint.X;
+                    }
+                    else
+                    {
+                        vNewpoint.X = vargs1;
+                    }
+                }
+                else if (vseindex == count-1)
+                {
+                    if (vargs1 < par.PointList[count-2].X)
+                    {
+                        vNewpoint.X = vpoint.X;
+                    }
+                    else
+                    {
+                        vNewpoint.X = vargs1;
+                    }
+                }
+                else
+                {
+                    if (vargs1 < par.PointList[vseindex-1].X || vargs1 > par.PointList[vseindex+1].X)  vNewpoint.X = vpoint.X;
+                    else vNewpoint.X = vargs1;
+                }
+                // The point is replaced by adding a new copy and removing the old one by value, as
+                // Point has no identity to edit in place.
+                par.PointList.Add(vNewpoint);
+            }
+            else
+            {
+                Point vNewpoint = new Point();
+                vNewpoint.X = vpoint.X;
+                var vseindex = fpGird.SelectedIndex;
+                var count = fpGird.Items.Count;
+                // Y follows the same neighbour bounds, so Y never decreases as X increases.
+                if (vseindex == 0)
+                {
+                    if (vargs1 > par.PointList[vseindex + 1].Y)
+                    {
+                        vNewpoint.Y = vpoint.Y;
+                    }
+                    else
+                    {
+                        vNewpoint.Y = vargs1;
+                    }
+                }
+                else if (vseindex == count - 1)
+                {
+                    if (vargs1 < par.PointList[count-2].Y)
+                    {
+                        vNewpoint.Y = vpoint.Y;
+                    }
+                    else
+                    {
+                        vNewpoint.Y = vargs1;
+                    }
+                }
+                else
+                {
+                    if (vargs1 < par.PointList[vseindex - 1].Y || vargs1 > par.PointList[vseindex + 1].Y) vNewpoint.Y = vpoint.Y;
+                    else vNewpoint.Y = vargs1;
+                }
+                par.PointList.Add(vNewpoint);
+            }
+            par.PointList.Remove(vpoint);
+            // Sorting again puts the replacement back at its X position before the refresh.
+            par.PointList.Sort(
+                (x, y) => x.X.CompareTo(y.X));
+            Refresh();
+        }
+    }
+}
