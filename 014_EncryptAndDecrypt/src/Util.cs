@@ -83,6 +83,10 @@ namespace EncryptAndDecrypt
                 {
                     hardwareType = one.Value;
                 }
+                if (one.Name == "FpgaVersion")
+                {
+                    fpgaVersion = one.Value;
+                }
                 if (one.Name == "Data")
                 {
                     data = one.Value;
