@@ -291,7 +291,7 @@ namespace Bravevia.Phoenix.CommunicationDevice
 
 			// Any fault bit stops the copying entirely, and nothing in this class clears a fault
 			// set during UpdateCache(); only Start() or the scheduler event reset the bits.
-			if (this.ErrorStatus == EnumDeviceError.None)
+			if (this.ErrorStatus == EnumDeviceError.Ok)
 			{
 				UpdateCache();
 			}
@@ -656,8 +656,8 @@ namespace Bravevia.Phoenix.CommunicationDevice
 				cts = _cts.Token;
 			}
 
-			// Low priority is reserved for cache refresh; user requests run at ByUser or RealTime.
-			EnumTaskPriority priority = IsHighPriority ? EnumTaskPriority.RealTime : EnumTaskPriority.ByUser;
+			// Low priority is reserved for cache refresh; user requests run at High or RealTime.
+			EnumTaskPriority priority = IsHighPriority ? EnumTaskPriority.RealTime : EnumTaskPriority.High;
 
 			return await _scheduler.StartNewTask<T>(priority, () => ReadByKeyInner<T>(accessKey), cts);
 		}
@@ -678,7 +678,7 @@ namespace Bravevia.Phoenix.CommunicationDevice
 				cts = _cts.Token;
 			}
 
-			EnumTaskPriority priority = IsHighPriority ? EnumTaskPriority.RealTime : EnumTaskPriority.ByUser;
+			EnumTaskPriority priority = IsHighPriority ? EnumTaskPriority.RealTime : EnumTaskPriority.High;
 
 			return await _scheduler.StartNewTask<Boolean>(priority, () => WriteByKeyInner<T>(accessKey, value), cts);
 		}

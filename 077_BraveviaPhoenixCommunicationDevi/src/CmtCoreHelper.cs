@@ -133,12 +133,12 @@ namespace Bravevia.Phoenix.CommunicationDevice
         }
 
 
-        public static EnumDeviceError Set(EnumDeviceError prevStatus, EnumDeviceError target)
+        public static EnumDeviceError Set(this EnumDeviceError prevStatus, EnumDeviceError target)
         {
             prevStatus |= target;
             return prevStatus;
         }
-        public static EnumDeviceError Unset(EnumDeviceError prevStatus, EnumDeviceError target)
+        public static EnumDeviceError Unset(this EnumDeviceError prevStatus, EnumDeviceError target)
         {
             prevStatus &= (~target);
             return prevStatus;
