@@ -21,15 +21,17 @@ namespace LuaNet
         [DllImport("libdl.so.2")]
         private static extern IntPtr dlopen(string file, int mode);
 
-        private static bool loaded;
-
+        /// <summary>Does its work once, in the static constructor, which the runtime runs on one thread only.</summary>
         public static void Load()
         {
-            if (loaded || Environment.OSVersion.Platform != PlatformID.Unix)
+        }
+
+        static NativeLua()
+        {
+            if (Environment.OSVersion.Platform != PlatformID.Unix)
             {
                 return;
             }
-            loaded = true;
             string arch = RuntimeInformation.ProcessArchitecture == Architecture.Arm64 ? "ARM64" : "x64";
             string codeBase = Path.GetDirectoryName(new Uri(Assembly.GetExecutingAssembly().CodeBase).LocalPath);
             foreach (var dir in new[] { codeBase, AppDomain.CurrentDomain.BaseDirectory })

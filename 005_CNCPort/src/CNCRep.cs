@@ -128,14 +128,21 @@ namespace CNCPort
                 JsonTextReader jsonreader = new JsonTextReader(new StringReader(reqjson));
                 string reqid = null;
                 //read up "ID"
-                while (jsonreader.Read())
+                try
                 {
-                    if ((jsonreader.Value != null) && (jsonreader.Value.ToString() == "ID"))  //"ID"
+                    while (jsonreader.Read())
                     {
-                        jsonreader.Read();
-                        reqid = jsonreader.Value.ToString();
-                        break;
+                        if ((jsonreader.Value != null) && (jsonreader.Value.ToString() == "ID"))  //"ID"
+                        {
+                            jsonreader.Read();
+                            reqid = jsonreader.Value.ToString();
+                            break;
+                        }
                     }
+                }
+                catch (Exception)
+                {
+                    //unreadable request: answered as unknown below
                 }
 
                 //dispatch
@@ -165,7 +172,8 @@ namespace CNCPort
                     case "ADP_REQ_ACTIVEALARM":
                         Process_ADP_REQ_ACTIVEALARM(reqjson);
                         break;
-                    default://unknown request！
+                    default://unknown request！ REP must still reply
+                        Process_CNC_REP_UNKNOWN(reqid, unknownReason.UNKNOWN, "未知的请求！");
                         break;
                 }
             }
@@ -195,8 +203,8 @@ namespace CNCPort
                     if (UUID_string != null)
                     {
                         int hyphen = UUID_string.LastIndexOf('-');
-                        rep.uuid = UUID_string.Substring(0, hyphen);
-                        rep.rc = UUID_string.Substring(hyphen + 1);
+                        rep.uuid = UuidOf(UUID_string);
+                        rep.rc = hyphen < 0 ? "" : UUID_string.Substring(hyphen + 1);
                     }
                     rep.RequestTimeStamp = req.RequestTimeStamp;
                     if (rep.tryGetJson(out js))
@@ -268,7 +276,7 @@ namespace CNCPort
                             {
                                 if (!string.IsNullOrWhiteSpace(CNC.SimUUID))
                                 {
-                                    string value = CNC.SimUUID.Substring(0, CNC.SimUUID.LastIndexOf('-'));
+                                    string value = UuidOf(CNC.SimUUID);
                                     rep.Items.Add(new KeyValueItem() { key = keyitem.key, value = value });
                                     continue;
                                 }
@@ -280,8 +288,7 @@ namespace CNCPort
                             var UUID_string = (string)CNC.GetPhoenix(key);
                             if (UUID_string != null)
                             {
-                                int hyphen = UUID_string.LastIndexOf('-');
-                                UUID_string = UUID_string.Substring(0, hyphen);
+                                UUID_string = UuidOf(UUID_string);
                             }
                             rep.Items.Add(new KeyValueItem() { key = keyitem.key, value = UUID_string });
                         }
@@ -553,6 +560,10 @@ namespace CNCPort
                         this.rep_port.send(sendframe);
                     }
                 }
+                else
+                {
+                    Process_CNC_REP_UNKNOWN(PackageID.ADP_REQ_SCRIPT.ToString(), unknownReason.UNKNOWN, "处理反馈时出现内部错误！");
+                }
             }
             catch (Exception ex)
             {
@@ -606,6 +617,15 @@ namespace CNCPort
                 this.rep_port.send(sendframe);
                 Console.WriteLine("Process_ADP_REQ_REGINF error : " + ex.Message);
             }
+        }
+
+        /// <summary>
+        /// "uuid-rc"中的uuid; 没有'-'时整个串
+        /// </summary>
+        private static string UuidOf(string id)
+        {
+            int hyphen = id.LastIndexOf('-');
+            return hyphen < 0 ? id : id.Substring(0, hyphen);
         }
 
         private void Process_CNC_REP_UNKNOWN(string req, unknownReason reason, string message)
