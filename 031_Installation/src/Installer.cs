@@ -334,15 +334,15 @@ namespace Installation
             // Each target is cleared before copying, so files absent from the package do not
             // survive.
             FileHelper.ClearDirectory(config.DefaultConfigDir);
-            FileHelper.ClearDirectory(config.OEMConfigDir);
-            FileHelper.ClearDirectory(config.ActiveConfigDir);
+            FileHelper.ClearDirectory(config.OEMConfigPath);
+            FileHelper.ClearDirectory(config.ActiveConfigPath);
             //写文件失败问题
             Thread.Sleep(1000);
             // Sources missing from Package\Info surface as exceptions from FileHelper and abort
             // the install.
             FileHelper.CopyDirectory(Path.Combine(diaTempPath, dirName), config.DefaultConfigDir);
-            FileHelper.CopyDirectory(Path.Combine(diaTempPath, oemDirName), config.OEMConfigDir);
-            FileHelper.CopyDirectory(Path.Combine(diaTempPath, activeDirName), config.ActiveConfigDir);
+            FileHelper.CopyDirectory(Path.Combine(diaTempPath, oemDirName), config.OEMConfigPath);
+            FileHelper.CopyDirectory(Path.Combine(diaTempPath, activeDirName), config.ActiveConfigPath);
 
             progressInfo.ProgressValue += 5;
         }
@@ -530,9 +530,9 @@ namespace Installation
         private void CreateAutoRestart()
         {
             progressInfo.Message = "设置自启动方式...";
-            // Only Exclusive and Complate write an entry. NONE keeps the cleared values from the
+            // Only Exclusive and Complate write an entry. None keeps the cleared values from the
             // earlier steps.
-            if (config.AutoStartType == AutoStartType.NONE)
+            if (config.AutoStartType == AutoStartType.None)
             {
                 return;
             }
