@@ -7,6 +7,7 @@ using MidaRel.BanTranslator.Model;
 using MidaRel.BanTranslator.Technologies;
 using MidaRel.ImportXmlCommon;
 using MidaRel.ImportXmlCommon.Bravevia;
+using Panel = MidaRel.BanTranslator.Model.Panel;
 
 namespace MidaRel.BanTranslator
 {
@@ -58,9 +59,6 @@ namespace MidaRel.BanTranslator
         /// </summary>
         private Panel[] ParseToPanel(string fileName)
         {
-            var holes = new List<Hole>();
-            var slots = new List<Slot>();
-            var millings = new List<Milling>();
             var panels = new List<Panel>();
             if (!File.Exists(fileName))
             {
@@ -74,6 +72,9 @@ namespace MidaRel.BanTranslator
                 var planes = xmlDocument.SelectSingleNode("MicroDrawBan_XML").SelectNodes("Plane");
                 foreach (System.Xml.XmlElement plane in planes)
                 {
+                    var holes = new List<Hole>();
+                    var slots = new List<Slot>();
+                    var millings = new List<Milling>();
                     var sixDrillPanel = new Panel();
                     // The counter restarts for each plane, so the panel's GenId is always 1. Its
                     // slots, millings and holes then take 2, 3 and so on, in document order.

@@ -10,7 +10,11 @@ namespace MidaRel.MprTranslator
 
 	using MidaRel.MprTranslator.Model;
 	using MidaRel.MprTranslator.Helper;
-	using MidaRel.MprTranslator.Technologies;
+	using MidaRel.BanTranslator.Model;
+	using MidaRel.BanTranslator.Helper;
+	using MidaRel.BanTranslator.Technologies;
+	using Panel = MidaRel.BanTranslator.Model.Panel;
+	using Machining = MidaRel.BanTranslator.Model.Machining;
 		
 	/// <summary>
 	/// Reads woodworking .mpr panel programs into Panel models and writes all of them as one XML
@@ -898,6 +902,7 @@ namespace MidaRel.MprTranslator
 				"System.Core",
 				"System.Drawing",
 				"MidaRel.ImportXmlCommon",
+				"MidaRel.BanTranslator",
 				typeof(MprFileParser).Assembly.GetName().Name
 			};
 

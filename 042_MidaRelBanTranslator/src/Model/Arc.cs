@@ -1,6 +1,4 @@
-using ZPainter.Entitys;
 using System;
-using ZPainter;
 
 namespace MidaRel.BanTranslator.Model
 {

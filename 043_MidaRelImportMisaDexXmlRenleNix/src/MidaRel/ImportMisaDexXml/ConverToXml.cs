@@ -488,7 +488,7 @@ namespace MidaRel.ImportMisaDexXml
                 bravevia.Index = org.Index;
                 var point = CovertPoint(workpiece, GetPoints(org));
                 bravevia.X = point.X.ToString("0.0000");
-                bravevia.X = point.Y.ToString("0.0000");
+                bravevia.Y = point.Y.ToString("0.0000");
                 bravevia.Angle = org.Angle;
                 lst.Add(bravevia);
             }
