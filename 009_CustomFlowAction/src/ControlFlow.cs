@@ -118,14 +118,14 @@ namespace CustomFlowAction
                 // characters are taken.
                 int extractLength = (SegIndex + 1) * length > all ? all - SegIndex * length : length;
 
+                _controlScriptsOnLua = ControlScripts.Substring(SegIndex * length, extractLength);
+
                 // An exact multiple of 256 ends here because the last chunk is full length and the
                 // shorter-chunk check below would not catch it.
                 if ((SegIndex + 1) * length == all)
                 {
                     SegIndex = -1;
                 }
-
-                _controlScriptsOnLua = ControlScripts.Substring(SegIndex * length, extractLength);
 
                 if (_controlScriptsOnLua.Length < length)
                 {

@@ -7,6 +7,7 @@ using System.Windows.Forms;
 using Bravevia.Phoenix.Localization;
 using Bravevia.Phoenix.LogService;
 using Bravevia.Phoenix.Framework;
+using CustomFlowAction;
 
 namespace Valve
 {
@@ -298,11 +299,11 @@ namespace Valve
                 {
                     return;
                 }
-                for (int i = 0; i < ValveLibsCounts; i++)
+                for (int i = ValveLibsCounts - 1; i >= 0; i--)
                 {
                     if (CurLibName == ValveControlLibIns[i].ValveLibName)
                     {
-                        ValveControlLibIns.Remove(ValveControlLibIns[i]);
+                        ValveControlLibIns.RemoveAt(i);
                         ValveLibsCounts--;
                     }
                 }

@@ -23,7 +23,7 @@ namespace WaterPreVelocityPlanningParam
         private const string PrePathVP = "Phoenix.G.Pmt.Ch0.VelocityPlanning.";
 
         /// <summary>旧版普通预处理参数前缀</summary>
-        private const string OldPrePathVP = "Phoenix.G.Pmts.VelocityPlanning_Ch0";
+        private const string OldPrePathVP = "Phoenix.G.Pmts.VelocityPlanning_Ch0.";
 
         private static object lockObj = new object();
 
@@ -509,7 +509,7 @@ namespace WaterPreVelocityPlanningParam
             this.SetPVPValue("Enabled", this.Enabled);
 
             // 提前行数
-            this.SetPVPValue("PrePeekNum", this.PrePeekNum);
+            this.SetVPValue("PrePeekNum", this.PrePeekNum);
 
             // 拐点速度
             this.SetPVPValue("InflectionStep", this.InflectionStep);
