@@ -52,13 +52,13 @@ namespace Bravevia.MotionControl
         }
 
         /// <summary>
-        /// Result is never set to true here, so this method returns false even when the write
-        /// succeeds.
+        /// Result starts as true and is cleared only when the write fails.
         /// </summary>
         public bool SetOnLightMode(int onLightMode)
         {
             PWMOnLightMode param = new PWMOnLightMode();
             param.OnLightMode = onLightMode;
+            param.Result = true;
             owner.Owner.Owner.appThread.appSynchronizationContext.Send(SetOnLightModeCallback, param);
             return param.Result;
         }

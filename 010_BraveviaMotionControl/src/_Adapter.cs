@@ -332,7 +332,7 @@ namespace Bravevia.MotionControl
             // The snapshot moves forward only when a log is written, which is why change detection
             // is relative to the last log.
             LastAdapterDynInfo = AdapterDynInfo;
-            LogService.Log.Information(sb.ToString());
+            Phoenix.LogService.Log.Information(sb.ToString());
             logNumber++;
         }
         #endregion

@@ -1,6 +1,5 @@
 using System;
 
-using Device;
 
 
 namespace Bravevia.MotionControl
@@ -8,8 +7,8 @@ namespace Bravevia.MotionControl
     /// <summary>
     /// EtherCAT从站I/O设备
     /// </summary>
-    [ControllerSubClassAttribute("EMPOWERExio", "EMPOWERExio.dll", "Bravevia.MotionControl.EMPOWERExio", ControllerType.Slave, "EC从站设备", "EtherCat Slave Device", false)]
-    public class EMPOWERExio : Device.Controller
+    [ControllerSubClassAttribute("EMPOWERExio", "EMPOWERExio.dll", "Bravevia.MotionControl.EMPOWERExio", Device.ControllerType.EXIO, "EC从站设备", "EtherCat Slave Device", false)]
+    public class EMPOWERExio : Controller
     {
         const string OUTMAP_CIPHER = "14###";
         const string INMAP_CIPHER = "14###2#2#2#12#2#12#2#12#2#12#2#12#2#2#2#2#114###4###4###4###4###2#";
@@ -103,15 +102,15 @@ namespace Bravevia.MotionControl
             try
             {
                 BitPort bit_port = (BitPort)this.GetType().GetProperty(port).GetValue(this, null);
-                // Forbid clears the override with null. Any other state sets true only for
-                // Simulate, so every remaining state sets false.
-                if (EMULATE_STATE.Forbid == emulate)
+                // NONE clears the override with null. Any other state sets true only for
+                // ON, so every remaining state sets false.
+                if (EMULATE_STATE.NONE == emulate)
                 {
                     bit_port.Emulate = null;
                 }
                 else
                 {
-                    bit_port.Emulate = emulate == EMULATE_STATE.Simulate;
+                    bit_port.Emulate = emulate == EMULATE_STATE.ON;
                 }
             }
             catch (Exception ex)

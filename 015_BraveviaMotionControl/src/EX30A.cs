@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Reflection;
 
-using Device;
 
 namespace Bravevia.MotionControl
 {
@@ -11,7 +10,7 @@ namespace Bravevia.MotionControl
     /// namespace or the class without updating these strings breaks lookup by those names.
     /// </summary>
     [ControllerSubClassAttribute("EX30A", "EX30A.dll", "Bravevia.MotionControl.EX30A", 
-                                ControllerType.STANDARD_TYPE, "标准IO板","Standard IO", false)]
+                                Device.ControllerType.STANDARDIO, "标准IO板","Standard IO", false)]
     public class EX30A : Controller
     {
         /// <summary>
@@ -196,17 +195,17 @@ namespace Bravevia.MotionControl
                 // The port name here is used as given, with no "_Obj" suffix added. So callers
                 // must pass the full property name, e.g. "X00_Obj". Passing "X00" resolves the
                 // bool property, and the cast to BitPort fails.
-                Device.BitPort pt = (Device.BitPort)this.GetType().GetProperty(port).GetValue(this, null);
-                // Three-state mapping. Disable clears emulation (null). Off forces false, and any
-                // other state forces true. Reordering these branches or adding a new EMULATE_STATE
+                BitPort pt = (BitPort)this.GetType().GetProperty(port).GetValue(this, null);
+                // Three-state mapping. NONE clears emulation (null). ON forces true, and any
+                // other state forces false. Reordering these branches or adding a new EMULATE_STATE
                 // value changes which forced value a port gets.
-                if (Controller.EMULATE_STATE.Disable==emulate)
+                if (Controller.EMULATE_STATE.NONE==emulate)
                 {
                     pt.Emulate = null;
                 }
                 else
                 {
-                    pt.Emulate = Controller.EMULATE_STATE.Off == emulate;
+                    pt.Emulate = Controller.EMULATE_STATE.ON == emulate;
                 }
             }
             catch(Exception exp)
@@ -234,7 +233,7 @@ namespace Bravevia.MotionControl
                 PropertyInfo pt = this.GetType().GetProperty(port + "_Obj");
                 // Analog port properties (AIn*_Obj, AOut*_Obj) also match by name. The cast to
                 // BitPort then throws, and that surfaces as the wrapped exception.
-                return (Device.BitPort)pt.GetValue(this, null);
+                return (BitPort)pt.GetValue(this, null);
             }
             catch(Exception exp)
             {

@@ -1,6 +1,5 @@
 namespace Bravevia.MotionControl
 {
-    using Device;
     using System;
     using System.Collections.Generic;
     using System.Reflection;
@@ -9,7 +8,7 @@ namespace Bravevia.MotionControl
     /// Registers this class as a motion-type controller under the name EX35A. The two display
     /// strings are the same label in Chinese and English.
     /// </summary>
-    [ControllerSubClass("EX35A", "EX35A.dll", "Bravevia.MotionControl.EX35A", ControllerType.Motion, "标准IO板", "Standard IO", false)]
+    [ControllerSubClass("EX35A", "EX35A.dll", "Bravevia.MotionControl.EX35A", Device.ControllerType.STANDARDIO, "标准IO板", "Standard IO", false)]
     public class EX35A : Controller
     {
         private const string INMAP_CIPHER = "..";
@@ -113,15 +112,15 @@ namespace Bravevia.MotionControl
                 // bool wrapper "Y05" fails the cast, and an unknown name fails on the null
                 // PropertyInfo. Both end in the catch below.
                 BitPort port2 = (BitPort) base.GetType().GetProperty(port).GetValue(this, null);
-                // NO_EMULATE clears the override so the port reflects its real value. Any other
-                // state pins it to true only for EMULATE_TRUE and to false otherwise.
-                if (EMULATE_STATE.NO_EMULATE == emulate)
+                // NONE clears the override so the port reflects its real value. Any other
+                // state pins it to true only for ON and to false otherwise.
+                if (EMULATE_STATE.NONE == emulate)
                 {
                     port2.Emulate = null;
                 }
                 else
                 {
-                    port2.Emulate = new bool?(emulate == EMULATE_STATE.EMULATE_TRUE);
+                    port2.Emulate = new bool?(emulate == EMULATE_STATE.ON);
                 }
             }
             catch (Exception exception)

@@ -9,7 +9,7 @@ namespace Bravevia.MotionControl
     /// label and one English label. Changing the type or assembly strings affects how the class is
     /// located by name.
     /// </summary>
-    [ControllerSubClass("EX36A", "EX36A.dll", "Bravevia.MotionControl.EX36A", Device.ControllerType.WMC_IODEVICE, "标准IO板", "Standard IO", false)]
+    [ControllerSubClass("EX36A", "EX36A.dll", "Bravevia.MotionControl.EX36A", Device.ControllerType.STANDARDIO, "标准IO板", "Standard IO", false)]
     public class EX36A : Controller
     {
         private const string INMAP_CIPHER = "......";
@@ -131,10 +131,10 @@ namespace Bravevia.MotionControl
                 
                 // TRACE_ROLL clears the setting to null. NORMAL sets true, and every other state
                 // sets false.
-                if (emulate == EMULATE_STATE.TRACE_ROLL)
+                if (emulate == EMULATE_STATE.NONE)
                     ctrl_port.Emulate = null;
                 else
-                    ctrl_port.Emulate = (emulate == EMULATE_STATE.NORMAL);
+                    ctrl_port.Emulate = (emulate == EMULATE_STATE.ON);
                 
             }
             catch (Exception e)

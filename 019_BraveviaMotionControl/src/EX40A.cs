@@ -8,7 +8,7 @@ namespace Bravevia.MotionControl
 	/// Registers this class as a standard IO controller type together with its assembly and full
 	/// type name.
 	/// </summary>
-	[ControllerSubClassAttribute("EX40A", "EX40A.dll", "Bravevia.MotionControl.EX40A", ControllerType.STANDARD_IO_CONTROLLER, "标准IO板","Standard IO", false)]
+	[ControllerSubClassAttribute("EX40A", "EX40A.dll", "Bravevia.MotionControl.EX40A", Device.ControllerType.STANDARDIO, "标准IO板","Standard IO", false)]
 	public class EX40A : Controller
 	{
 		const string INMAP_CIPHER = ParamCipher.STRING;
@@ -135,13 +135,13 @@ namespace Bravevia.MotionControl
 				BitPort bp = (BitPort)this.GetType().GetProperty(port).GetValue(this, null);
 				// _NONE clears the simulated value. Any other state forces the port to true only
 				// for _ON, and to false otherwise.
-				if (EMULATE_STATE._NONE == emulate)
+				if (EMULATE_STATE.NONE == emulate)
 				{
 					bp.Emulate = null;
 				}
 				else
 				{
-					bp.Emulate = emulate == EMULATE_STATE._ON;
+					bp.Emulate = emulate == EMULATE_STATE.ON;
 				}
 			}
 			catch (System.Exception ex)

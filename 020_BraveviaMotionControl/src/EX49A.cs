@@ -1,6 +1,5 @@
 namespace Bravevia.MotionControl
 {
-    using Device;
     using System;
     using System.Collections.Generic;
     using System.Reflection;
@@ -10,7 +9,7 @@ namespace Bravevia.MotionControl
     /// name and full type name given here must match the built assembly and this class, or the
     /// board cannot be created by name.
     /// </summary>
-    [ControllerSubClass("EX49A", "EX49A.dll", "Bravevia.MotionControl.EX49A", ControllerType.IOBoard, "标准IO板", "Standard IO", false)]
+    [ControllerSubClass("EX49A", "EX49A.dll", "Bravevia.MotionControl.EX49A", Device.ControllerType.STANDARDIO, "标准IO板", "Standard IO", false)]
     public class EX49A : Controller
     {
         private const string INMAP_CIPHER = "30F4D69B3718FC05";

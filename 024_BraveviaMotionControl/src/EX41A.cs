@@ -1,11 +1,10 @@
 using System;
 using System.Collections.Generic;
-using Bravevia.Device;
 using System.Runtime.CompilerServices;
 using System.Reflection;
 namespace Bravevia.MotionControl
 {
-    [ControllerSubClassAttribute("EX41A", "EX41A.dll", "Bravevia.MotionControl.EX41A", ControllerType.C_MODULE_IO_EX, "标准IO板", "Standard IO", false)]
+    [ControllerSubClassAttribute("EX41A", "EX41A.dll", "Bravevia.MotionControl.EX41A", Device.ControllerType.STANDARDIO, "标准IO板", "Standard IO", false)]
     public class EX41A : Controller
     {
         private const string INMAP_CIPHER = "..4###2#2#2#2#.";
@@ -182,7 +181,7 @@ namespace Bravevia.MotionControl
                 // with true meaning DINPUT and false meaning every other state.
                 if (EMULATE_STATE.NONE == emulate)
                     bit.Emulate = null;
-                else bit.Emulate = (emulate == EMULATE_STATE.DINPUT);
+                else bit.Emulate = (emulate == EMULATE_STATE.ON);
             }
             catch (Exception ex)
             {

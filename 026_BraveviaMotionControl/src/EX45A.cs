@@ -1,11 +1,10 @@
 using System; 
 using System.Collections.Generic;
 using System.Reflection;
-using Device;
 
 namespace Bravevia.MotionControl
 {
-	[ControllerSubClassAttribute("EX45A", "EX45A.dll", "Bravevia.MotionControl.EX45A", Device.ControllerType.CtrlType即标准IO板,
+	[ControllerSubClassAttribute("EX45A", "EX45A.dll", "Bravevia.MotionControl.EX45A", Device.ControllerType.STANDARDIO,
 	"标准IO板",
 	"Standard IO",
 	false)]
@@ -197,12 +196,12 @@ namespace Bravevia.MotionControl
             {
                 //设置仿真
                 BitPort p = (BitPort)GetType().GetProperty(port).GetValue(this, null);
-                // DONT_SET clears emulation to null. OPEN sets it to true, and every other state
+                // NONE clears emulation to null. ON sets it to true, and every other state
                 // sets it to false.
-                if (EMULATE_STATE.DONT_SET == emulate)
+                if (EMULATE_STATE.NONE == emulate)
                     p.Emulate = null;
                 else
-                    p.Emulate = (emulate == EMULATE_STATE.OPEN);
+                    p.Emulate = (emulate == EMULATE_STATE.ON);
             }
             catch (Exception e)
             {

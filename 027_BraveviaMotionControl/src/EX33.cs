@@ -9,7 +9,7 @@ namespace Bravevia.MotionControl
     /// strings name the assembly and the fully qualified type, so they must follow any rename of
     /// the class, namespace or output file.
     /// </summary>
-    [Device.ControllerSubClass("EX33", "EX33.dll", "Bravevia.MotionControl.EX33", Device.ControllerType.StandardIO, "标准IO板", "Standard IO", false)]
+    [ControllerSubClass("EX33", "EX33.dll", "Bravevia.MotionControl.EX33", Device.ControllerType.STANDARDIO, "标准IO板", "Standard IO", false)]
     public class EX33 : Controller
     {
         private const string INMAP_CIPHER = "..4###2#.2#2#2#....";
@@ -250,11 +250,11 @@ namespace Bravevia.MotionControl
             {
                 BitPort bit = (BitPort)this.GetType().GetProperty(port).GetValue(this, null);
                 // NULL removes the override, so the real port value is used again.
-                if (EMULATE_STATE.NULL == emulate)
+                if (EMULATE_STATE.NONE == emulate)
                 {
                     bit.Emulate = null;
                 }
-                else if (emulate == EMULATE_STATE.HIGH)
+                else if (emulate == EMULATE_STATE.ON)
                 {
                     // HIGH maps to true. Every other state, not only LOW, maps to false.
                     bit.Emulate = true;
@@ -296,287 +296,287 @@ namespace Bravevia.MotionControl
 
         #region 控制卡端口
         //输入端口
-        [Bravevia.Device.BitPortAttr(false, false, false, IsVisibility = true)]
+        [BitPortAttr(false, false, false, IsVisibility = true)]
         public InBitPort FIn0_Obj { get; private set; }
         /// <summary>
         /// Each bool wrapper has an empty private setter, so it can only be read. It always reads
         /// the current Value of its port object.
         /// </summary>
         public bool FIn0 { get { return this.FIn0_Obj.Value; } private set { } }
-        [Bravevia.Device.BitPortAttr(false, false, false, IsVisibility = true)]
+        [BitPortAttr(false, false, false, IsVisibility = true)]
         public InBitPort FIn1_Obj { get; private set; }
         public bool FIn1 { get { return this.FIn1_Obj.Value; } private set { } }
-        [Bravevia.Device.BitPortAttr(false, false, false, IsVisibility = true)]
+        [BitPortAttr(false, false, false, IsVisibility = true)]
         public InBitPort FIn2_Obj { get; private set; }
         public bool FIn2 { get { return this.FIn2_Obj.Value; } private set { } }
-        [Bravevia.Device.BitPortAttr(false, false, false, IsVisibility = true)]
+        [BitPortAttr(false, false, false, IsVisibility = true)]
         public InBitPort FIn3_Obj { get; private set; }
         public bool FIn3 { get { return this.FIn3_Obj.Value; } private set { } }
-        [Bravevia.Device.BitPortAttr(false, false, false, IsVisibility = true)]
+        [BitPortAttr(false, false, false, IsVisibility = true)]
         public InBitPort FIn4_Obj { get; private set; }
         public bool FIn4 { get { return this.FIn4_Obj.Value; } private set { } }
-        [Bravevia.Device.BitPortAttr(false, false, false, IsVisibility = true)]
+        [BitPortAttr(false, false, false, IsVisibility = true)]
         public InBitPort FIn5_Obj { get; private set; }
         public bool FIn5 { get { return this.FIn5_Obj.Value; } private set { } }
-        [Bravevia.Device.BitPortAttr(false, false, false, IsVisibility = true)]
+        [BitPortAttr(false, false, false, IsVisibility = true)]
         public InBitPort FIn6_Obj { get; private set; }
         public bool FIn6 { get { return this.FIn6_Obj.Value; } private set { } }
-        [Bravevia.Device.BitPortAttr(false, false, false, IsVisibility = true)]
+        [BitPortAttr(false, false, false, IsVisibility = true)]
         public InBitPort FIn7_Obj { get; private set; }
         public bool FIn7 { get { return this.FIn7_Obj.Value; } private set { } }
-        [Bravevia.Device.BitPortAttr(false, false, false, IsVisibility = true)]
+        [BitPortAttr(false, false, false, IsVisibility = true)]
         public InBitPort FIn8_Obj { get; private set; }
         public bool FIn8 { get { return this.FIn8_Obj.Value; } private set { } }
-        [Bravevia.Device.BitPortAttr(false, false, false, IsVisibility = true)]
+        [BitPortAttr(false, false, false, IsVisibility = true)]
         public InBitPort FIn9_Obj { get; private set; }
         public bool FIn9 { get { return this.FIn9_Obj.Value; } private set { } }
-        [Bravevia.Device.BitPortAttr(false, false, false, IsVisibility = true)]
+        [BitPortAttr(false, false, false, IsVisibility = true)]
         public InBitPort FIn10_Obj { get; private set; }
         public bool FIn10 { get { return this.FIn10_Obj.Value; } private set { } }
-        [Bravevia.Device.BitPortAttr(false, false, false, IsVisibility = true)]
+        [BitPortAttr(false, false, false, IsVisibility = true)]
         public InBitPort FIn11_Obj { get; private set; }
         public bool FIn11 { get { return this.FIn11_Obj.Value; } private set { } }
-        [Bravevia.Device.BitPortAttr(false, false, false, IsVisibility = true)]
+        [BitPortAttr(false, false, false, IsVisibility = true)]
         public InBitPort FIn12_Obj { get; private set; }
         public bool FIn12 { get { return this.FIn12_Obj.Value; } private set { } }
-        [Bravevia.Device.BitPortAttr(false, false, false, IsVisibility = true)]
+        [BitPortAttr(false, false, false, IsVisibility = true)]
         public InBitPort FIn13_Obj { get; private set; }
         public bool FIn13 { get { return this.FIn13_Obj.Value; } private set { } }
-        [Bravevia.Device.BitPortAttr(false, false, false, IsVisibility = true)]
+        [BitPortAttr(false, false, false, IsVisibility = true)]
         public InBitPort FIn14_Obj { get; private set; }
         public bool FIn14 { get { return this.FIn14_Obj.Value; } private set { } }
-        [Bravevia.Device.BitPortAttr(false, false, false, IsVisibility = true)]
+        [BitPortAttr(false, false, false, IsVisibility = true)]
         public InBitPort FIn15_Obj { get; private set; }
         public bool FIn15 { get { return this.FIn15_Obj.Value; } private set { } }
-        [Bravevia.Device.BitPortAttr(false, false, false, IsVisibility = true)]
+        [BitPortAttr(false, false, false, IsVisibility = true)]
         public InBitPort FIn16_Obj { get; private set; }
         public bool FIn16 { get { return this.FIn16_Obj.Value; } private set { } }
-        [Bravevia.Device.BitPortAttr(false, false, false, IsVisibility = true)]
+        [BitPortAttr(false, false, false, IsVisibility = true)]
         public InBitPort FIn17_Obj { get; private set; }
         public bool FIn17 { get { return this.FIn17_Obj.Value; } private set { } }
-        [Bravevia.Device.BitPortAttr(false, false, false, IsVisibility = true)]
+        [BitPortAttr(false, false, false, IsVisibility = true)]
         public InBitPort FIn18_Obj { get; private set; }
         public bool FIn18 { get { return this.FIn18_Obj.Value; } private set { } }
-        [Bravevia.Device.BitPortAttr(false, false, false, IsVisibility = true)]
+        [BitPortAttr(false, false, false, IsVisibility = true)]
         public InBitPort FIn19_Obj { get; private set; }
         public bool FIn19 { get { return this.FIn19_Obj.Value; } private set { } }
-        [Bravevia.Device.BitPortAttr(false, false, false, IsVisibility = true)]
+        [BitPortAttr(false, false, false, IsVisibility = true)]
         public InBitPort FIn20_Obj { get; private set; }
         public bool FIn20 { get { return this.FIn20_Obj.Value; } private set { } }
-        [Bravevia.Device.BitPortAttr(false, false, false, IsVisibility = true)]
+        [BitPortAttr(false, false, false, IsVisibility = true)]
         public InBitPort FIn21_Obj { get; private set; }
         public bool FIn21 { get { return this.FIn21_Obj.Value; } private set { } }
-        [Bravevia.Device.BitPortAttr(false, false, false, IsVisibility = true)]
+        [BitPortAttr(false, false, false, IsVisibility = true)]
         public InBitPort FIn22_Obj { get; private set; }
         public bool FIn22 { get { return this.FIn22_Obj.Value; } private set { } }
-        [Bravevia.Device.BitPortAttr(false, false, false, IsVisibility = true)]
+        [BitPortAttr(false, false, false, IsVisibility = true)]
         public InBitPort FIn23_Obj { get; private set; }
         public bool FIn23 { get { return this.FIn23_Obj.Value; } private set { } }
         /// <summary>
         /// The X and SX inputs set true for the first two BitPortAttr flags, while the FIn inputs
         /// set all three to false.
         /// </summary>
-        [Bravevia.Device.BitPortAttr(true, true, false, IsVisibility = true)]
+        [BitPortAttr(true, true, false, IsVisibility = true)]
         public InBitPort X00_Obj { get; private set; }
         public bool X00 { get { return this.X00_Obj.Value; } private set { } }
-        [Bravevia.Device.BitPortAttr(true, true, false, IsVisibility = true)]
+        [BitPortAttr(true, true, false, IsVisibility = true)]
         public InBitPort X01_Obj { get; private set; }
         public bool X01 { get { return this.X01_Obj.Value; } private set { } }
-        [Bravevia.Device.BitPortAttr(true, true, false, IsVisibility = true)]
+        [BitPortAttr(true, true, false, IsVisibility = true)]
         public InBitPort X02_Obj { get; private set; }
         public bool X02 { get { return this.X02_Obj.Value; } private set { } }
-        [Bravevia.Device.BitPortAttr(true, true, false, IsVisibility = true)]
+        [BitPortAttr(true, true, false, IsVisibility = true)]
         public InBitPort X03_Obj { get; private set; }
         public bool X03 { get { return this.X03_Obj.Value; } private set { } }
-        [Bravevia.Device.BitPortAttr(true, true, false, IsVisibility = true)]
+        [BitPortAttr(true, true, false, IsVisibility = true)]
         public InBitPort X04_Obj { get; private set; }
         public bool X04 { get { return this.X04_Obj.Value; } private set { } }
-        [Bravevia.Device.BitPortAttr(true, true, false, IsVisibility = true)]
+        [BitPortAttr(true, true, false, IsVisibility = true)]
         public InBitPort X05_Obj { get; private set; }
         public bool X05 { get { return this.X05_Obj.Value; } private set { } }
-        [Bravevia.Device.BitPortAttr(true, true, false, IsVisibility = true)]
+        [BitPortAttr(true, true, false, IsVisibility = true)]
         public InBitPort X06_Obj { get; private set; }
         public bool X06 { get { return this.X06_Obj.Value; } private set { } }
-        [Bravevia.Device.BitPortAttr(true, true, false, IsVisibility = true)]
+        [BitPortAttr(true, true, false, IsVisibility = true)]
         public InBitPort X07_Obj { get; private set; }
         public bool X07 { get { return this.X07_Obj.Value; } private set { } }
-        [Bravevia.Device.BitPortAttr(true, true, false, IsVisibility = false)]
+        [BitPortAttr(true, true, false, IsVisibility = false)]
         public InBitPort SX00_Obj { get; private set; }
         public bool SX00 { get { return this.SX00_Obj.Value; } private set { } }
-        [Bravevia.Device.BitPortAttr(true, true, false, IsVisibility = false)]
+        [BitPortAttr(true, true, false, IsVisibility = false)]
         public InBitPort SX01_Obj { get; private set; }
         public bool SX01 { get { return this.SX01_Obj.Value; } private set { } }
-        [Bravevia.Device.BitPortAttr(true, true, false, IsVisibility = false)]
+        [BitPortAttr(true, true, false, IsVisibility = false)]
         public InBitPort SX02_Obj { get; private set; }
         public bool SX02 { get { return this.SX02_Obj.Value; } private set { } }
-        [Bravevia.Device.BitPortAttr(true, true, false, IsVisibility = false)]
+        [BitPortAttr(true, true, false, IsVisibility = false)]
         public InBitPort SX03_Obj { get; private set; }
         public bool SX03 { get { return this.SX03_Obj.Value; } private set { } }
-        [Bravevia.Device.BitPortAttr(true, true, false, IsVisibility = false)]
+        [BitPortAttr(true, true, false, IsVisibility = false)]
         public InBitPort SX04_Obj { get; private set; }
         public bool SX04 { get { return this.SX04_Obj.Value; } private set { } }
-        [Bravevia.Device.BitPortAttr(true, true, false, IsVisibility = false)]
+        [BitPortAttr(true, true, false, IsVisibility = false)]
         public InBitPort SX05_Obj { get; private set; }
         public bool SX05 { get { return this.SX05_Obj.Value; } private set { } }
-        [Bravevia.Device.BitPortAttr(true, true, false, IsVisibility = false)]
+        [BitPortAttr(true, true, false, IsVisibility = false)]
         public InBitPort SX06_Obj { get; private set; }
         public bool SX06 { get { return this.SX06_Obj.Value; } private set { } }
-        [Bravevia.Device.BitPortAttr(true, true, false, IsVisibility = false)]
+        [BitPortAttr(true, true, false, IsVisibility = false)]
         public InBitPort SX07_Obj { get; private set; }
         public bool SX07 { get { return this.SX07_Obj.Value; } private set { } }
-        [Bravevia.Device.BitPortAttr(true, true, false, IsVisibility = false)]
+        [BitPortAttr(true, true, false, IsVisibility = false)]
         public InBitPort SX08_Obj { get; private set; }
         public bool SX08 { get { return this.SX08_Obj.Value; } private set { } }
-        [Bravevia.Device.BitPortAttr(true, true, false, IsVisibility = false)]
+        [BitPortAttr(true, true, false, IsVisibility = false)]
         public InBitPort SX09_Obj { get; private set; }
         public bool SX09 { get { return this.SX09_Obj.Value; } private set { } }
-        [Bravevia.Device.BitPortAttr(true, true, false, IsVisibility = false)]
+        [BitPortAttr(true, true, false, IsVisibility = false)]
         public InBitPort SX10_Obj { get; private set; }
         public bool SX10 { get { return this.SX10_Obj.Value; } private set { } }
-        [Bravevia.Device.BitPortAttr(true, true, false, IsVisibility = false)]
+        [BitPortAttr(true, true, false, IsVisibility = false)]
         public InBitPort SX11_Obj { get; private set; }
         public bool SX11 { get { return this.SX11_Obj.Value; } private set { } }
-        [Bravevia.Device.BitPortAttr(true, true, false, IsVisibility = false)]
+        [BitPortAttr(true, true, false, IsVisibility = false)]
         public InBitPort SX12_Obj { get; private set; }
         public bool SX12 { get { return this.SX12_Obj.Value; } private set { } }
-        [Bravevia.Device.BitPortAttr(true, true, false, IsVisibility = false)]
+        [BitPortAttr(true, true, false, IsVisibility = false)]
         public InBitPort SX13_Obj { get; private set; }
         public bool SX13 { get { return this.SX13_Obj.Value; } private set { } }
-        [Bravevia.Device.BitPortAttr(true, true, false, IsVisibility = false)]
+        [BitPortAttr(true, true, false, IsVisibility = false)]
         public InBitPort SX14_Obj { get; private set; }
         public bool SX14 { get { return this.SX14_Obj.Value; } private set { } }
-        [Bravevia.Device.BitPortAttr(true, true, false, IsVisibility = false)]
+        [BitPortAttr(true, true, false, IsVisibility = false)]
         public InBitPort SX15_Obj { get; private set; }
         public bool SX15 { get { return this.SX15_Obj.Value; } private set { } }
 
         /// <summary>
         /// SR_Alarm is the only input whose third BitPortAttr flag is true.
         /// </summary>
-        [Bravevia.Device.BitPortAttr(false, false, true, IsVisibility = true)]
+        [BitPortAttr(false, false, true, IsVisibility = true)]
         public InBitPort SR_Alarm_Obj { get; private set; }
         public bool SR_Alarm { get { return this.SR_Alarm_Obj.Value; } private set { } }
-        [Bravevia.Device.BitPortAttr(false, false, false, IsVisibility = true)]
+        [BitPortAttr(false, false, false, IsVisibility = true)]
         public InBitPort SR_Zero_Obj { get; private set; }
         public bool SR_Zero { get { return this.SR_Zero_Obj.Value; } private set { } }
 
         //输出端口
-        [Bravevia.Device.BitPortAttr(false, false, false, IsVisibility = true)]
+        [BitPortAttr(false, false, false, IsVisibility = true)]
         public OutBitPort PWME0_Obj { get; set; }
         /// <summary>
         /// Output wrappers can be written. Setting one writes straight through to its port object's
         /// Value.
         /// </summary>
         public bool PWME0 { get { return this.PWME0_Obj.Value; } set { this.PWME0_Obj.Value = value; } }//PWM E0
-        [Bravevia.Device.BitPortAttr(false, false, false, IsVisibility = true)]
+        [BitPortAttr(false, false, false, IsVisibility = true)]
         public OutBitPort PWME1_Obj { get; set; }
         public bool PWME1 { get { return this.PWME1_Obj.Value; } set { this.PWME1_Obj.Value = value; } }
-        [Bravevia.Device.BitPortAttr(false, false, false, IsVisibility = true)]
+        [BitPortAttr(false, false, false, IsVisibility = true)]
         public OutBitPort PWME2_Obj { get; set; }
         public bool PWME2 { get { return this.PWME2_Obj.Value; } set { this.PWME2_Obj.Value = value; } }
-        [Bravevia.Device.BitPortAttr(false, false, false, IsVisibility = true)]
+        [BitPortAttr(false, false, false, IsVisibility = true)]
         public OutBitPort Y00_Obj { get; set; }
         public bool Y00 { get { return this.Y00_Obj.Value; } set { this.Y00_Obj.Value = value; } }
-        [Bravevia.Device.BitPortAttr(false, false, false, IsVisibility = true)]
+        [BitPortAttr(false, false, false, IsVisibility = true)]
         public OutBitPort Y01_Obj { get; set; }
         public bool Y01 { get { return this.Y01_Obj.Value; } set { this.Y01_Obj.Value = value; } }
-        [Bravevia.Device.BitPortAttr(false, false, false, IsVisibility = true)]
+        [BitPortAttr(false, false, false, IsVisibility = true)]
         public OutBitPort Y02_Obj { get; set; }
         public bool Y02 { get { return this.Y02_Obj.Value; } set { this.Y02_Obj.Value = value; } }
-        [Bravevia.Device.BitPortAttr(false, false, false, IsVisibility = true)]
+        [BitPortAttr(false, false, false, IsVisibility = true)]
         public OutBitPort Y03_Obj { get; set; }
         public bool Y03 { get { return this.Y03_Obj.Value; } set { this.Y03_Obj.Value = value; } }
-        [Bravevia.Device.BitPortAttr(false, false, false, IsVisibility = true)]
+        [BitPortAttr(false, false, false, IsVisibility = true)]
         public OutBitPort Y04_Obj { get; set; }
         public bool Y04 { get { return this.Y04_Obj.Value; } set { this.Y04_Obj.Value = value; } }
-        [Bravevia.Device.BitPortAttr(false, false, false, IsVisibility = true)]
+        [BitPortAttr(false, false, false, IsVisibility = true)]
         public OutBitPort Y05_Obj { get; set; }
         public bool Y05 { get { return this.Y05_Obj.Value; } set { this.Y05_Obj.Value = value; } }
-        [Bravevia.Device.BitPortAttr(false, false, false, IsVisibility = true)]
+        [BitPortAttr(false, false, false, IsVisibility = true)]
         public OutBitPort Y06_Obj { get; set; }
         public bool Y06 { get { return this.Y06_Obj.Value; } set { this.Y06_Obj.Value = value; } }
-        [Bravevia.Device.BitPortAttr(false, false, false, IsVisibility = true)]
+        [BitPortAttr(false, false, false, IsVisibility = true)]
         public OutBitPort Y07_Obj { get; set; }
         public bool Y07 { get { return this.Y07_Obj.Value; } set { this.Y07_Obj.Value = value; } }
-        [Bravevia.Device.BitPortAttr(false, false, false, IsVisibility = true)]
+        [BitPortAttr(false, false, false, IsVisibility = true)]
         public OutBitPort Y08_Obj { get; set; }
         public bool Y08 { get { return this.Y08_Obj.Value; } set { this.Y08_Obj.Value = value; } }
-        [Bravevia.Device.BitPortAttr(false, false, false, IsVisibility = false)]
+        [BitPortAttr(false, false, false, IsVisibility = false)]
         public OutBitPort SY00_Obj { get; set; }
         public bool SY00 { get { return this.SY00_Obj.Value; } set { this.SY00_Obj.Value = value; } }
-        [Bravevia.Device.BitPortAttr(false, false, false, IsVisibility = false)]
+        [BitPortAttr(false, false, false, IsVisibility = false)]
         public OutBitPort SY01_Obj { get; set; }
         public bool SY01 { get { return this.SY01_Obj.Value; } set { this.SY01_Obj.Value = value; } }
-        [Bravevia.Device.BitPortAttr(false, false, false, IsVisibility = false)]
+        [BitPortAttr(false, false, false, IsVisibility = false)]
         public OutBitPort SY02_Obj { get; set; }
         public bool SY02 { get { return this.SY02_Obj.Value; } set { this.SY02_Obj.Value = value; } }
-        [Bravevia.Device.BitPortAttr(false, false, false, IsVisibility = false)]
+        [BitPortAttr(false, false, false, IsVisibility = false)]
         public OutBitPort SY03_Obj { get; set; }
         public bool SY03 { get { return this.SY03_Obj.Value; } set { this.SY03_Obj.Value = value; } }
-        [Bravevia.Device.BitPortAttr(false, false, false, IsVisibility = false)]
+        [BitPortAttr(false, false, false, IsVisibility = false)]
         public OutBitPort SY04_Obj { get; set; }
         public bool SY04 { get { return this.SY04_Obj.Value; } set { this.SY04_Obj.Value = value; } }
-        [Bravevia.Device.BitPortAttr(false, false, false, IsVisibility = false)]
+        [BitPortAttr(false, false, false, IsVisibility = false)]
         public OutBitPort SY05_Obj { get; set; }
         public bool SY05 { get { return this.SY05_Obj.Value; } set { this.SY05_Obj.Value = value; } }
-        [Bravevia.Device.BitPortAttr(false, false, false, IsVisibility = false)]
+        [BitPortAttr(false, false, false, IsVisibility = false)]
         public OutBitPort SY06_Obj { get; set; }
         public bool SY06 { get { return this.SY06_Obj.Value; } set { this.SY06_Obj.Value = value; } }
-        [Bravevia.Device.BitPortAttr(false, false, false, IsVisibility = false)]
+        [BitPortAttr(false, false, false, IsVisibility = false)]
         public OutBitPort SY07_Obj { get; set; }
         public bool SY07 { get { return this.SY07_Obj.Value; } set { this.SY07_Obj.Value = value; } }
-        [Bravevia.Device.BitPortAttr(false, false, false, IsVisibility = false)]
+        [BitPortAttr(false, false, false, IsVisibility = false)]
         public OutBitPort SY08_Obj { get; set; }
         public bool SY08 { get { return this.SY08_Obj.Value; } set { this.SY08_Obj.Value = value; } }
-        [Bravevia.Device.BitPortAttr(false, false, false, IsVisibility = false)]
+        [BitPortAttr(false, false, false, IsVisibility = false)]
         public OutBitPort SY09_Obj { get; set; }
         public bool SY09 { get { return this.SY09_Obj.Value; } set { this.SY09_Obj.Value = value; } }
-        [Bravevia.Device.BitPortAttr(false, false, false, IsVisibility = false)]
+        [BitPortAttr(false, false, false, IsVisibility = false)]
         public OutBitPort SY10_Obj { get; set; }
         public bool SY10 { get { return this.SY10_Obj.Value; } set { this.SY10_Obj.Value = value; } }
-        [Bravevia.Device.BitPortAttr(false, false, false, IsVisibility = false)]
+        [BitPortAttr(false, false, false, IsVisibility = false)]
         public OutBitPort SY11_Obj { get; set; }
         public bool SY11 { get { return this.SY11_Obj.Value; } set { this.SY11_Obj.Value = value; } }
-        [Bravevia.Device.BitPortAttr(false, false, false, IsVisibility = false)]
+        [BitPortAttr(false, false, false, IsVisibility = false)]
         public OutBitPort SY12_Obj { get; set; }
         public bool SY12 { get { return this.SY12_Obj.Value; } set { this.SY12_Obj.Value = value; } }
-        [Bravevia.Device.BitPortAttr(false, false, false, IsVisibility = false)]
+        [BitPortAttr(false, false, false, IsVisibility = false)]
         public OutBitPort SY13_Obj { get; set; }
         public bool SY13 { get { return this.SY13_Obj.Value; } set { this.SY13_Obj.Value = value; } }
-        [Bravevia.Device.BitPortAttr(false, false, false, IsVisibility = false)]
+        [BitPortAttr(false, false, false, IsVisibility = false)]
         public OutBitPort SY14_Obj { get; set; }
         public bool SY14 { get { return this.SY14_Obj.Value; } set { this.SY14_Obj.Value = value; } }
-        [Bravevia.Device.BitPortAttr(false, false, false, IsVisibility = false)]
+        [BitPortAttr(false, false, false, IsVisibility = false)]
         public OutBitPort SY15_Obj { get; set; }
         public bool SY15 { get { return this.SY15_Obj.Value; } set { this.SY15_Obj.Value = value; } }
-        [Bravevia.Device.BitPortAttr(false, false, false, IsVisibility = true)]
+        [BitPortAttr(false, false, false, IsVisibility = true)]
         public OutBitPort FOut0_Obj { get; set; }
         public bool FOut0 { get { return this.FOut0_Obj.Value; } set { this.FOut0_Obj.Value = value; } }
-        [Bravevia.Device.BitPortAttr(false, false, false, IsVisibility = true)]
+        [BitPortAttr(false, false, false, IsVisibility = true)]
         public OutBitPort FOut1_Obj { get; set; }
         public bool FOut1 { get { return this.FOut1_Obj.Value; } set { this.FOut1_Obj.Value = value; } }
-        [Bravevia.Device.BitPortAttr(false, false, false, IsVisibility = true)]
+        [BitPortAttr(false, false, false, IsVisibility = true)]
         public OutBitPort FOut2_Obj { get; set; }
         public bool FOut2 { get { return this.FOut2_Obj.Value; } set { this.FOut2_Obj.Value = value; } }
-        [Bravevia.Device.BitPortAttr(false, false, false, IsVisibility = true)]
+        [BitPortAttr(false, false, false, IsVisibility = true)]
         public OutBitPort FOut3_Obj { get; set; }
         public bool FOut3 { get { return this.FOut3_Obj.Value; } set { this.FOut3_Obj.Value = value; } }
-        [Bravevia.Device.BitPortAttr(false, false, false, IsVisibility = true)]
+        [BitPortAttr(false, false, false, IsVisibility = true)]
         public OutBitPort FOut4_Obj { get; set; }
         public bool FOut4 { get { return this.FOut4_Obj.Value; } set { this.FOut4_Obj.Value = value; } }
-        [Bravevia.Device.BitPortAttr(false, false, false, IsVisibility = true)]
+        [BitPortAttr(false, false, false, IsVisibility = true)]
         public OutBitPort FOut5_Obj { get; set; }
         public bool FOut5 { get { return this.FOut5_Obj.Value; } set { this.FOut5_Obj.Value = value; } }
-        [Bravevia.Device.BitPortAttr(false, false, false, IsVisibility = true)]
+        [BitPortAttr(false, false, false, IsVisibility = true)]
         public OutBitPort FOut6_Obj { get; set; }
         public bool FOut6 { get { return this.FOut6_Obj.Value; } set { this.FOut6_Obj.Value = value; } }
-        [Bravevia.Device.BitPortAttr(false, false, false, IsVisibility = true)]
+        [BitPortAttr(false, false, false, IsVisibility = true)]
         public OutBitPort FOut7_Obj { get; set; }
         public bool FOut7 { get { return this.FOut7_Obj.Value; } set { this.FOut7_Obj.Value = value; } }
 
-        [Bravevia.Device.BitPortAttr(false, false, false, IsVisibility = true)]
+        [BitPortAttr(false, false, false, IsVisibility = true)]
         public OutBitPort SR_Enable_Obj { get; set; }
         public bool SR_Enable { get { return this.SR_Enable_Obj.Value; } set { this.SR_Enable_Obj.Value = value; } }
-        [Bravevia.Device.BitPortAttr(false, false, false, IsVisibility = true)]
+        [BitPortAttr(false, false, false, IsVisibility = true)]
         public OutBitPort SR_AlarmReset_Obj { get; set; }
         public bool SR_AlarmReset { get { return this.SR_AlarmReset_Obj.Value; } set { this.SR_AlarmReset_Obj.Value = value; } }
 

@@ -1,7 +1,6 @@
 /// MD800I/O板通讯接口
 using Bravevia;
 using System;
-using Device;
 
 namespace Bravevia.MotionControl
 {
@@ -10,7 +9,7 @@ namespace Bravevia.MotionControl
     /// string must match the namespace and class name, or the host cannot locate the class in the
     /// named DLL.
     /// </summary>
-    [ControllerSubClass("InoMD800Exio", "InoMD800Exio.dll", "Bravevia.MotionControl.InoMD800Exio", ControllerType.EtherCat, "EC从站设备", "EtherCat Slave Device", false)]
+    [ControllerSubClass("InoMD800Exio", "InoMD800Exio.dll", "Bravevia.MotionControl.InoMD800Exio", Device.ControllerType.EXIO, "EC从站设备", "EtherCat Slave Device", false)]
     public class InoMD800Exio : Controller
     {
         //输出口位宽定义（输入#分割的数值，每个数值为一位：0 数字量 1 控制卡占用 2 模拟量）
@@ -136,16 +135,16 @@ namespace Bravevia.MotionControl
                 // The port name is used here exactly as given, with no "_Obj" added. GetBitPort
                 // below appends the suffix.
                 BitPort p = (BitPort)(this.GetType().GetProperty(port).GetValue(this, null));
-                // EMULATE_NOSET clears the emulation flag to null rather than false, leaving it
+                // NONE clears the emulation flag to null rather than false, leaving it
                 // three-state.
-                if (EMULATE_STATE.EMULATE_NOSET == emulate)
+                if (EMULATE_STATE.NONE == emulate)
                 {
                     p.Emulate = null;
                 }
                 else
                 {
-                    // EMULATE_OUT sets true, and every other state sets false.
-                    p.Emulate = (emulate == EMULATE_STATE.EMULATE_OUT);
+                    // ON sets true, and every other state sets false.
+                    p.Emulate = (emulate == EMULATE_STATE.ON);
                 }
             }
             catch (Exception e)

@@ -86,18 +86,18 @@ namespace Bravevia.MotionControl
                 // NullReferenceException. A bool property name fails the cast with
                 // InvalidCastException. Both are caught below.
                 BitPort p = (BitPort)GetType().GetProperty(port).GetValue(this, null);
-                // EMULATE_NONE is the only state that clears emulation. Every other state sets a
+                // NONE is the only state that clears emulation. Every other state sets a
                 // forced value.
-                if (EMULATE_STATE.EMULATE_NONE == emulate)
+                if (EMULATE_STATE.NONE == emulate)
                 {
                     // null on Emulate means no emulated state is set for this port.
                     p.Emulate = null;
                 }
                 else
                 {
-                    // Only EMULATE_ON gives true. EMULATE_OFF, and any other value besides
-                    // EMULATE_NONE, gives false.
-                    p.Emulate = (EMULATE_STATE.EMULATE_ON == emulate);
+                    // Only ON gives true. OFF, and any other value besides
+                    // NONE, gives false.
+                    p.Emulate = (EMULATE_STATE.ON == emulate);
                 }
             }
             catch (Exception ex)

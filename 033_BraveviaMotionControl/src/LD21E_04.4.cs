@@ -1,5 +1,3 @@
-using Device;
-using TC2006;
 
 namespace Bravevia.MotionControl
 {

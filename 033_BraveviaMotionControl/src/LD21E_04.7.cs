@@ -1,6 +1,4 @@
 using System;
-using Device;
-using Basic;
 
 namespace Bravevia.MotionControl
 {

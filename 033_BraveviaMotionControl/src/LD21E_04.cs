@@ -1,11 +1,10 @@
-using Device;
 using System.Collections.Generic;
 
 namespace Bravevia.MotionControl
 {
 #pragma warning disable
     [ControllerSubClass("LD21E-04", "Lambda.dll", "Bravevia.MotionControl.LD21E_04",
-        ControllerType.Lambda_CS, "朗达控制器", "Lambda  Controller", true)]
+        Device.ControllerType.CONTROLLER, "朗达控制器", "Lambda  Controller", true)]
     public partial class LD21E_04 : Controller
     {
         #region 构造
@@ -21,11 +20,6 @@ namespace Bravevia.MotionControl
         /// Axis count for this card model.
         /// </summary>
         private const int NUMOF_AXIS = 32;
-        /// <summary>
-        /// Static, so one table is shared by every LD21E_04 instance; it is never assigned in this
-        /// class.
-        /// </summary>
-        private static Dictionary<string, int> portPrefixBases;
 
         /// <summary>
         /// Feature modules are public fields and start null until assigned.

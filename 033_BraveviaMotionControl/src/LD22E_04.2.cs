@@ -1,4 +1,3 @@
-using Device;
 
 namespace Bravevia.MotionControl
 {

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Reflection;
-using Bravevia.Device;
 namespace Bravevia.MotionControl
 {
 	public partial class LD22E_04 : Controller

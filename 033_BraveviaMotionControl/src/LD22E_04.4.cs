@@ -1,4 +1,3 @@
-using Device;
 
 namespace Bravevia.MotionControl
 {
@@ -7,8 +6,6 @@ namespace Bravevia.MotionControl
     {
         #region 其他输入IO
 
-        /// <summary>轴零位</summary>
-        public bool Axis26_Zero { get { return ((BitPort)Axis26_Zero_Obj).Value; } private set { } }
         /// <summary>轴零位-地址</summary>
         [BitPortAttr(false, false, false, IsVisibility = true)]
         public InBitPort Axis27_Zero_Obj { get; private set; }

@@ -3,7 +3,7 @@ using Bravevia.MotionControl;
 
 namespace Bravevia.MotionControl
 {    
-    public partial class LD22E_04 : MC.Controller
+    public partial class LD22E_04 : Controller
     {
         #region 输入口
         /// <summary>

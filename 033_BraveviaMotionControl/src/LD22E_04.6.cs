@@ -1,9 +1,6 @@
 namespace Bravevia.MotionControl
 {
 	using System.Runtime.CompilerServices;
-	using BraveviaDeviceLib;
-	using BraveviaMotionControl;
-	using BraveviaMotionUIDLL;
 
 	public partial class LD22E_04 : Controller
 	{

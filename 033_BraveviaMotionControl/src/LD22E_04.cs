@@ -1,9 +1,8 @@
 namespace Bravevia.MotionControl
 {
     using System.Collections.Generic;
-    using Device;
 
-    [ControllerSubClass("LD22E-04", "Lambda.dll", "Bravevia.MotionControl.LD22E_04", ControllerType.Main, "朗达控制器", "Lambda  Controller", true)]
+    [ControllerSubClass("LD22E-04", "Lambda.dll", "Bravevia.MotionControl.LD22E_04", Device.ControllerType.CONTROLLER, "朗达控制器", "Lambda  Controller", true)]
     public partial class LD22E_04 : Controller
     {
         /// <summary>
@@ -34,10 +33,5 @@ namespace Bravevia.MotionControl
         /// Number of axes whose input and output port layouts this controller holds.
         /// </summary>
         private const int NUMOF_AXIS = 32;
-
-        /// <summary>
-        /// Static, so one table is shared by every instance of this controller.
-        /// </summary>
-        private static Dictionary<string, int> portPrefixBases;
     }
 }

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using System.Xml.Serialization;
-using Device;
 
 namespace Bravevia.MotionControl
 {
@@ -11,7 +10,7 @@ namespace Bravevia.MotionControl
     /// Registers this class with the host's controller factory under the type name "LD3D". The
     /// reflection-based lookups below rely on the property names staying exactly as declared.
     /// </summary>
-    [ControllerSubClassAttribute("LD3D", "Lambda.dll", "Bravevia.MotionControl.LD3D", Device.ControllerType.Motion, "朗达控制器", "Lambda  Controller", true)]
+    [ControllerSubClassAttribute("LD3D", "Lambda.dll", "Bravevia.MotionControl.LD3D", Device.ControllerType.CONTROLLER, "朗达控制器", "Lambda  Controller", true)]
     public class LD3D : Controller
     {
 
@@ -461,13 +460,13 @@ namespace Bravevia.MotionControl
 
                 // SMART_EMULATION clears the override by setting it to null. TRUE_EMULATION forces
                 // true, and any other state forces false.
-                if (EMULATE_STATE.SMART_EMULATION == emulate)
+                if (EMULATE_STATE.NONE == emulate)
                 {
                     busport.Emulate = null;
                 }
                 else
                 {
-                    busport.Emulate = (emulate == EMULATE_STATE.TRUE_EMULATION);
+                    busport.Emulate = (emulate == EMULATE_STATE.ON);
                 }
             }
             catch (Exception ex)

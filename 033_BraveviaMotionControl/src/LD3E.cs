@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Reflection;
-using Device;
 
 namespace Bravevia.MotionControl
 {
@@ -9,7 +8,7 @@ namespace Bravevia.MotionControl
     /// Registers this class as the "LD3E" controller type, so the host can create it by that key
     /// from Lambda.dll with the master-slave arrangement given here.
     /// </summary>
-    [ControllerSubClassAttribute("LD3E", "Lambda.dll", "Bravevia.MotionControl.LD3E", ControllerType.MasterSlave, "朗达控制器", "Lambda  Controller", true)]
+    [ControllerSubClassAttribute("LD3E", "Lambda.dll", "Bravevia.MotionControl.LD3E", Device.ControllerType.CONTROLLER, "朗达控制器", "Lambda  Controller", true)]
     public class LD3E : Controller
     {           
         #region 成员变量
@@ -441,16 +440,16 @@ namespace Bravevia.MotionControl
             try
             {                
                 BitPort p = (BitPort)(this.GetType().GetProperty(port).GetValue(this, null));
-                // EMULATE_NONE sets Emulate back to null, which removes any forced value. Any
-                // other state forces the port to true only for EMULATE_TRUE, and to false
+                // NONE sets Emulate back to null, which removes any forced value. Any
+                // other state forces the port to true only for ON, and to false
                 // otherwise.
-                if (EMULATE_STATE.EMULATE_NONE == emulate)
+                if (EMULATE_STATE.NONE == emulate)
                 {
                     p.Emulate = null;
                 }
                 else
                 {
-                    p.Emulate = (emulate == EMULATE_STATE.EMULATE_TRUE);
+                    p.Emulate = (emulate == EMULATE_STATE.ON);
                 }
             }
             catch (Exception exc)

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Reflection;
-using Device;
 
 namespace Bravevia.MotionControl
 {
@@ -13,7 +12,7 @@ namespace Bravevia.MotionControl
         "LDNE-04",
         "Lambda.dll",
         "Bravevia.MotionControl.LDNE_04",
-        ControllerType.IPLC,
+        Device.ControllerType.CONTROLLER,
         "朗达控制器",
         "Lambda  Controller",
         true
@@ -1721,15 +1720,15 @@ namespace Bravevia.MotionControl
                 // null, so the next call throws NullReferenceException. Both are caught below and
                 // rethrown with the port name in the message.
                 BitPort myPort = (BitPort)this.GetType().GetProperty(port).GetValue(this, null);
-                // EMULATE_STATE maps onto the nullable Emulate flag. AUTO clears it to null.
+                // EMULATE_STATE maps onto the nullable Emulate flag. NONE clears it to null.
                 // EMULATE sets it to true. Any other state sets it to false.
-                if (EMULATE_STATE.AUTO == emulate)
+                if (EMULATE_STATE.NONE == emulate)
                 {
                     myPort.Emulate = null;
                 }
                 else
                 {
-                    myPort.Emulate = (EMULATE_STATE.EMULATE == emulate);
+                    myPort.Emulate = (EMULATE_STATE.ON == emulate);
                 }
 
             }

@@ -13,7 +13,8 @@ namespace NccmdDataManager
         START = 0,
         RUNNING,
         PAUSE,
-        STOP
+        STOP,
+        AUTO
     }
 
     public enum NCCMD_TYPE
@@ -296,6 +297,34 @@ namespace NccmdDataManager
                 }
             }
             return res;
+        }
+
+        /// <summary>
+        /// Records one NC record of the running Auto task (NccmdDispatch): a step as the axes'
+        /// position, a progress record as its line number.
+        /// </summary>
+        public void RecordCmd(IntPtr ptr)
+        {
+            if (ptr == IntPtr.Zero)
+                return;
+            state = NCCMD_STATE.AUTO;
+            unsafe
+            {
+                if (((NcPart*)ptr)->IsStep)
+                {
+                    bool simu = CurrentAuto != null && CurrentAuto.IsSimulation;
+                    double[] poss = new double[Channel.Axes.Length];
+                    for (int i = 0; i < Channel.Axes.Length; i++)
+                    {
+                        poss[i] = simu ? Channel.Axes[i].SimuPosition : Channel.Axes[i].Position;
+                    }
+                    NccmdDataEnqueue(new NccmdPosData() { AxisPos = poss, MotionType = GetMotionType(ptr), CommandType = CommandType.MOVE });
+                }
+                else if (((NcPart*)ptr)->Code == NcCode.Progress)
+                {
+                    NccmdDataEnqueue(new NccmdLineNoData() { NccmdLineNo = ((NcProgress*)ptr)->Index });
+                }
+            }
         }
 
         //清空数据，并设置状态为RUNNING

@@ -1,10 +1,8 @@
-using Device;
 using System;
-using Bravevia.Core;
 
 namespace Bravevia.MotionControl
 {
-    [ControllerSubClass("WSXLaserEXIO", "WSXLaserEXIO.dll", "Bravevia.MotionControl.WSXLaserEXIO", ControllerType.Phoenix, "EC从站设备", "EtherCat Slave Device", false)]
+    [ControllerSubClass("WSXLaserEXIO", "WSXLaserEXIO.dll", "Bravevia.MotionControl.WSXLaserEXIO", Device.ControllerType.EXIO, "EC从站设备", "EtherCat Slave Device", false)]
     public class WSXLaserEXIO : Controller
     {
       
@@ -74,15 +72,15 @@ namespace Bravevia.MotionControl
                 // The property found by this exact name must hold a BitPort. Any missing name or
                 // cast failure is rethrown with the port name in the message.
                 BitPort temp = (BitPort)this.GetType().GetProperty(port).GetValue(this, null);
-                if (EMULATE_STATE.DISABLE == emulate)
+                if (EMULATE_STATE.NONE == emulate)
                 {
                     temp.Emulate = null;
                 }
                 else
                 {
-                    // INITOFF sets the emulated state to true, and every other non-disabled state
+                    // ON sets the emulated state to true, and every other non-disabled state
                     // sets it to false. DISABLE clears emulation entirely.
-                    temp.Emulate = emulate == EMULATE_STATE.INITOFF;
+                    temp.Emulate = emulate == EMULATE_STATE.ON;
                 }
             }
             catch (Exception ex)
