@@ -12,7 +12,7 @@ using Xunit;
 
 namespace Bravevia.Tests.Installation
 {
-    public class ExtractExeTests
+    public class InstallationTests
     {
         /// <summary>
         /// PackUp builds a package from a sample project; the package then runs as Installation.exe
@@ -33,12 +33,12 @@ namespace Bravevia.Tests.Installation
             string domainDir = Path.Combine(Path.GetDirectoryName(config), "run");
             Directory.CreateDirectory(domainDir);
             File.Copy(bag, Path.Combine(domainDir, "Installation.exe"));
-            File.Copy(typeof(ExtractRunner).Assembly.Location, Path.Combine(domainDir, Path.GetFileName(typeof(ExtractRunner).Assembly.Location)));
+            File.Copy(typeof(InstallationRunner).Assembly.Location, Path.Combine(domainDir, Path.GetFileName(typeof(InstallationRunner).Assembly.Location)));
             AppDomain domain = AppDomain.CreateDomain("Installation", null, new AppDomainSetup { ApplicationBase = domainDir });
             string setupPath;
             try
             {
-                var runner = (ExtractRunner)domain.CreateInstanceAndUnwrap(typeof(ExtractRunner).Assembly.FullName, typeof(ExtractRunner).FullName);
+                var runner = (InstallationRunner)domain.CreateInstanceAndUnwrap(typeof(InstallationRunner).Assembly.FullName, typeof(InstallationRunner).FullName);
                 setupPath = runner.Extract();
             }
             finally
@@ -59,19 +59,43 @@ namespace Bravevia.Tests.Installation
                 Assert.Contains("NcStudio/Bin/Config/Config.cfg", names);
             }
         }
+
+        /// <summary>
+        /// Relative config folders from Bootstrapper.cfg are filled under TargetPath\Bin, not
+        /// under the working directory.
+        /// </summary>
+        [Fact]
+        public void CopyConfigFillsTheResolvedConfigFoldersUnderTheTarget()
+        {
+            string target = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"), "NcStudio");
+            AppDomain domain = AppDomain.CreateDomain("Installation", null, new AppDomainSetup { ApplicationBase = AppDomain.CurrentDomain.BaseDirectory });
+            try
+            {
+                var runner = (InstallationRunner)domain.CreateInstanceAndUnwrap(typeof(InstallationRunner).Assembly.FullName, typeof(InstallationRunner).FullName);
+                runner.CopyConfig(target);
+            }
+            finally
+            {
+                AppDomain.Unload(domain);
+            }
+
+            Assert.True(File.Exists(Path.Combine(target, "Bin", "Default", "Default.cfg")));
+            Assert.True(File.Exists(Path.Combine(target, "Bin", "OEM", "OEM.cfg")));
+            Assert.True(File.Exists(Path.Combine(target, "Bin", "Active", "Active.cfg")));
+        }
     }
 
     /// <summary>
-    /// Runs in the package's domain. ExtractExe reads two statics of App, whose base class is
-    /// WPF's Application, which Mono lacks; the constructor therefore hands the loader a bare
-    /// PresentationFramework holding only what App's type and ProgressInfo's setup need, before any
-    /// App member is touched.
+    /// Runs 031's code in a domain of its own (the package's, for ExtractExe). ExtractExe reads two
+    /// statics of App, whose base class is WPF's Application, and ProgressInfo may call WPF's
+    /// MessageBox; Mono has no WPF, so the constructor hands the loader a bare PresentationFramework
+    /// holding only those types, before any of them is touched.
     /// </summary>
-    public class ExtractRunner : MarshalByRefObject
+    public class InstallationRunner : MarshalByRefObject
     {
         private static Assembly wpf;
 
-        public ExtractRunner()
+        public InstallationRunner()
         {
             AppDomain.CurrentDomain.AssemblyResolve += (sender, args) =>
                 new AssemblyName(args.Name).Name == "PresentationFramework" ? (wpf ?? (wpf = EmitApplicationBase())) : null;
@@ -83,6 +107,35 @@ namespace Bravevia.Tests.Installation
             App.WaitExtract = new AutoResetEvent(false);
             InstallerViewModel.Instance.ExtractExe();
             return InstallerViewModel.Instance.ConfigInfo.SetupPath;
+        }
+
+        /// <summary>
+        /// Reads an Installer.config as 057 writes it, with the target set beforehand (Vendor, which
+        /// would replace it by C:\\Program Files\\..., only afterwards),
+        /// and runs the installer's config step on a package holding Info\&lt;folder&gt;\&lt;folder&gt;.cfg.
+        /// </summary>
+        public void CopyConfig(string targetPath)
+        {
+            ConfigInfo config = ConfigInfo.Instance;
+            Directory.CreateDirectory(config.SetupPath);
+            new XElement("Configuration",
+                new[] { "OSFullName", "OSVersion", "FrameworkVersion", "OSArchitecture", "AppConfig", "BackgroundProcesses" }.Select(n => new XElement(n, "")),
+                new XElement("AppName", "NcStudio"), new XElement("ExeName", "NcStudio.exe"), new XElement("IsStartup", "False"),
+                new XElement("IsCreateShortcut", "False"), new XElement("IsInstallSunloginClient", "False"), new XElement("AutoStartType", "None"),
+                new XElement("InstallType", "PC"), new XElement("DefaultConfigDir", "Default"), new XElement("OEMConfigDir", "OEM"),
+                new XElement("ActiveConfigDir", "Active")).Save(Path.Combine(config.SetupPath, "Installer.config"));
+            foreach (string folder in new[] { "Default", "OEM", "Active" })
+            {
+                string info = Path.Combine(config.SetupPath, "Package", "Info", folder);
+                Directory.CreateDirectory(info);
+                File.WriteAllText(Path.Combine(info, folder + ".cfg"), folder);
+            }
+            config.TargetPath = targetPath;
+            config.ReadConfig();
+            config.Vendor = "Bravevia";
+            const BindingFlags flags = BindingFlags.Instance | BindingFlags.NonPublic;
+            typeof(Installer).GetMethod("Initialize", flags).Invoke(Installer.Instance, null);
+            typeof(Installer).GetMethod("CopyConfig", flags).Invoke(Installer.Instance, null);
         }
 
         private static Assembly EmitApplicationBase()
