@@ -51,8 +51,6 @@ namespace PostProcess
             if (Works != null)
             {
                 Works.Clear();
-                // After this, Works stays null until a new list is assigned.
-                Works = null;
             }
         }
 

@@ -1,0 +1,323 @@
+// Stand-in for the kernel's automatic motion (Bravevia.Phoenix.MotionControl.Channel.Motions.Auto):
+// the NC interpreter and interpolator that run a loaded file. Here a plain G-code reader (G0-G3,
+// axis words X Y Z A B C U V W, arcs taken as straight moves) runs the file on a worker thread
+// in steps of at most StepLength, moves the axes (SimuPosition in a simulation, else Position),
+// and hands every block's NcProgress and every NcStep to NccmdDispatch.
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Text;
+using System.Text.RegularExpressions;
+using System.Threading;
+using Bravevia.Phoenix.MotionControl.Protocol;
+
+namespace Bravevia.Phoenix.MotionControl.Channel.Motions
+{
+    public enum TaskState
+    {
+        Idle,
+        Unknown,
+        Executing
+    }
+
+    public class TaskInfo
+    {
+        public string FilePath { get; internal set; }
+
+        /// <summary>Script run before the task (kept, not run here).</summary>
+        public string Sub { get; set; }
+    }
+
+    /// <summary>Where the task is in the file (Current*) and where the machine is (Machine*).</summary>
+    public class Statistics
+    {
+        public bool IsInNcCoding { get; set; }
+
+        public long CurrentFilePos { get; set; }
+
+        public int CurrentLineNo { get; set; }
+
+        public int MachineLineNo { get; set; }
+
+        public uint CurrentSub { get; set; }
+
+        public uint MachineSub { get; set; }
+
+        public int CurrentOffset { get; set; }
+
+        public int MachineOffset { get; set; }
+
+        public int CompletedCount { get; set; }
+    }
+
+    public class Auto
+    {
+        private const string AxisLetters = "XYZABCUVW";
+        private static readonly Regex Word = new Regex(@"([A-Za-z])\s*([-+]?(?:\d+\.?\d*|\.\d+))");
+        private static readonly Regex MoveToItem = new Regex(@"\[(\d+)\]\s*=\s*([-+]?(?:\d+\.?\d*|\.\d+))");
+
+        private readonly ManualResetEvent holdGate = new ManualResetEvent(true);
+        private volatile bool abort;
+        private volatile TaskState state = TaskState.Idle;
+
+        public Auto(Channel owner)
+        {
+            OwnerChannel = owner;
+            TaskInfo = new TaskInfo();
+            Statistics = new Statistics();
+            ResumePoint = new double[owner.Axes.Length];
+            StepLength = 0.01;
+        }
+
+        /// <summary>Each NC record (NcProgress, NcStep) as the interpreter hands it on.</summary>
+        public event Action<IntPtr> NccmdDispatch;
+
+        /// <summary>A file task starts; the argument tells whether it is a simulation.</summary>
+        public event Action<bool> TaskStarting;
+
+        /// <summary>A file task resumes from the resume line.</summary>
+        public event Action TaskResuming;
+
+        /// <summary>A file task ended (normally or not); the argument tells whether it was a simulation.</summary>
+        public event Action<bool> TaskEnded;
+
+        public Channel OwnerChannel { get; private set; }
+
+        public TaskInfo TaskInfo { get; private set; }
+
+        public Statistics Statistics { get; private set; }
+
+        public double[] ResumePoint { get; private set; }
+
+        public string FilePath
+        {
+            get { return TaskInfo.FilePath; }
+        }
+
+        public TaskState State
+        {
+            get { return state; }
+        }
+
+        public bool IsSimulation { get; set; }
+
+        public bool IsCheckLimit_Simu { get; set; }
+
+        public int Threshold { get; set; }
+
+        /// <summary>Pause (ms) after each block of a real run.</summary>
+        public int SleepInterval { get; set; }
+
+        /// <summary>Longest interpolation step (mm).</summary>
+        public double StepLength { get; set; }
+
+        /// <summary>The last task ran to the end of its file.</summary>
+        public bool IsStoppedNormal { get; private set; }
+
+        /// <summary>Code run by StartCode: G-code lines or "%%MoveTo{[i] = v,...}".</summary>
+        public string Code { get; set; }
+
+        public string LoadFile
+        {
+            set
+            {
+                if (state == TaskState.Executing || string.IsNullOrEmpty(value) || !File.Exists(value)) return;
+                TaskInfo.FilePath = value;
+                Statistics.CurrentLineNo = 0;
+                Statistics.CurrentFilePos = 0;
+            }
+        }
+
+        public bool Unload
+        {
+            set
+            {
+                if (value && state != TaskState.Executing) TaskInfo.FilePath = null;
+            }
+        }
+
+        public bool Start
+        {
+            set
+            {
+                if (value) RunFile(0, false);
+            }
+        }
+
+        /// <summary>Starts the task of a batch file; one file here, as Start.</summary>
+        public bool StartTask
+        {
+            set
+            {
+                if (value) RunFile(0, false);
+            }
+        }
+
+        /// <summary>Runs the file from the resume line (Statistics.CurrentLineNo).</summary>
+        public bool Resume
+        {
+            set
+            {
+                if (value) RunFile(Statistics.CurrentLineNo, true);
+            }
+        }
+
+        /// <summary>Leaves Hold.</summary>
+        public bool Continue
+        {
+            set
+            {
+                if (!value || state != TaskState.Executing || OwnerChannel.State != ChannelState.Hold) return;
+                OwnerChannel.SetState(ChannelState.Running);
+                holdGate.Set();
+            }
+        }
+
+        public bool StartOrContinue
+        {
+            set
+            {
+                if (!value) return;
+                if (OwnerChannel.State == ChannelState.Hold) Continue = true;
+                else Start = true;
+            }
+        }
+
+        public bool StartCode
+        {
+            set
+            {
+                if (!value || string.IsNullOrEmpty(Code)) return;
+                var m = MoveToItem.Matches(Code);
+                string text = Code;
+                if (Code.TrimStart().StartsWith("%%MoveTo"))
+                {
+                    var line = new StringBuilder("G0");
+                    foreach (Match item in m)
+                    {
+                        int axis = int.Parse(item.Groups[1].Value);
+                        if (axis < AxisLetters.Length) line.Append(' ').Append(AxisLetters[axis]).Append(item.Groups[2].Value);
+                    }
+                    text = line.ToString();
+                }
+                Run(text.Split('\n'), 0, null);
+            }
+        }
+
+        /// <summary>Ends the running task (not a normal end).</summary>
+        public bool Abort
+        {
+            set
+            {
+                if (!value) return;
+                abort = true;
+                holdGate.Set();
+            }
+        }
+
+        internal void Hold()
+        {
+            if (state != TaskState.Executing || OwnerChannel.State != ChannelState.Running) return;
+            holdGate.Reset();
+            OwnerChannel.SetState(ChannelState.Hold);
+        }
+
+        private void RunFile(int fromLine, bool resuming)
+        {
+            if (string.IsNullOrEmpty(FilePath) || !File.Exists(FilePath)) return;
+            Run(File.ReadAllText(FilePath).Split('\n'), fromLine, resuming);
+        }
+
+        /// <param name="resuming">null for code, else a file task (resumed or not).</param>
+        private void Run(string[] lines, int fromLine, bool? resuming)
+        {
+            if (state == TaskState.Executing || OwnerChannel.State != ChannelState.Ready || OwnerChannel.Interlock.IsLocked) return;
+            bool simu = IsSimulation;
+            abort = false;
+            holdGate.Set();
+            IsStoppedNormal = false;
+            state = TaskState.Executing;
+            if (resuming == true) TaskResuming?.Invoke();
+            else if (resuming == false) TaskStarting?.Invoke(simu);
+            OwnerChannel.SetState(ChannelState.Idle);
+            var worker = new Thread(() => Execute(lines, fromLine, simu, resuming != null)) { IsBackground = true, Name = "Simulated Auto" };
+            worker.Start();
+        }
+
+        private unsafe void Execute(string[] lines, int fromLine, bool simu, bool isTask)
+        {
+            var axes = OwnerChannel.Axes;
+            var pos = new double[axes.Length];
+            for (int i = 0; i < axes.Length; i++)
+            {
+                pos[i] = axes[i].Position;
+                if (simu) axes[i].SimuPosition = pos[i];
+            }
+            OwnerChannel.SetState(ChannelState.Running);
+            int code = NcCode.MoveTo;
+            long filePos = 0;
+            for (int index = 0; index < lines.Length && !abort; index++)
+            {
+                string line = lines[index];
+                long lineStart = filePos;
+                filePos += Encoding.UTF8.GetByteCount(line) + 1;
+                if (index < fromLine) continue;
+                var progress = new NcProgress { Code = NcCode.Progress, Size = sizeof(NcProgress), Sub = 1, Index = index, Pos = lineStart };
+                NccmdDispatch?.Invoke((IntPtr)(&progress));
+                if (isTask && !simu)
+                {
+                    Statistics.CurrentLineNo = Statistics.MachineLineNo = index;
+                    Statistics.CurrentFilePos = lineStart;
+                    Statistics.CurrentSub = Statistics.MachineSub = 1;
+                }
+                var target = (double[])pos.Clone();
+                bool moves = false;
+                int semicolon = line.IndexOf(';');
+                string text = Regex.Replace(semicolon >= 0 ? line.Substring(0, semicolon) : line, @"\([^)]*\)", "");
+                foreach (Match w in Word.Matches(text))
+                {
+                    char letter = char.ToUpperInvariant(w.Groups[1].Value[0]);
+                    double value = double.Parse(w.Groups[2].Value, CultureInfo.InvariantCulture);
+                    int axis = AxisLetters.IndexOf(letter);
+                    if (letter == 'G' && value >= 0 && value <= 3) code = NcCode.MoveTo + (int)value;
+                    else if (axis >= 0 && axis < axes.Length)
+                    {
+                        target[axis] = value;
+                        moves = true;
+                    }
+                }
+                if (moves) Interpolate(code, pos, target, simu);
+                if (!simu && SleepInterval > 0) Thread.Sleep(SleepInterval);
+            }
+            bool normal = !abort;
+            IsStoppedNormal = normal;
+            if (normal && isTask && !simu) Statistics.CompletedCount++;
+            state = TaskState.Idle;
+            OwnerChannel.SetState(ChannelState.Ready);
+            if (isTask) TaskEnded?.Invoke(simu);
+        }
+
+        private unsafe void Interpolate(int code, double[] pos, double[] target, bool simu)
+        {
+            var axes = OwnerChannel.Axes;
+            double length = 0;
+            for (int i = 0; i < pos.Length; i++) length += (target[i] - pos[i]) * (target[i] - pos[i]);
+            int n = Math.Max(1, (int)Math.Ceiling(Math.Sqrt(length) / StepLength));
+            var from = (double[])pos.Clone();
+            for (int k = 1; k <= n; k++)
+            {
+                holdGate.WaitOne();
+                if (abort) return;
+                for (int i = 0; i < pos.Length; i++)
+                {
+                    pos[i] = from[i] + (target[i] - from[i]) * k / n;
+                    if (simu) axes[i].SimuPosition = pos[i];
+                    else axes[i].Position = pos[i];
+                }
+                var step = new NcStep { Code = code, Size = sizeof(NcStep) };
+                NccmdDispatch?.Invoke((IntPtr)(&step));
+            }
+        }
+    }
+}

@@ -1,0 +1,249 @@
+// Stand-in for the motion-control kernel's channel (Bravevia.Phoenix.MotionControl.Channel): a
+// channel owns its axes, work coordinates and motions ("Auto"), and moves through its states as
+// the simulated task runs: Ready at rest; Start gives Idle (task taken), Running (moving), Hold
+// (Pause) and back to Ready when the task ends or is stopped; EStop until Reset.
+using System;
+using System.Collections.Generic;
+using Bravevia.Phoenix.MotionControl.Channel.Motions;
+using Bravevia.Phoenix.MotionControl.Core;
+
+namespace Bravevia.Phoenix.MotionControl.Channel
+{
+    public enum ChannelState
+    {
+        Invalid = -1,
+        Idle = 0,
+        Ready = 1,
+        Running = 2,
+        Hold = 3,
+        Stop = 4,
+        Reset = 5,
+        EStop = 7,
+        Fault = 8
+    }
+
+    public class ChannelStateChangedEventArgs : EventArgs
+    {
+        public ChannelStateChangedEventArgs(ChannelState oldValue, ChannelState newValue)
+        {
+            OldValue = oldValue;
+            NewValue = newValue;
+        }
+
+        public ChannelState OldValue { get; private set; }
+
+        public ChannelState NewValue { get; private set; }
+    }
+
+    public class ChannelModeChangedEventArgs : EventArgs
+    {
+        public ChannelModeChangedEventArgs(string oldValue, string newValue)
+        {
+            OldValue = oldValue;
+            NewValue = newValue;
+        }
+
+        public string OldValue { get; private set; }
+
+        public string NewValue { get; private set; }
+    }
+
+    /// <summary>Interlock of a channel: while locked nothing may start.</summary>
+    public class Interlock
+    {
+        public bool IsLocked { get; set; }
+    }
+
+    public class Channel
+    {
+        private readonly Dictionary<string, object> motions = new Dictionary<string, object>();
+        private readonly object stateLock = new object();
+        private ChannelState state = ChannelState.Ready;
+        private string mode = "Auto";
+
+        /// <param name="axes">The controller axes this channel drives, in channel order.</param>
+        public Channel(int index, string name, Axis[] axes)
+        {
+            Index = index;
+            Name = name;
+            Axes = axes;
+            Interlock = new Interlock();
+            WorkCoor = new WorkCoor(axes.Length);
+            Auto = new Auto(this);
+            motions["Auto"] = Auto;
+        }
+
+        public event EventHandler<ChannelStateChangedEventArgs> StateChanged;
+
+        public event EventHandler<ChannelModeChangedEventArgs> ModeChanged;
+
+        public int Index { get; private set; }
+
+        public string Name { get; private set; }
+
+        public Axis[] Axes { get; private set; }
+
+        public Auto Auto { get; private set; }
+
+        public WorkCoor WorkCoor { get; private set; }
+
+        public Interlock Interlock { get; private set; }
+
+        public bool NeedStartBackHome { get; set; }
+
+        public bool IsHomed { get; set; }
+
+        /// <summary>A motion by name ("Auto").</summary>
+        public object this[string motion]
+        {
+            get
+            {
+                object value;
+                return motions.TryGetValue(motion, out value) ? value : null;
+            }
+        }
+
+        public string Mode
+        {
+            get { return mode; }
+            set
+            {
+                if (mode == value) return;
+                string old = mode;
+                mode = value;
+                ModeChanged?.Invoke(this, new ChannelModeChangedEventArgs(old, value));
+            }
+        }
+
+        public ChannelState State
+        {
+            get { return state; }
+        }
+
+        /// <summary>Holds the running task.</summary>
+        public bool Pause
+        {
+            set
+            {
+                if (value) Auto.Hold();
+            }
+        }
+
+        /// <summary>Stops the running task.</summary>
+        public bool Stop
+        {
+            set
+            {
+                if (value) Auto.Abort = true;
+            }
+        }
+
+        /// <summary>Emergency stop: the task is aborted and the channel stays in EStop until Reset.</summary>
+        public bool Estop
+        {
+            set
+            {
+                if (!value) return;
+                Auto.Abort = true;
+                SetState(ChannelState.EStop);
+            }
+        }
+
+        public bool Reset
+        {
+            set
+            {
+                if (value && state == ChannelState.EStop) SetState(ChannelState.Ready);
+            }
+        }
+
+        internal void SetState(ChannelState value)
+        {
+            ChannelState old;
+            lock (stateLock)
+            {
+                if (state == value) return;
+                if (state == ChannelState.EStop && value != ChannelState.Ready) return;
+                old = state;
+                state = value;
+            }
+            StateChanged?.Invoke(this, new ChannelStateChangedEventArgs(old, value));
+        }
+    }
+
+    public class WorkCoorTypeEventArgs : EventArgs
+    {
+        public WorkCoorTypeEventArgs(string oldValue, string newValue)
+        {
+            OldValue = oldValue;
+            NewValue = newValue;
+        }
+
+        public string OldValue { get; private set; }
+
+        public string NewValue { get; private set; }
+    }
+
+    /// <summary>One work coordinate system: the offset of each axis.</summary>
+    public class Coor
+    {
+        public Coor(int numOfAxes)
+        {
+            Offset = new double[numOfAxes];
+        }
+
+        public double[] Offset { get; private set; }
+
+        public double[] OffsetEx
+        {
+            get { return Offset; }
+        }
+
+        public double[] CoorOffset
+        {
+            get { return Offset; }
+        }
+    }
+
+    /// <summary>The work coordinate systems of a channel (G54 ...) and the public offset.</summary>
+    public class WorkCoor
+    {
+        private readonly Dictionary<string, Coor> coors = new Dictionary<string, Coor>();
+        private string workCoorType = "G54";
+
+        public WorkCoor(int numOfAxes)
+        {
+            foreach (var name in new[] { "G54", "G55", "G56", "G57", "G58", "G59" })
+            {
+                coors[name] = new Coor(numOfAxes);
+            }
+            PublicOffsetEx = new double[numOfAxes];
+        }
+
+        public event EventHandler<WorkCoorTypeEventArgs> WorkCoorTypeChanged;
+
+        public Dictionary<string, Coor> Coors
+        {
+            get { return coors; }
+        }
+
+        public string WorkCoorType
+        {
+            get { return workCoorType; }
+            set
+            {
+                if (workCoorType == value || !coors.ContainsKey(value)) return;
+                string old = workCoorType;
+                workCoorType = value;
+                WorkCoorTypeChanged?.Invoke(this, new WorkCoorTypeEventArgs(old, value));
+            }
+        }
+
+        public Coor Current
+        {
+            get { return coors[workCoorType]; }
+        }
+
+        public double[] PublicOffsetEx { get; private set; }
+    }
+}
