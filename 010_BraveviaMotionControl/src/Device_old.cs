@@ -1165,7 +1165,7 @@ namespace Bravevia.MotionControl
 
             // Plug-ins are looked up in the DriverCH365 subfolder when it exists. Otherwise the
             // given folder itself is searched.
-            string subpath = path + @"\DriverCH365";
+            string subpath = Path.Combine(path, "DriverCH365");
             if (Directory.Exists(subpath) == false)
             {
                 subpath = path;

@@ -129,7 +129,7 @@ namespace Bravevia.MotionControl
                 // passes the old name as a string.
                 BitPort ctrl_port = (BitPort)this.GetType().GetProperty(port).GetValue(this, null);
                 
-                // TRACE_ROLL clears the setting to null. NORMAL sets true, and every other state
+                // NONE clears the setting to null. ON sets true, and every other state
                 // sets false.
                 if (emulate == EMULATE_STATE.NONE)
                     ctrl_port.Emulate = null;

@@ -178,7 +178,7 @@ namespace Bravevia.MotionControl
                 // rethrown with the port name.
                 var bit = (BitPort)this.GetType().GetProperty(port).GetValue(this, null);
                 // NONE clears emulation by setting Emulate to null. Any other state turns it on,
-                // with true meaning DINPUT and false meaning every other state.
+                // with true meaning ON and false meaning every other state.
                 if (EMULATE_STATE.NONE == emulate)
                     bit.Emulate = null;
                 else bit.Emulate = (emulate == EMULATE_STATE.ON);

@@ -458,7 +458,7 @@ namespace Bravevia.MotionControl
             {
                 BitPort busport = (BitPort)GetType().GetProperty(port).GetValue(this, null);
 
-                // SMART_EMULATION clears the override by setting it to null. TRUE_EMULATION forces
+                // NONE clears the override by setting it to null. ON forces
                 // true, and any other state forces false.
                 if (EMULATE_STATE.NONE == emulate)
                 {

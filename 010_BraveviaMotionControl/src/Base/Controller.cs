@@ -158,7 +158,7 @@ namespace Bravevia.MotionControl
 
         /// <summary>
         /// Runs on the app thread timer: lets every app send what it has pending, then hands each
-        /// reply the board sent back to the apps until one takes it.
+        /// reply the board sent back to every app (each one picks the replies of its own command).
         /// </summary>
         public virtual void Update()
         {
@@ -179,8 +179,7 @@ namespace Bravevia.MotionControl
                     package[i] = info.Data[i];
                 foreach (IControllerApp app in apps.ToArray())
                 {
-                    if (app.Dispatch(package))
-                        break;
+                    app.Dispatch(package);
                 }
             }
         }

@@ -8,7 +8,7 @@ namespace Bravevia.MotionControl
     {
         string AppName { get; }
 
-        /// <summary>True when the reply package belongs to this app.</summary>
+        /// <summary>Takes a reply package of the board; true when the app handled it.</summary>
         bool Dispatch(byte[] package);
     }
 
