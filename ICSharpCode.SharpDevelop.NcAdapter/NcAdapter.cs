@@ -58,3 +58,19 @@ namespace ICSharpCode.SharpDevelop.NcAdapter
         public abstract void Execute(object parameter);
     }
 }
+
+namespace ICSharpCode.SharpDevelop.NcAdapter
+{
+    /// <summary>
+    /// Condition "Caller": valid when the caller given to AddInTree.BuildItems is the condition's
+    /// "equals" text, so one path can hold values that different callers read (059 reads its
+    /// PackUpPath and PackUpArgs strings from /NcConfig/MainMenu/System/PackUpPublish).
+    /// </summary>
+    public class CallerConditionEvaluator : ICSharpCode.Core.IConditionEvaluator
+    {
+        public bool IsValid(object parameter, ICSharpCode.Core.Condition condition)
+        {
+            return string.Equals(parameter as string, condition["equals"], System.StringComparison.Ordinal);
+        }
+    }
+}

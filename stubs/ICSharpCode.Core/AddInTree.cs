@@ -23,7 +23,7 @@ namespace ICSharpCode.Core
             { "Class", new ClassDoozer() },
             { "String", new StringDoozer() },
             { "MenuItem", new Presentation.MenuItemDoozer() },
-            { "Icon", new StringDoozer() },
+            { "Include", new IncludeDoozer() },
         };
 
         public static readonly Dictionary<string, IConditionEvaluator> ConditionEvaluators = new Dictionary<string, IConditionEvaluator>
@@ -86,7 +86,11 @@ namespace ICSharpCode.Core
             foreach (var codon in codons)
             {
                 object item = codon.BuildItem(caller, null);
-                if (item is T) result.Add((T)item);
+                var include = item as IncludeDoozer.Included;
+                if (include != null)
+                    result.AddRange(BuildItems<T>(include.Path, caller, false));
+                else if (item is T)
+                    result.Add((T)item);
             }
             return result;
         }
@@ -190,7 +194,7 @@ namespace ICSharpCode.Core
                 var codon = new Codon(this, el.Name.LocalName, ReadProperties(el), conditions) { ParentPath = path };
                 list.Add(codon);
                 if (el.HasElements)
-                    ReadCodons(path + "/" + codon.Id, el, conditions);
+                    ReadCodons(path + "/" + codon.Id, el, new ICondition[0]);
             }
         }
 

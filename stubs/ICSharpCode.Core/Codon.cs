@@ -121,4 +121,20 @@ namespace ICSharpCode.Core
             return StringParser.Parse(args.Codon.Properties["text"]);
         }
     }
+
+    /// <summary>Include: puts the items of the codon's "path" in its place.</summary>
+    public class IncludeDoozer : IDoozer
+    {
+        public bool HandleConditions { get { return false; } }
+
+        public object BuildItem(BuildItemArgs args)
+        {
+            return new Included { Path = args.Codon.Properties["path"] };
+        }
+
+        internal sealed class Included
+        {
+            public string Path;
+        }
+    }
 }

@@ -15,7 +15,7 @@ namespace ICSharpCode.Core
     {
         static readonly List<string> folders = new List<string>();
         static Dictionary<string, string> strings = new Dictionary<string, string>();
-        static string language = "en";
+        static string language = System.Globalization.CultureInfo.CurrentUICulture.TwoLetterISOLanguageName;
 
         /// <summary>The two-letter language ("zh", "en"), as the add-ins compare it.</summary>
         public static string Language
