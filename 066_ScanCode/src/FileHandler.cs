@@ -65,11 +65,18 @@ namespace ScanCode
                         // entry.
                         if (Phoenix.G.ScanCode.IsScanning != true)
                         {
-                            // The name is set before the script runs, and IsScanning is never
-                            // cleared in this class.
+                            // The name is set before the script runs; IsScanning holds while
+                            // the script runs and is cleared after it, also when it fails.
                             Phoenix.G.ScanCodeDll.FileName = fileName;
                             Phoenix.G.ScanCode.IsScanning = true;
-                            Bravevia.Phoenix.UI.Interactions.Scripts.Lua.CallFunction(executeFunction);
+                            try
+                            {
+                                Bravevia.Phoenix.UI.Interactions.Scripts.Lua.CallFunction(executeFunction);
+                            }
+                            finally
+                            {
+                                Phoenix.G.ScanCode.IsScanning = false;
+                            }
                         }
                     }
                     else
