@@ -248,6 +248,7 @@ namespace Bravevia.Phoenix.MotionControl.Channel.Motions
                     var canStart = CanStart();
                     var setRelocateInfoResult = SetAssignInfo();
                     this.FindResult = canStart & setRelocateInfoResult;
+                    if (this.FindResult) DoLocate();
                     Runtime.Instance.Application.SendMajor(state =>
                     {
                         this.AssignPointFinished?.Invoke();
@@ -272,6 +273,7 @@ namespace Bravevia.Phoenix.MotionControl.Channel.Motions
                     var canStart = CanStart();
                     var setRelocateInfoResult = SetAssignInfo(true);
                     this.FindResult = canStart & setRelocateInfoResult;
+                    if (this.FindResult) DoLocate();
                     Runtime.Instance.Application.SendMajor(state =>
                     {
                         this.AssignPointFinished?.Invoke();
@@ -487,7 +489,7 @@ namespace Bravevia.Phoenix.MotionControl.Channel.Motions
                 {                    
                     if (false == this.stopEvent.WaitOne(1)) return false;//快速仿真完毕，且指定点不在工件外。
                 }
-                // startEvent is set only by OnStateChanged on ChannelState.Ide. If that has not
+                // startEvent is set only by OnStateChanged on ChannelState.Idle. If that has not
                 // happened within 2000 ms, the run is aborted.
                 if (false == this.startEvent.WaitOne(2000))
                 {                    
@@ -551,7 +553,7 @@ namespace Bravevia.Phoenix.MotionControl.Channel.Motions
                 case ChannelState.Ready:
                     this.stopEvent.Set();
                     break;
-                case ChannelState.Ide:
+                case ChannelState.Idle:
                     this.startEvent.Set();
                     break;
             }

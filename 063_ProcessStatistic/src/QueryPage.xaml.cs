@@ -137,8 +137,8 @@ namespace ProcessStatistic
         private void LoadOrRefreshDataSource()
         {
             // These are the fallbacks used when a picker is empty.
-            var startTime = dtStart.SelectedDate ?? DateTime.Now;
-            var endTime = dtEnd.SelectedDate ?? DateTime.Now.AddDays(DEFAULT_DAYS_BEFORE);
+            var startTime = dtStart.SelectedDate ?? DateTime.Now.AddDays(DEFAULT_DAYS_BEFORE);
+            var endTime = dtEnd.SelectedDate ?? DateTime.Now;
 
             dataSource = processDataService.Load(string.Empty, string.Empty, startTime, endTime);
             RefreshGrid(dataSource);

@@ -1,6 +1,6 @@
 // Stand-in for the kernel's start-up: makes the simulated controller's axes and channels and
-// registers them in Phoenix.G under the keys the parts read ("#Axes", "#Channels[i]", "#Chi",
-// hence "#Ch0.Auto").
+// registers them in Phoenix.G under the keys the parts read ("#Mcc", "#Axes", "#Servos",
+// "#Channels[i]", "#Chi", hence "#Ch0.Auto").
 using System.Linq;
 using Bravevia.Phoenix.Framework;
 
@@ -31,7 +31,9 @@ namespace Bravevia.Phoenix.MotionControl.Core
                 G.AddObject("Channels[" + i + "]", Channels[i]);
                 G.AddObject("Ch" + i, Channels[i]);
             }
+            G.AddObject("Mcc", MCC.Instance);
             G.AddObject("Axes", Axes.Instance);
+            G.AddObject("Servos", new BusServo.ServoManager(Axes.Instance.Length));
             return Channels;
         }
     }
