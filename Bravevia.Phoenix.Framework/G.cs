@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Linq;
 using System.Runtime.CompilerServices;
@@ -11,7 +12,31 @@ namespace Bravevia.Phoenix.Framework
     /// </summary>
     public static class G
     {
-        private static readonly ConditionalWeakTable<object, string> firstKeys = new ConditionalWeakTable<object, string>();
+        private static ConditionalWeakTable<object, List<string>> keys = new ConditionalWeakTable<object, List<string>>();
+
+        /// <summary>
+        /// Accessors by path (Prefix_G form), kept once resolved; not kept below [NoCache]
+        /// members and Lua tables other than Phoenix.G. Registering an object or booting
+        /// clears it.
+        /// </summary>
+        private static readonly ConcurrentDictionary<string, MemberAccessor> objectCache = new ConcurrentDictionary<string, MemberAccessor>();
+
+        internal static MemberAccessor Cached(string path)
+        {
+            MemberAccessor accessor;
+            return objectCache.TryGetValue(path, out accessor) ? accessor : null;
+        }
+
+        internal static void Cache(MemberAccessor accessor)
+        {
+            objectCache[accessor.PhoenixPath] = accessor;
+        }
+
+        internal static void Reset()
+        {
+            objectCache.Clear();
+            keys = new ConditionalWeakTable<object, List<string>>();
+        }
 
         private static string Full(string path)
         {
@@ -42,10 +67,14 @@ namespace Bravevia.Phoenix.Framework
             }
             var last = segments[segments.Count - 1];
             LuaRuntime.SetField(table, last.IsIndex ? last.Index : last.Name, obj);
+            objectCache.Clear();
             if (obj != null && !obj.GetType().IsValueType && !(obj is string) && !LuaRuntime.IsTable(obj))
             {
-                string first;
-                if (!firstKeys.TryGetValue(obj, out first)) firstKeys.Add(obj, PathSegment.Join(segments));
+                var list = keys.GetOrCreateValue(obj);
+                lock (list)
+                {
+                    if (!list.Contains(PathSegment.Join(segments))) list.Add(PathSegment.Join(segments));
+                }
             }
         }
 
@@ -72,8 +101,20 @@ namespace Bravevia.Phoenix.Framework
         /// </summary>
         internal static string RawKeyOf(object value, string key)
         {
-            string first;
-            return value != null && !value.GetType().IsValueType && firstKeys.TryGetValue(value, out first) ? first : key;
+            return KeysOf(value).FirstOrDefault() ?? key;
+        }
+
+        /// <summary>
+        /// The keys a registered object was put under, in order.
+        /// </summary>
+        internal static List<string> KeysOf(object value)
+        {
+            List<string> list;
+            if (value == null || value.GetType().IsValueType || !keys.TryGetValue(value, out list)) return new List<string>();
+            lock (list)
+            {
+                return list.ToList();
+            }
         }
     }
 }

@@ -75,6 +75,7 @@ namespace Bravevia.Phoenix.Framework
             }
             var old = MainLua;
             MainLua = lua;
+            G.Reset();
             if (old != null) old.Dispose();
         }
     }

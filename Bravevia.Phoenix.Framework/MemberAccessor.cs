@@ -33,7 +33,59 @@ namespace Bravevia.Phoenix.Framework
             }
         }
 
+        /// <summary>
+        /// The accessor of the kind that fits the owner and the step.
+        /// </summary>
+        internal static MemberAccessor Create(MemberAccessor pre, object owner, PathSegment segment, string relativePath)
+        {
+            if (pre == null) return new TopAccessor(owner, segment, relativePath);
+            if (LuaRuntime.IsTable(owner)) return new MemberAccessor(pre, owner, segment, relativePath);
+            if (segment.IsIndex)
+            {
+                return owner is Array ? new ArrayAccessor(pre, owner, segment, relativePath) : (MemberAccessor)new IndexAccessor(pre, owner, segment, relativePath);
+            }
+            var accessor = new PropertyAccessor(pre, owner, segment, relativePath);
+            if (accessor.Member != null) return accessor;
+            if (owner is ExpandoObject) return new ExpandoObjectAccessor(pre, owner, segment, relativePath);
+            if (owner is IDynamicMetaObjectProvider) return new DynamicObjectAccessor(pre, owner, segment, relativePath);
+            if (owner is IDictionary) return new IndexAccessor(pre, owner, segment, relativePath);
+            return null;
+        }
+
         public string PhoenixPath { get; private set; }
+
+        /// <summary>
+        /// The same member reached under the other keys its top object is registered with; null
+        /// when there are none.
+        /// </summary>
+        public List<MemberAccessor> RefAccessorList
+        {
+            get
+            {
+                var top = this;
+                while (top.PreAccessor != null) top = top.PreAccessor;
+                object value;
+                top.GetMemberValue(out value);
+                string rest = PhoenixPath.Substring(top.PhoenixPath.Length);
+                var list = G.KeysOf(value).Where(k => Phoenix.Prefix_G + k != top.PhoenixPath)
+                    .Select(k => Phoenix.GetAccessor(Phoenix.Prefix_G + k + rest)).Where(a => a != null).ToList();
+                return list.Count == 0 ? null : list;
+            }
+        }
+
+        /// <summary>
+        /// False below a [NoCache] member, whose value may be another object at each read, and
+        /// below Lua tables other than Phoenix.G, which scripts may replace.
+        /// </summary>
+        internal bool Cacheable
+        {
+            get
+            {
+                if (PreAccessor == null) return true;
+                if (LuaRuntime.IsTable(Owner)) return false;
+                return PreAccessor.Cacheable && (PreAccessor.Member == null || !PreAccessor.Member.IsDefined(typeof(NoCacheAttribute), true));
+            }
+        }
 
         /// <summary>
         /// The path with the top key under which the object was first registered, so one member
@@ -317,6 +369,61 @@ namespace Bravevia.Phoenix.Framework
     {
         internal TopAccessor(object gTable, PathSegment segment, string relativePath)
             : base(null, gTable, segment, relativePath)
+        {
+        }
+    }
+
+    /// <summary>
+    /// A property or field of a .NET object.
+    /// </summary>
+    public class PropertyAccessor : MemberAccessor
+    {
+        internal PropertyAccessor(MemberAccessor pre, object owner, PathSegment segment, string relativePath)
+            : base(pre, owner, segment, relativePath)
+        {
+        }
+    }
+
+    /// <summary>
+    /// An element of an array.
+    /// </summary>
+    public class ArrayAccessor : MemberAccessor
+    {
+        internal ArrayAccessor(MemberAccessor pre, object owner, PathSegment segment, string relativePath)
+            : base(pre, owner, segment, relativePath)
+        {
+        }
+    }
+
+    /// <summary>
+    /// An element of a list or dictionary, or a value of an indexer.
+    /// </summary>
+    public class IndexAccessor : MemberAccessor
+    {
+        internal IndexAccessor(MemberAccessor pre, object owner, PathSegment segment, string relativePath)
+            : base(pre, owner, segment, relativePath)
+        {
+        }
+    }
+
+    /// <summary>
+    /// A member of a dynamic object (DynamicObject and the like).
+    /// </summary>
+    public class DynamicObjectAccessor : MemberAccessor
+    {
+        internal DynamicObjectAccessor(MemberAccessor pre, object owner, PathSegment segment, string relativePath)
+            : base(pre, owner, segment, relativePath)
+        {
+        }
+    }
+
+    /// <summary>
+    /// A member of an ExpandoObject.
+    /// </summary>
+    public class ExpandoObjectAccessor : MemberAccessor
+    {
+        internal ExpandoObjectAccessor(MemberAccessor pre, object owner, PathSegment segment, string relativePath)
+            : base(pre, owner, segment, relativePath)
         {
         }
     }

@@ -4,6 +4,7 @@ using System.Globalization;
 using System.Linq;
 using System.Reflection;
 using System.Text.RegularExpressions;
+using Bravevia.Phoenix.Localization;
 
 namespace Bravevia.Phoenix.Framework
 {
@@ -24,8 +25,8 @@ namespace Bravevia.Phoenix.Framework
     /// The parameter seen through an accessor: its value, its [Attr] items (Name, Desc, Unit, Tag,
     /// Number, EffectTime) and its check. Attr "Check" is either limits "{L=0, G=100}" (L lower
     /// bound exclusive, LE inclusive, G upper bound exclusive, GE inclusive; a bound may be a
-    /// Phoenix path), a list of allowed values "{0, 1}", or a Lua function
-    /// "function(v) return ok, msg end".
+    /// Phoenix path or "Owner.X"), a list of allowed values "{0, 1}", or a Lua function
+    /// "function(v, owner) return ok, msg end" given the value and the object holding it.
     /// </summary>
     public class ParameterInfo
     {
@@ -140,7 +141,7 @@ namespace Bravevia.Phoenix.Framework
                     var lua = DataLua as LuaNet.NLua ?? LuaRuntime.MainLua;
                     object function = lua.DoString("return " + Check)[0];
                     if (!LuaNet.NLua.IsLuaFunction(function)) throw new InvalidOperationException("Check of " + accessor.PhoenixPath + " is not a Lua function: " + Check);
-                    object[] r = lua.CallFunction(function, v);
+                    object[] r = lua.CallFunction(function, v, accessor.Owner);
                     msg = r != null && r.Length > 1 ? Convert.ToString(r[1], CultureInfo.InvariantCulture) : null;
                     return r != null && r.Length > 0 && r[0] is bool && (bool)r[0];
                 default:
@@ -148,10 +149,14 @@ namespace Bravevia.Phoenix.Framework
             }
         }
 
-        private static double Bound(string bound)
+        /// <summary>
+        /// A number, a Phoenix path, or "Owner.X": member X of the object holding the parameter.
+        /// </summary>
+        private double Bound(string bound)
         {
             double d;
             if (double.TryParse(bound, NumberStyles.Float, CultureInfo.InvariantCulture, out d)) return d;
+            if (bound.StartsWith("Owner") && accessor.PreAccessor != null) bound = accessor.PreAccessor.PhoenixPath + bound.Substring("Owner".Length);
             return Convert.ToDouble(Phoenix.GetObject(bound), CultureInfo.InvariantCulture);
         }
 
@@ -168,8 +173,11 @@ namespace Bravevia.Phoenix.Framework
 
     public static class AttrService
     {
+        private static readonly Regex LocalText = new Regex(@"\$\{LS:\s*([^,}]+?)\s*,\s*([^}]*?)\s*\}");
+
         /// <summary>
-        /// The [Attr] items of the accessor's member, key to value (empty for Lua values).
+        /// The [Attr] items of the accessor's member, key to value (empty for Lua values); a
+        /// "${LS:key, default text}" in a value gives the text in the current language.
         /// </summary>
         public static Dictionary<string, object> GetAttrs(MemberAccessor accessor)
         {
@@ -177,7 +185,7 @@ namespace Bravevia.Phoenix.Framework
             if (accessor == null || accessor.Member == null) return attrs;
             foreach (var a in accessor.Member.GetCustomAttributes<AttrAttribute>(true))
             {
-                attrs[a.Key] = a.Value;
+                attrs[a.Key] = a.Value == null ? null : LocalText.Replace(a.Value, m => Localizer.LS(m.Groups[1].Value, m.Groups[2].Value));
             }
             return attrs;
         }

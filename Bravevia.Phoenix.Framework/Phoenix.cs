@@ -87,7 +87,10 @@ namespace Bravevia.Phoenix.Framework
             for (int i = 0; i < segments.Count; i++)
             {
                 string sub = PathSegment.Join(segments.GetRange(0, i + 1));
-                accessor = i == 0 ? new TopAccessor(owner, segments[i], sub) : new MemberAccessor(accessor, owner, segments[i], sub);
+                MemberAccessor cached = global::Bravevia.Phoenix.Framework.G.Cached(Prefix_G + sub);
+                accessor = cached ?? MemberAccessor.Create(accessor, owner, segments[i], sub);
+                if (accessor == null) return null;
+                if (cached == null && accessor.Cacheable) global::Bravevia.Phoenix.Framework.G.Cache(accessor);
                 if (i < segments.Count - 1)
                 {
                     if (!accessor.GetMemberValue(out owner) || owner == null) return null;

@@ -1,5 +1,7 @@
 using System;
+using System.Globalization;
 using System.IO;
+using Bravevia.Phoenix.Localization;
 using System.Threading;
 
 namespace Bravevia.Phoenix.Framework
@@ -29,9 +31,11 @@ namespace Bravevia.Phoenix.Framework
 
         /// <summary>
         /// Boot steps that need no UI: read Bootstrapper.cfg and App.cfg from bootDir, start the
-        /// main Lua state with Phoenix.G (creating the active configuration folder if missing), run the Setting.lua layers (boot, default, OEM, active),
-        /// and register the application info as Phoenix.G.AppInfo. Call it on the UI thread, so
-        /// that the major timer and dispatcher post to that thread.
+        /// main Lua state with Phoenix.G (creating the active configuration folder if missing), run
+        /// the Setting.lua layers (boot, default, OEM, active), register the application info as
+        /// Phoenix.G.AppInfo, take Setting.UnitSystem and load the texts of Setting.Language (else
+        /// the UI language) from the boot folder. Call it on the UI thread, so that the major
+        /// timer and dispatcher post to that thread.
         /// </summary>
         public static Runtime Boot(string bootDir)
         {
@@ -44,6 +48,7 @@ namespace Bravevia.Phoenix.Framework
             G.AddObject("AppInfo", runtime.Setting.AppInfo);
             object unitSystem = Phoenix.GetObject("Phoenix.G.Setting.UnitSystem");
             if (unitSystem != null) UnitService.UnitSystem = Convert.ToInt32(unitSystem);
+            Localizer.Load(runtime.Setting.BootDir, (Phoenix.GetObject("Phoenix.G.Setting.Language") as string) ?? CultureInfo.CurrentUICulture.Name);
             runtime.Application.Attach(SynchronizationContext.Current);
             return runtime;
         }

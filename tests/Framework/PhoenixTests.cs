@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
+using System.Text;
 using System.Threading;
 using Bravevia.Phoenix.Framework;
 using Xunit;
@@ -33,10 +35,10 @@ namespace Bravevia.Tests.Framework
         public string Version { get { return "1"; } }
 
         [Param("Control")]
-        [Attr("Name", "Feed")]
+        [Attr("Name", "${LS:Param.Feed, Feed rate}")]
         [Attr("Unit", "mm/min")]
         [Attr("Tag", "Operator, OT")]
-        [Attr("Check", "{LE=0, G=#Machine.Speed}")]
+        [Attr("Check", "{LE=0, G=Owner.Speed}")]
         public double Feed { get; set; }
 
         [Param("Control")]
@@ -45,6 +47,12 @@ namespace Bravevia.Tests.Framework
 
         [Attr("Check", "function(v) return v < 10, 'too big' end")]
         public int Small { get; set; }
+    }
+
+    public class Holder
+    {
+        [NoCache]
+        public Axis Current { get; set; }
     }
 
     [Collection("Phoenix")]
@@ -142,6 +150,7 @@ namespace Bravevia.Tests.Framework
             Assert.Equal("Phoenix.G.Ch0.Axes[0].LowerLimit", seen[0].Path);
             Assert.Equal("Phoenix.G.Machine.Axes[0].LowerLimit", seen[0].RawPath);
             Assert.Equal("Phoenix.G.Setting.Mode", seen[1].Path);
+            Assert.Equal("Phoenix.G.Machine.Axes[0].LowerLimit", Phoenix.GetAccessor("#Ch0.Axes[0].LowerLimit").RefAccessorList.Single().PhoenixPath);
         }
 
         [Fact]
@@ -158,6 +167,7 @@ namespace Bravevia.Tests.Framework
             Assert.Null(info.GE);
             Assert.Equal(new[] { "Operator", "OT" }, info.Tags);
             Assert.Equal("mm/min", info.Unit);
+            Assert.Equal("Feed rate", info.Name);
             string msg;
             Assert.True(info.CheckInput(0, out msg));
             Assert.True(info.CheckInput(99.9, out msg));
@@ -201,7 +211,34 @@ namespace Bravevia.Tests.Framework
             loaded.Load = true;
             Assert.Equal(12.5, loaded.Feed);
             Assert.Equal(1, loaded.Head);
-            Assert.True(File.Exists(Path.Combine(dir, "Config", "Machine", "Pmts", "Machine.xml")));
+            Assert.Equal("Control", DataManager.ParameterManager.ParameterItems["Phoenix.G.Machine.Feed"].Items["Group"]);
+
+            string package = Path.Combine(dir, "backup.userpkg");
+            DataManager.Backup(package);
+            string zip = Encoding.ASCII.GetString(File.ReadAllBytes(package));
+            Assert.StartsWith("PK", zip);
+            Assert.Contains("Machine.xml", zip);
+        }
+
+        [Fact]
+        public void AccessorsAreKeptByPathButNotBelowNoCacheMembers()
+        {
+            Boot();
+            var holder = new Holder { Current = new Axis { LowerLimit = 1 } };
+            G.AddObject("Holder", holder);
+            G.AddObject("Machine", new Machine());
+
+            Assert.Equal(1.0, Phoenix.GetObject("#Holder.Current.LowerLimit"));
+            holder.Current = new Axis { LowerLimit = 2 };
+            Assert.Equal(2.0, Phoenix.GetObject("#Holder.Current.LowerLimit"));
+
+            Assert.IsType<TopAccessor>(Phoenix.GetAccessor("#Machine"));
+            Assert.IsType<PropertyAccessor>(Phoenix.GetAccessor("#Machine.Speed"));
+            Assert.IsType<ArrayAccessor>(Phoenix.GetAccessor("#Machine.Axes[1]"));
+            Assert.IsType<IndexAccessor>(Phoenix.GetAccessor("#Machine.Modes[0]"));
+            var cache = (IEnumerable<KeyValuePair<string, MemberAccessor>>)typeof(G).GetField("objectCache", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).GetValue(null);
+            Assert.Contains(cache, c => c.Key == "Phoenix.G.Machine.Speed");
+            Assert.DoesNotContain(cache, c => c.Key == "Phoenix.G.Holder.Current.LowerLimit");
         }
 
         [Fact]
