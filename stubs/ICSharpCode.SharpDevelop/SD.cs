@@ -171,4 +171,3 @@ namespace ICSharpCode.SharpDevelop.Editor.Bookmarks
 namespace ICSharpCode.SharpDevelop.Dom { static class NamespaceAnchor { } }
 namespace ICSharpCode.SharpDevelop.Refactoring { static class NamespaceAnchor { } }
 namespace ICSharpCode.SharpDevelop.Parser { static class NamespaceAnchor { } }
-namespace ICSharpCode.SharpDevelop.Commands { static class NamespaceAnchor { } }

@@ -178,6 +178,9 @@ namespace ICSharpCode.SharpDevelop.Workbench
     public abstract class AbstractPadContent : IPadContent
     {
         public abstract object Control { get; }
+
+        /// <summary>The descriptor that made this pad (its codon and add-in).</summary>
+        public PadDescriptor PadDescriptor { get; internal set; }
         public virtual void Dispose() { }
     }
 
@@ -325,7 +328,16 @@ namespace ICSharpCode.SharpDevelop
         /// <summary>The pad's content, created on first use.</summary>
         public IPadContent PadContent
         {
-            get { return padContent ?? (padContent = (IPadContent)codon.AddIn.CreateObject(Class)); }
+            get
+            {
+                if (padContent == null)
+                {
+                    padContent = (IPadContent)codon.AddIn.CreateObject(Class);
+                    var abstractPad = padContent as AbstractPadContent;
+                    if (abstractPad != null) abstractPad.PadDescriptor = this;
+                }
+                return padContent;
+            }
         }
 
         public void BringPadToFront()
