@@ -208,7 +208,7 @@ namespace ControllerApp
             return ErrorCode.None;
         }
 
-        public ErrorCode SetOption(Axis axis, MonitorSlot slot, MonitorOption option)
+        public ErrorCode SetOption(Axis axis, MONITOR_SLOT slot, MonitorOption option)
         {
             if (!isInitialized)
                 throw new Exception("使用未初始化的监视器！");
@@ -219,7 +219,7 @@ namespace ControllerApp
             if (!servoMonitors.ContainsKey(axis.ControlIndex))
                 return ErrorCode.InvalidController;
 
-            if (!Enum.IsDefined(typeof(MonitorSlot), slot))
+            if (!Enum.IsDefined(typeof(MONITOR_SLOT), slot))
                 return ErrorCode.InvalidSlot;
 
             if (!Enum.IsDefined(typeof(MonitorOption), option))
@@ -235,19 +235,19 @@ namespace ControllerApp
             // Slot0 accepts only MON_FEED and Slot1 only MON_SEND. These are recorded locally and
             // not sent through SetOption. Any other option on those slots, or FEED or SEND on
             // another slot, is rejected.
-            if (slot == MonitorSlot.Slot0 && option == MonitorOption.MON_FEED)
+            if (slot == MONITOR_SLOT.Slot0 && option == MonitorOption.MON_FEED)
             {
                 isMonitor[axis.Index, (int)slot] = true;
                 return ErrorCode.None;
             }
 
-            if (slot == MonitorSlot.Slot1 && option == MonitorOption.MON_SEND)
+            if (slot == MONITOR_SLOT.Slot1 && option == MonitorOption.MON_SEND)
             {
                 isMonitor[axis.Index, (int)slot] = true;
                 return ErrorCode.None;
             }
 
-            if (slot == MonitorSlot.Slot0 || slot == MonitorSlot.Slot1)
+            if (slot == MONITOR_SLOT.Slot0 || slot == MONITOR_SLOT.Slot1)
                 return ErrorCode.InvalidSlot;
 
             if (option == MonitorOption.MON_FEED || option == MonitorOption.MON_SEND)
@@ -258,7 +258,7 @@ namespace ControllerApp
             isMonitor[axis.Index, (int)slot] = true;
             return ErrorCode.None;
         }
-        public ErrorCode GetSnapshot(Axis axis, MonitorSlot slot, out int? data)
+        public ErrorCode GetSnapshot(Axis axis, MONITOR_SLOT slot, out int? data)
         {
             data = null;
             if (!isInitialized)
@@ -267,7 +267,7 @@ namespace ControllerApp
             if (!servoMonitors.ContainsKey(axis.ControlIndex))
                 return ErrorCode.InvalidController;
 
-            if (!Enum.IsDefined(typeof(MonitorSlot), slot))
+            if (!Enum.IsDefined(typeof(MONITOR_SLOT), slot))
                 return ErrorCode.InvalidSlot;
 
             // A slot that is not enabled reports InvalidSlot, and data stays null.

@@ -65,12 +65,10 @@ namespace Bravevia.MotionControl
             aptPara.Len == 0) return false;
             if (aptPara.Type == (byte)(ConfigType.INT))
             {
-                if (aptPara.Addr > 10) return false;
-                if (aptPara.Len > 10 - aptPara.Addr) return false;
+                // Addr is the flash address itself: the space ends at offset + 10 (80).
+                if (aptPara.Addr > offset + 10) return false;
+                if (aptPara.Len > offset + 11 - aptPara.Addr) return false;
             }
-            // aptPara is a struct passed by value into Set and Get, so the offset added here
-            // reaches the native call only through ref.
-            aptPara.Addr += offset;
             return true;
         }
 

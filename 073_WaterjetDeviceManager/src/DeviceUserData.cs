@@ -1,7 +1,6 @@
 using System;
 using System.Dynamic;
 using Bravevia.Phoenix.Framework;
-using Device.DeviceType;
 using System.ComponentModel;
 using Bravevia.Phoenix.Localization;
 using Bravevia.Phoenix.LogService;

@@ -1,6 +1,6 @@
 using System;
 using Bravevia.MotionControl;
-using Bravevia.MotionControl.ConfigUserSpace;
+using static Bravevia.MotionControl.ConfigUserSpace;
 using Bravevia.Phoenix.LogService;
 using Bravevia.Phoenix.Framework;
 using Bravevia.Phoenix.Localization;

@@ -75,3 +75,14 @@ namespace Bravevia.MotionControl
         public byte[] Cap { get; set; }
     }
 }
+
+namespace Bravevia.MotionControl
+{
+    /// <summary>
+    /// The data spaces of the adapter's flash; the user space takes whole bytes (ConfigUserSpace INT).
+    /// </summary>
+    public enum DataSpaceType : byte
+    {
+        UserSpace = 1,
+    }
+}
