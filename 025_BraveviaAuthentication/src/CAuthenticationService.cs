@@ -15,7 +15,7 @@ using Bravevia.NetHttpClient.Model;
 using Bravevia.NetHttpClient.Utils;
 using System.Diagnostics;
 using System.IO;
-using Bravevia.NcEditor.Localization;
+using Bravevia.Phoenix.Localization;
 
 namespace Bravevia.Authentication
 {
@@ -68,6 +68,7 @@ namespace Bravevia.Authentication
             _checkLoginTimer.AutoReset = true;
 
             _authenticationCallback = OnAuthenticationError;
+            CAuthenticationService.SetAuthenticationCallback(Marshal.GetFunctionPointerForDelegate(_authenticationCallback));
 
             LoadConfiguration();
 
@@ -376,7 +377,7 @@ namespace Bravevia.Authentication
                 pszProductName = Configuration.ProductName,
                 pszEmptyAuthPath = Configuration.AuthFilePath,
                 pszEmptyFeature = Configuration.Feature,
-                pszMajorVersion = Configuration.VersionMinor,
+                pszMajorVersion = Configuration.VersionMajor,
                 pszMinorVersion = Configuration.VersionMinor
             };
             var result = CAuthenticationService.Start(configuration);
@@ -440,11 +441,8 @@ namespace Bravevia.Authentication
 
         private void LoadConfiguration()
         {
-            var appPath = System.IO.Path.GetDirectoryName(Process.GetCurrentProcess().MainModule.FileName);
-            var sb = new StringBuilder();
-            sb.Append(appPath);
-            sb.Append("\\UserConfig\\");
-            DirectoryInfo di = new DirectoryInfo(sb.ToString());
+            var appPath = AppDomain.CurrentDomain.BaseDirectory;
+            DirectoryInfo di = new DirectoryInfo(System.IO.Path.Combine(appPath, "UserConfig"));
             if (!di.Exists)
             {
                 di.Create();
