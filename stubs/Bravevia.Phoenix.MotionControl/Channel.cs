@@ -70,7 +70,11 @@ namespace Bravevia.Phoenix.MotionControl.Channel
             Interlock = new Interlock();
             WorkCoor = new WorkCoor(axes.Length);
             Auto = new Auto(this);
+            Track = new Track();
+            AutoOption = new AutoOption();
             motions["Auto"] = Auto;
+            motions["Handwheel"] = new Handwheel();
+            motions["Increase"] = new Increase();
         }
 
         public event EventHandler<ChannelStateChangedEventArgs> StateChanged;
@@ -88,6 +92,28 @@ namespace Bravevia.Phoenix.MotionControl.Channel
         public WorkCoor WorkCoor { get; private set; }
 
         public Interlock Interlock { get; private set; }
+
+        public Track Track { get; private set; }
+
+        public AutoOption AutoOption { get; private set; }
+
+        /// <summary>The channel's axes as a Lua field: Map={[i]=MCC axis of channel axis i,...};</summary>
+        public string MapString
+        {
+            get
+            {
+                var items = new List<string>();
+                for (int i = 0; i < Axes.Length; i++) items.Add(string.Format("[{0}]={1}", i, Axes[i].Index));
+                return "Map={" + string.Join(",", items) + "};";
+            }
+        }
+
+        /// <summary>Adds a manual motion under its name (channel["name"]).</summary>
+        public void AddMotion(ManualBase motion)
+        {
+            motion.Channel = this;
+            motions[motion.Name] = motion;
+        }
 
         public bool NeedStartBackHome { get; set; }
 
@@ -184,6 +210,29 @@ namespace Bravevia.Phoenix.MotionControl.Channel
         public string NewValue { get; private set; }
     }
 
+    /// <summary>The machine track the channel records for display.</summary>
+    public class Track
+    {
+        public bool IsRecording { get; private set; } = true;
+
+        /// <summary>Stops recording (and drops the recorded track).</summary>
+        public bool Stop
+        {
+            set { if (value) IsRecording = false; }
+        }
+    }
+
+    /// <summary>Options of the automatic motion.</summary>
+    public class AutoOption
+    {
+        /// <summary>Name of the loaded job as shown.</summary>
+        public string FileName { get; set; }
+
+        public bool HandleEStop { get; set; }
+
+        public bool IsDryRun { get; set; }
+    }
+
     /// <summary>One work coordinate system: the offset of each axis.</summary>
     public class Coor
     {
@@ -242,6 +291,11 @@ namespace Bravevia.Phoenix.MotionControl.Channel
         public Coor Current
         {
             get { return coors[workCoorType]; }
+        }
+
+        public Coor CurrentCoor
+        {
+            get { return Current; }
         }
 
         public double[] PublicOffsetEx { get; private set; }

@@ -7,18 +7,143 @@ using System.Runtime.InteropServices;
 
 namespace Bravevia.Phoenix.MotionControl.Core
 {
-    /// <summary>One axis of the controller.</summary>
-    public class Axis
+    /// <summary>A named module of the kernel.</summary>
+    public class ModuleBase
     {
+        public string Name { get; set; }
+    }
+
+    /// <summary>Counting direction of an encoder.</summary>
+    public enum EncoderDirection
+    {
+        Negative = -1,
+        Positive = 1
+    }
+
+    /// <summary>State of an encoder position correction.</summary>
+    public enum IncCorrectState
+    {
+        Idle,
+        Correcting,
+        Correctted,
+        Failed
+    }
+
+    /// <summary>Reading a value that may not be read now.</summary>
+    public class GetForbidException : Exception
+    {
+        public GetForbidException(string message) : base(message)
+        {
+        }
+    }
+
+    /// <summary>One axis of the controller.</summary>
+    public class Axis : ModuleBase
+    {
+        private long adjustPulse;
+
         public Axis()
         {
             Name = string.Empty;
         }
 
+        public int GroupIndex { get; set; }
+
+        public int EncoderType { get; set; }
+
+        /// <summary>mm per command pulse.</summary>
+        public double PerPulse { get; set; } = 0.001;
+
+        public int CommandPPR { get; set; } = 10000;
+
+        public int ReducerRatioNum { get; set; } = 1;
+
+        public int ReducerRatioDen { get; set; } = 1;
+
+        public double BackLash { get; set; }
+
+        public int EncoderPPR { get; set; } = 10000;
+
+        public bool IsCheckLimit { get; set; } = true;
+
+        public double ActiveUpperLimit { get; set; } = 10000;
+
+        public double ActiveLowerLimit { get; set; } = -10000;
+
+        public double Velocity
+        {
+            get { return MCC.Instance.GetVelocity(Index); }
+        }
+
+        public double MaxVelocity { get; set; } = 1000;
+
+        public double DeviceMaxVelocity { get; set; } = 2000;
+
+        public int MaxPpc { get; set; } = 2000;
+
+        public int RotateMode { get; set; }
+
+        public long BaseAbsPulse { get; set; }
+
+        public bool IsBasePulseValid { get; set; }
+
+        public bool Activated { get; set; } = true;
+
+        public bool SafeAxis { get; set; }
+
+        public bool IsHomed { get; set; }
+
+        public double HomePosition { get; set; }
+
+        public int CommMode { get; set; }
+
+        public double ThreadPitch { get; set; } = 10;
+
+        public int EncodeDigit { get; set; } = 17;
+
+        public int GearRatioNum { get; set; } = 1;
+
+        public int GearRatioDen { get; set; } = 1;
+
+        /// <summary>mm per feedback pulse.</summary>
+        public double FeedBackPerPulse { get; set; } = 0.001;
+
+        public EncoderDirection EncoderDirection { get; set; } = EncoderDirection.Positive;
+
+        /// <summary>Feedback pulses that count as position 0.</summary>
+        public long BaseFeedbackPulse { get; set; }
+
+        /// <summary>Encoder count: the position in feedback pulses above BaseFeedbackPulse.</summary>
+        public long FeedBackPulse
+        {
+            get { return (long)Math.Round(Position / FeedBackPerPulse) * (int)EncoderDirection + BaseFeedbackPulse; }
+        }
+
+        public bool EnableFeedBack { get; set; } = true;
+
+        /// <summary>The position may be corrected from the encoder (the axis has been homed once).</summary>
+        public bool CanCorrectPos
+        {
+            get { return IsHomed; }
+        }
+
+        /// <summary>Takes a correction (in feedback pulses) to apply with DoSetReference.</summary>
+        public void DoAdjust(long pulse)
+        {
+            adjustPulse = pulse;
+        }
+
+        /// <summary>Moves the encoder reference by the correction taken by DoAdjust.</summary>
+        public bool DoSetReference()
+        {
+            if (EnableFeedBack) return false;
+            BaseFeedbackPulse += adjustPulse;
+            adjustPulse = 0;
+            return true;
+        }
+
         /// <summary>Axis number in the MCC.</summary>
         public int Index { get; set; }
-
-        public string Name { get; set; }
 
         /// <summary>Axis type (0 linear, 1 rotary, 2 spindle ...).</summary>
         public int Type { get; set; }
