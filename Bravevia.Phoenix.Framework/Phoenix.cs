@@ -18,8 +18,9 @@ namespace Bravevia.Phoenix.Framework
         public const string Prefix_Sharp = "#";
 
         /// <summary>
-        /// Raised after a member was set through a path, the accessor or Phoenix.G; sender is null,
-        /// the args are ValueChangedEventArgs.
+        /// Raised after a member was set through a path, an accessor, or as a field of a Lua table
+        /// of Phoenix.G (members of .NET objects set through Phoenix.G go to the object directly);
+        /// sender is null, the args are ValueChangedEventArgs.
         /// </summary>
         public static event EventHandler ValueChanged;
 
