@@ -34,14 +34,18 @@ namespace ICSharpCode.Core
         public static IReadOnlyList<AddIn> AddIns { get { return addIns; } }
 
         /// <summary>
-        /// Loads every *.addin file below the folder (sub-folders included, in name order).
-        /// A missing folder loads nothing.
+        /// Loads every *.addin file below the folder (sub-folders included, in name order) that is
+        /// not loaded yet. A missing folder loads nothing.
         /// </summary>
         public static void Load(string addInsDirectory)
         {
             if (!Directory.Exists(addInsDirectory)) return;
             foreach (var file in Directory.GetFiles(addInsDirectory, "*.addin", SearchOption.AllDirectories).OrderBy(f => f, StringComparer.OrdinalIgnoreCase))
-                InsertAddIn(AddIn.Load(file));
+            {
+                string fullName = Path.GetFullPath(file);
+                if (addIns.Any(a => string.Equals(a.FileName, fullName, StringComparison.OrdinalIgnoreCase))) continue;
+                InsertAddIn(AddIn.Load(fullName));
+            }
         }
 
         public static void InsertAddIn(AddIn addIn)

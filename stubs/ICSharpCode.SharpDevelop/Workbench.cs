@@ -75,8 +75,6 @@ namespace ICSharpCode.SharpDevelop.Workbench
             var wb = Instance;
             wb.MainWindow = mainWindow;
             mainMenu.ItemsSource = MenuService.CreateMenuItems(mainWindow, wb, MainMenuPath);
-            foreach (var top in mainMenu.Items.OfType<MenuItem>())
-                top.SubmenuOpened += (s, e) => MenuService.UpdateStatus(((MenuItem)s).ItemsSource);
 
             var grid = new Grid();
             grid.ColumnDefinitions.Add(new ColumnDefinition { Width = new GridLength(1, GridUnitType.Star) });

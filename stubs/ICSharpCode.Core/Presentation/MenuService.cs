@@ -199,6 +199,7 @@ namespace ICSharpCode.Core.Presentation
         readonly Codon codon;
         readonly IReadOnlyCollection<ICondition> conditions;
         ICommand command;
+        bool created;
 
         CommandWrapper(Codon codon, IReadOnlyCollection<ICondition> conditions)
         {
@@ -218,10 +219,12 @@ namespace ICSharpCode.Core.Presentation
             return wrapper == null ? command : wrapper.GetCommand();
         }
 
+        /// <summary>Created once; a class that fails to construct is reported once and stays disabled.</summary>
         ICommand GetCommand()
         {
-            if (command == null && codon.Properties.Contains("class"))
+            if (!created && codon.Properties.Contains("class"))
             {
+                created = true;
                 try
                 {
                     command = (ICommand)codon.AddIn.CreateObject(codon.Properties["class"]);
