@@ -29,9 +29,16 @@ namespace Bravevia.Phoenix.MotionControl.Channel.Motions
         public string Sub { get; set; }
     }
 
-    /// <summary>Where the task is in the file (Current*) and where the machine is (Machine*).</summary>
+    /// <summary>
+    /// Where the task is in the file (Current*) and where the machine is (Machine*), and what
+    /// the last file task moved: lengths by G code, extents of cutting (G1-G3) and rapid (G0)
+    /// moves per axis, times and progress.
+    /// </summary>
     public class Statistics
     {
+        private int totalLines;
+        private TimeSpan cuttingTime;
+
         public bool IsInNcCoding { get; set; }
 
         public long CurrentFilePos { get; set; }
@@ -49,6 +56,136 @@ namespace Bravevia.Phoenix.MotionControl.Channel.Motions
         public int MachineOffset { get; set; }
 
         public int CompletedCount { get; set; }
+
+        public bool CanStatistics
+        {
+            get { return true; }
+        }
+
+        public double G00Length { get; private set; }
+
+        public double G01Length { get; private set; }
+
+        public double G02Length { get; private set; }
+
+        public double G03Length { get; private set; }
+
+        public double CuttingLength
+        {
+            get { return G01Length + G02Length + G03Length; }
+        }
+
+        public double[] CuttingMax { get; private set; }
+
+        public double[] CuttingMin { get; private set; }
+
+        public double[] CuttingScope
+        {
+            get { return Scope(CuttingMin, CuttingMax); }
+        }
+
+        public double[] MotionMax { get; private set; }
+
+        public double[] MotionMin { get; private set; }
+
+        public double[] MotionScope
+        {
+            get { return Scope(MotionMin, MotionMax); }
+        }
+
+        public DateTime StartTime { get; private set; }
+
+        public DateTime EndTime { get; private set; }
+
+        /// <summary>Progress of the running (or last) task in percent of its lines.</summary>
+        public int Percent { get; private set; }
+
+        private TimeSpan Elapsed
+        {
+            get { return (EndTime >= StartTime ? EndTime : DateTime.Now) - StartTime; }
+        }
+
+        public string ElapsedTimeString
+        {
+            get { return StartTime == default(DateTime) ? string.Empty : Elapsed.ToString(@"hh\:mm\:ss"); }
+        }
+
+        /// <summary>Duration of the last task that ended.</summary>
+        public string ProcessTimeString
+        {
+            get { return EndTime < StartTime ? string.Empty : (EndTime - StartTime).ToString(@"hh\:mm\:ss"); }
+        }
+
+        public string CuttingTimeString
+        {
+            get { return cuttingTime.ToString(@"hh\:mm\:ss"); }
+        }
+
+        /// <summary>Time left, from the time taken so far and Percent.</summary>
+        public string RemainingTimeString
+        {
+            get
+            {
+                if (Percent <= 0 || Percent >= 100) return TimeSpan.Zero.ToString(@"hh\:mm\:ss");
+                return TimeSpan.FromTicks(Elapsed.Ticks * (100 - Percent) / Percent).ToString(@"hh\:mm\:ss");
+            }
+        }
+
+        internal void Begin(int lines, int numOfAxes)
+        {
+            totalLines = lines;
+            cuttingTime = TimeSpan.Zero;
+            G00Length = G01Length = G02Length = G03Length = 0;
+            CuttingMax = Fill(numOfAxes, double.MinValue);
+            CuttingMin = Fill(numOfAxes, double.MaxValue);
+            MotionMax = Fill(numOfAxes, double.MinValue);
+            MotionMin = Fill(numOfAxes, double.MaxValue);
+            Percent = 0;
+            StartTime = DateTime.Now;
+            EndTime = default(DateTime);
+        }
+
+        /// <summary>Counts one block: its G code (0-3, -1 for no move), start and end, and the time it took.</summary>
+        internal void Block(int index, int g, double[] from, double[] to, TimeSpan time)
+        {
+            Percent = totalLines == 0 ? 100 : (index + 1) * 100 / totalLines;
+            if (g < 0) return;
+            double length = 0;
+            for (int i = 0; i < from.Length; i++) length += (to[i] - from[i]) * (to[i] - from[i]);
+            length = Math.Sqrt(length);
+            if (g == 0) G00Length += length;
+            else if (g == 1) G01Length += length;
+            else if (g == 2) G02Length += length;
+            else G03Length += length;
+            if (g != 0) cuttingTime += time;
+            var max = g == 0 ? MotionMax : CuttingMax;
+            var min = g == 0 ? MotionMin : CuttingMin;
+            for (int i = 0; i < from.Length; i++)
+            {
+                max[i] = Math.Max(max[i], Math.Max(from[i], to[i]));
+                min[i] = Math.Min(min[i], Math.Min(from[i], to[i]));
+            }
+        }
+
+        internal void End()
+        {
+            EndTime = DateTime.Now;
+        }
+
+        private static double[] Fill(int n, double value)
+        {
+            var a = new double[n];
+            for (int i = 0; i < n; i++) a[i] = value;
+            return a;
+        }
+
+        private static double[] Scope(double[] min, double[] max)
+        {
+            if (min == null) return null;
+            var a = new double[min.Length];
+            for (int i = 0; i < a.Length; i++) a[i] = max[i] >= min[i] ? max[i] - min[i] : 0;
+            return a;
+        }
     }
 
     public class Auto
@@ -103,6 +240,18 @@ namespace Bravevia.Phoenix.MotionControl.Channel.Motions
         public bool IsSimulation { get; set; }
 
         public bool IsCheckLimit_Simu { get; set; }
+
+        /// <summary>Toggles IsSimulation while no task runs.</summary>
+        public bool SimuSwitch
+        {
+            set
+            {
+                if (value && state != TaskState.Executing) IsSimulation = !IsSimulation;
+            }
+        }
+
+        /// <summary>The handwheel gear (feed override by handwheel) is on.</summary>
+        public bool IsGearEntered { get; set; }
 
         public int Threshold { get; set; }
 
@@ -254,6 +403,7 @@ namespace Bravevia.Phoenix.MotionControl.Channel.Motions
                 pos[i] = axes[i].Position;
                 if (simu) axes[i].SimuPosition = pos[i];
             }
+            if (isTask) Statistics.Begin(lines.Length, axes.Length);
             OwnerChannel.SetState(ChannelState.Running);
             int code = NcCode.MoveTo;
             long filePos = 0;
@@ -287,11 +437,15 @@ namespace Bravevia.Phoenix.MotionControl.Channel.Motions
                         moves = true;
                     }
                 }
+                var blockStart = DateTime.Now;
+                var from = (double[])pos.Clone();
                 if (moves) Interpolate(code, pos, target, simu);
                 if (!simu && SleepInterval > 0) Thread.Sleep(SleepInterval);
+                if (isTask) Statistics.Block(index, moves ? code - NcCode.MoveTo : -1, from, pos, DateTime.Now - blockStart);
             }
             bool normal = !abort;
             IsStoppedNormal = normal;
+            if (isTask) Statistics.End();
             if (normal && isTask && !simu) Statistics.CompletedCount++;
             state = TaskState.Idle;
             OwnerChannel.SetState(ChannelState.Ready);

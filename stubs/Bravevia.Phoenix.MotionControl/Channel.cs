@@ -73,8 +73,10 @@ namespace Bravevia.Phoenix.MotionControl.Channel
             Track = new Track();
             AutoOption = new AutoOption();
             motions["Auto"] = Auto;
-            motions["Handwheel"] = new Handwheel();
-            motions["Increase"] = new Increase();
+            Handwheel = new Handwheel();
+            Increase = new Increase();
+            motions["Handwheel"] = Handwheel;
+            motions["Increase"] = Increase;
         }
 
         public event EventHandler<ChannelStateChangedEventArgs> StateChanged;
@@ -94,6 +96,10 @@ namespace Bravevia.Phoenix.MotionControl.Channel
         public Interlock Interlock { get; private set; }
 
         public Track Track { get; private set; }
+
+        public Handwheel Handwheel { get; private set; }
+
+        public Increase Increase { get; private set; }
 
         public AutoOption AutoOption { get; private set; }
 
@@ -144,6 +150,7 @@ namespace Bravevia.Phoenix.MotionControl.Channel
         public ChannelState State
         {
             get { return state; }
+            set { SetState(value); }
         }
 
         /// <summary>Holds the running task.</summary>

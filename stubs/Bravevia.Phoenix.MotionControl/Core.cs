@@ -237,10 +237,16 @@ namespace Bravevia.Phoenix.MotionControl.Core
 
         private readonly Dictionary<int, double> velocities = new Dictionary<int, double>();
 
+        /// <summary>Interpolation period in seconds.</summary>
+        public double T { get; set; } = 0.001;
+
+        /// <summary>Kind of the controller board the MCC drives (0 = none, simulated).</summary>
+        public int ControllerType { get; set; }
+
         /// <summary>Interpolation period of channel ch in seconds.</summary>
         public double GetT(int ch)
         {
-            return 0.001;
+            return T;
         }
 
         /// <summary>Time (s) the axes keep holding after an emergency stop.</summary>

@@ -227,7 +227,12 @@ namespace Bravevia.Phoenix.MotionControl.Channel.Motions
 
         public bool Enter
         {
-            set { IsEntered = value; }
+            set { if (value) IsEntered = true; }
+        }
+
+        public bool Leave
+        {
+            set { if (value) IsEntered = false; }
         }
     }
 
@@ -237,6 +242,9 @@ namespace Bravevia.Phoenix.MotionControl.Channel.Motions
         public event EventHandler<MotionStateChangedEventArgs> StateChanged;
 
         public TaskState State { get; private set; }
+
+        /// <summary>Length (mm) of one step chosen by the user.</summary>
+        public double UserDistance { get; set; } = 5.0;
 
         internal void SetState(TaskState value)
         {
