@@ -63,7 +63,7 @@ namespace NcEditor
 	/// Each call looks up its native target afresh; when the lookup yields null nothing is sent,
 	/// and the bool overloads return false.
 	/// </summary>
-	public class NcEditorNet
+	public partial class NcEditorNet
 	{
 		/// <summary>
 		/// The U1 marshaling makes native callers receive the result as a single byte.
