@@ -4,8 +4,7 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using Bravevia.Phoenix.UI.Interactions.Behaviors;
-using Bravevia.Phoenix.UI.Interactions.Scripts;
-using Lua = Bravevia.Phoenix.UI.Interactions.Scripts.Lua;
+using static Bravevia.Phoenix.UI.Interactions.Scripts;
 
 namespace WaterJetControls
 {

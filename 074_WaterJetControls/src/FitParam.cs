@@ -4,7 +4,7 @@ using System.ComponentModel;
 using System.IO;
 using System.Linq;
 using System.Windows;
-using Bravevia.Phoenix.Framework;
+using XmlSerializer = Bravevia.Phoenix.Framework.XmlSerializer;
 using static Bravevia.Phoenix.Framework.Phoenix;
 
 namespace WaterJetControls
@@ -22,7 +22,7 @@ namespace WaterJetControls
             set
             {
                 waterPerMin = value;
-                OnPropertyChanged("waterPerMin");
+                OnPropertyChanged("WaterPerMin");
                 RefreshSandWaterRatio();
             }
         }
@@ -37,7 +37,7 @@ namespace WaterJetControls
             set
             {
                 sandWaterRatio = value;
-                OnPropertyChanged("sandWaterRatio");
+                OnPropertyChanged("SandWaterRatio");
             }
         }
 

@@ -5,10 +5,9 @@ using System.Windows.Controls;
 using System.Windows.Threading;
 using Bravevia.Phoenix.Framework;
 using Bravevia.Phoenix.UI.Interactions.Behaviors;
-using Bravevia.Phoenix.UI.Interactions.Scripts;
+using static Bravevia.Phoenix.UI.Interactions.Scripts;
 
 
-using Lua = Bravevia.Phoenix.UI.Interactions.Scripts.Lua;
 using Bravevia.Phoenix.UI.Controls;
 
 namespace WaterJetControls

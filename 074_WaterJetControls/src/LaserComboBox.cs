@@ -4,9 +4,8 @@ using System.Windows;
 using System.Windows.Controls;
 using Bravevia.Phoenix.Framework;
 using Bravevia.Phoenix.UI.Interactions.Behaviors;
-using Bravevia.Phoenix.UI.Interactions.Scripts;
+using static Bravevia.Phoenix.UI.Interactions.Scripts;
 
-using Lua = Bravevia.Phoenix.UI.Interactions.Scripts.Lua;
 using Bravevia.Phoenix.UI.Controls;
 using System.Windows.Threading;
 

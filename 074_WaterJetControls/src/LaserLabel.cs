@@ -2,7 +2,6 @@ using System;
 using System.Windows;
 using System.Windows.Controls;
 using Bravevia.Phoenix.UI.Interactions.Behaviors;
-using Bravevia.Phoenix.UI.Interactions.Behaviors.WithParameter;
 
 namespace WaterJetControls
 {

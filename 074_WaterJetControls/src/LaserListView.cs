@@ -3,13 +3,12 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Windows;
 using System.Windows.Controls;
-using Bravevia.Phoenix.DeviceManager;
 using Bravevia.Phoenix.Framework;
 using Bravevia.Phoenix.Localization;
 using Bravevia.Phoenix.LogService;
 using Bravevia.Phoenix.UI.Controls;
 using Bravevia.Phoenix.UI.Interactions.Controls;
-using Bravevia.Phoenix.UI.Interactions.Scripts;
+using static Bravevia.Phoenix.UI.Interactions.Scripts;
 
 namespace WaterJetControls
 {

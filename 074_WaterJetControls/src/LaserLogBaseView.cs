@@ -26,10 +26,9 @@ namespace WaterJetControls
 
         #region Source依赖属性
         /// <summary>
-        /// Registered with owner type LaserAlarmLogView rather than this class; the change callback
-        /// casts to LaserLogBaseView.
+        /// The key of the log cache in the runtime's object tree; a change rebinds the list.
         /// </summary>
-        public static readonly DependencyProperty SourceProperty = DependencyProperty.Register("Source", typeof(string), typeof(LaserAlarmLogView), new UIPropertyMetadata(null, OnSourcePropertyValueChanged));
+        public static readonly DependencyProperty SourceProperty = DependencyProperty.Register("Source", typeof(string), typeof(LaserLogBaseView), new UIPropertyMetadata(null, OnSourcePropertyValueChanged));
         public string Source
         {
             get { return (string)GetValue(SourceProperty); }

@@ -11,9 +11,9 @@ using Bravevia.Phoenix.Framework;
 using Bravevia.Phoenix.LogService;
 using Bravevia.Phoenix.Localization;
 using Bravevia.Phoenix.UI.Interactions.Services;
-using Bravevia.Phoenix.DeviceManager;
 using Bravevia.Phoenix.UI;
 using Bravevia.Phoenix.UI.Interactions.Controls;
+using Bravevia.Phoenix.UI.LaserControls;
 using System.ComponentModel;
 using System.Windows.Threading;
 
@@ -261,7 +261,7 @@ namespace WaterJetControls
             {
                 return;
             }
-            if (LuaDataContext.effectTime == Bravevia.Phoenix.DeviceManager.EffectTime.none)
+            if (LuaDataContext.effecttime == EffectTimes.Now)
             {
                 return;
             }

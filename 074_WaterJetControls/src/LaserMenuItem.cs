@@ -7,10 +7,9 @@ using Bravevia.Phoenix.Framework;
 using Bravevia.Phoenix.Localization;
 using Bravevia.Phoenix.LogService;
 using Bravevia.Phoenix.UI.Controls;
-using Bravevia.Phoenix.UI.Interactions.Scripts;
-using NLua;
+using static Bravevia.Phoenix.UI.Interactions.Scripts;
+using LuaBase = NLua.LuaBase;
 using System.ComponentModel;
-using Bravevia.Phoenix.DeviceManager;
 using Bravevia.Phoenix.UI.Interactions.Controls;
 using System.Diagnostics;
 

@@ -183,7 +183,7 @@ namespace WaterJetControls
                                     Add(view);
                                     // A parameter's tags are its own tags, then the inherited
                                     // chain, then this group's tag, in that order.
-                                    var param = new ParameterGroupInfo(view.Tags)
+                                    var param = new ParameterGroupInfo(string.Join(",", view.Tags))
                                     {
                                         Group = group,
                                         Path = view.Path,

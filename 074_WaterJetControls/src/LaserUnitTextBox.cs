@@ -9,7 +9,7 @@ using Bravevia.Phoenix.Localization;
 using Bravevia.Phoenix.UI.Interactions;
 using Bravevia.Phoenix.UI.Interactions.Behaviors;
 using Bravevia.Phoenix.UI.Interactions.Controls;
-using Bravevia.Phoenix.UI.Interactions.Scripts;
+using static Bravevia.Phoenix.UI.Interactions.Scripts;
 
 namespace WaterJetControls
 {

@@ -5,9 +5,9 @@ using System.Windows;
 using System.Windows.Input;
 using Bravevia.Phoenix.Framework;
 using Bravevia.Phoenix.UI.Interactions.Behaviors;
-using Bravevia.Phoenix.UI.Interactions.Behaviors.WithParameter;
+using Bravevia.Phoenix.UI.Interactions;
 using Bravevia.Phoenix.UI.Interactions.Controls;
-using Bravevia.Phoenix.UI.Interactions.Scripts;
+using static Bravevia.Phoenix.UI.Interactions.Scripts;
 
 namespace WaterJetControls
 {

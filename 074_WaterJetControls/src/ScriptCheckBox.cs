@@ -6,8 +6,7 @@ using Bravevia.Phoenix.Framework;
 using Bravevia.Phoenix.Localization;
 using Bravevia.Phoenix.LogService;
 using Bravevia.Phoenix.UI.Interactions.Controls;
-using Bravevia.Phoenix.UI.Interactions.Scripts;
-using Lua = Bravevia.Phoenix.UI.Interactions.Scripts.Lua;
+using static Bravevia.Phoenix.UI.Interactions.Scripts;
 
 namespace WaterJetControls
 {

@@ -10,7 +10,7 @@ using System.Windows.Input;
 using Bravevia.Phoenix.Framework;
 using Bravevia.Phoenix.LogService;
 using Bravevia.Phoenix.UI.Controls;
-using Bravevia.Phoenix.UI.Interactions.Scripts;
+using static Bravevia.Phoenix.UI.Interactions.Scripts;
 
 namespace Bravevia.Phoenix.UI.LaserControls
 {
@@ -261,8 +261,8 @@ namespace Bravevia.Phoenix.UI.LaserControls
                 {
                     LogElement item = statusItems[iLoop];
 
-                    // Only ErrorEvent items blink. States and warnings are always carried over.
-                    if (item.Type != LogType.ErrorEvent)
+                    // Only Event items blink. States and warnings are always carried over.
+                    if (item.Type != LogType.Event)
                     {
                         backItems.Add(item);
                         continue;
@@ -337,7 +337,7 @@ namespace Bravevia.Phoenix.UI.LaserControls
                 {
                     // Only Error and Warning flags that have the state or event type are added, at
                     // index 0, so the newest alarm is at the top.
-                    if (item.Type == LogType.ErrorState || item.Type == LogType.ErrorEvent)
+                    if (item.Type == LogType.StateIn || item.Type == LogType.Event)
                     {
                         statusItems.Insert(0, GenerateAlarmItem(new LogElement(item)));
 
@@ -349,10 +349,10 @@ namespace Bravevia.Phoenix.UI.LaserControls
                 }
 
                 // 清除状态
-                if (item.Type == LogType.FinishState)
+                if (item.Type == LogType.StateOut)
                 {
 
-                    // A FinishState removes only the first item with a matching StateId. Any
+                    // A StateOut removes only the first item with a matching StateId. Any
                     // duplicates stay until their own finish arrives.
                     for (int iLoop = 0; iLoop < statusItems.Count; ++iLoop)
                     {

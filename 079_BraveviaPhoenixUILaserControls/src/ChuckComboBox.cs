@@ -3,8 +3,9 @@ using System.Collections.ObjectModel;
 using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
-using Bravevia.Phoenix.UI.Interactions.Scripts;
+using static Bravevia.Phoenix.UI.Interactions.Scripts;
 using Bravevia.Phoenix.UI.Interactions.Behaviors;
+using WaterJetControls;
 
 namespace Bravevia.Phoenix.UI.LaserControls
 {

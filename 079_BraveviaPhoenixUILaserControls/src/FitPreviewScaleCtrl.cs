@@ -2,6 +2,7 @@ using System.Globalization;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media;
+using WaterJetControls;
 
 namespace Bravevia.Phoenix.UI.LaserControls
 {

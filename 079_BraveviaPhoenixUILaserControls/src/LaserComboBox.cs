@@ -3,9 +3,10 @@ using System.ComponentModel;
 using System.Windows;
 using Bravevia.Phoenix.UI.Controls;
 using Bravevia.Phoenix.Framework;
-using Bravevia.Phoenix.UI.Interactions.Scripts;
+using static Bravevia.Phoenix.UI.Interactions.Scripts;
 using System.Windows.Controls;
 using Bravevia.Phoenix.UI.Interactions.Behaviors;
+using WaterJetControls;
 
 namespace Bravevia.Phoenix.UI.LaserControls
 {

@@ -1,6 +1,7 @@
 using System;
 using System.Windows;
 using Bravevia.Phoenix.Localization;
+using WaterJetControls;
 
 namespace Bravevia.Phoenix.UI.LaserControls
 {

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Threading.Tasks;
 using System.Windows;
 using System.Windows.Controls;
+using WaterJetControls;
 
 namespace Bravevia.Phoenix.UI.LaserControls
 {

@@ -5,6 +5,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Data;
 using System.Windows.Input;
+using WaterJetControls;
 
 namespace Bravevia.Phoenix.UI.LaserControls
 {

@@ -9,6 +9,7 @@ using System.Windows.Shapes;
 using System.Data;
 using Bravevia.Phoenix.LogService;
 using Bravevia.Phoenix.Localization;
+using WaterJetControls;
 
 namespace Bravevia.Phoenix.UI.LaserControls
 {
@@ -387,7 +388,7 @@ namespace Bravevia.Phoenix.UI.LaserControls
 
         private void CheckEffectTime()
         {
-            EffectTime time = LuaDataContext.effecttime;
+            EffectTimes time = LuaDataContext.effecttime;
             // An effect time of 0 shows no message.
             if ((int)time != 0)
             {

@@ -1,6 +1,7 @@
 using System.Windows;
 using Bravevia.Phoenix.Localization;
 using System.Windows.Controls;
+using WaterJetControls;
 
 namespace Bravevia.Phoenix.UI.LaserControls
 {

@@ -2,7 +2,7 @@ using System;
 using System.ComponentModel;
 using Bravevia.Phoenix.UI.Interactions.Controls;
 using System.Windows;
-using Bravevia.Phoenix.UI.Interactions.Scripts;
+using static Bravevia.Phoenix.UI.Interactions.Scripts;
 using Bravevia.Phoenix.Framework;
 using System.Windows.Controls;
 using Bravevia.Phoenix.LogService;

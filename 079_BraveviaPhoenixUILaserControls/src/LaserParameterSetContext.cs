@@ -1,4 +1,3 @@
-using Follow;
 using Bravevia.Phoenix.Framework;
 using Bravevia.Phoenix.LogService;
 using Bravevia.Phoenix.UI.Interactions;
@@ -8,9 +7,9 @@ using System.ComponentModel;
 using System.Collections.ObjectModel;
 using System.IO;
 using LuaNet;
-using Bravevia.Phoenix.Framework.Extensions;
 using System.Collections.Generic;
 using System.Windows.Data;
+using WaterJetControls;
 
 namespace Bravevia.Phoenix.UI.LaserControls
 {

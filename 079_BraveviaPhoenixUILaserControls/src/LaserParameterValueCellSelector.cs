@@ -2,6 +2,7 @@ using System.Windows;
 using System.Windows.Controls;
 using Bravevia.Phoenix.UI.Controls;
 using System;
+using WaterJetControls;
 
 namespace Bravevia.Phoenix.UI.LaserControls
 {

@@ -10,6 +10,7 @@ using System.Linq;
 using System.Reflection;
 using System.Windows.Input;
 using System.Windows.Threading;
+using WaterJetControls;
 
 namespace Bravevia.Phoenix.UI.LaserControls
 {

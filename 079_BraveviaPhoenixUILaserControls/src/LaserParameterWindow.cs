@@ -1,5 +1,6 @@
 using System.Windows;
 using System.Windows.Controls;
+using WaterJetControls;
 
 namespace Bravevia.Phoenix.UI.LaserControls
 {

@@ -8,6 +8,7 @@ using System.Windows.Controls;
 using System.Xml.Linq;
 using Bravevia.Phoenix.Localization;
 using Bravevia.Phoenix.LogService;
+using WaterJetControls;
 
 namespace Bravevia.Phoenix.UI.LaserControls
 {

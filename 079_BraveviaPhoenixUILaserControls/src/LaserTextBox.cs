@@ -2,9 +2,10 @@ using System;
 using System.Windows;
 using System.Windows.Controls;
 
-using Bravevia.Phoenix.UI.Interactions.Scripts;
+using static Bravevia.Phoenix.UI.Interactions.Scripts;
 using Bravevia.Phoenix.Localization.Resource;
 using Bravevia.Phoenix.UI.Interactions.Behaviors;
+using WaterJetControls;
 
 namespace Bravevia.Phoenix.UI.LaserControls
 {

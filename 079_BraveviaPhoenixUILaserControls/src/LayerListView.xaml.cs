@@ -8,7 +8,6 @@ using Bravevia.Phoenix.UI.LaserControls.Model;
 using System.ComponentModel;
 using Bravevia.Phoenix.Framework;
 using Bravevia.Phoenix.LogService;
-using Bravevia.Phoenix.Log.View;
 namespace Bravevia.Phoenix.UI.LaserControls
 {
     public class LayerListView : ListBox, IDisposable

@@ -7,7 +7,6 @@ using System.Windows.Controls;
 using System.Windows.Data;
 using System.Windows.Media;
 using Bravevia.Phoenix.LogService;
-using Bravevia.Phoenix.Log;
 using Bravevia.Phoenix.UI.Controls;
 using Bravevia.Phoenix.UI.Interactions;
 using System.ComponentModel;

@@ -5,13 +5,14 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using System.Text.RegularExpressions;
 
-using Bravevia.Phoenix.UI.Interactions.Scripts;
+using static Bravevia.Phoenix.UI.Interactions.Scripts;
 using Bravevia.Phoenix.Framework;
 using Bravevia.Phoenix.Localization.Resource;
 using Bravevia.Phoenix.UI.Controls;
 using System.Linq.Expressions;
 using System.Windows.Threading;
 using Bravevia.Phoenix.UI.Interactions.Behaviors;
+using WaterJetControls;
 
 namespace Bravevia.Phoenix.UI.LaserControls
 {

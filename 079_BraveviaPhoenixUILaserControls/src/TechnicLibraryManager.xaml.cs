@@ -293,7 +293,7 @@ namespace Bravevia.Phoenix.UI.LaserControls
             if (!File.Exists(filePath))
             {
                 //文件不存在!
-                Controls.Input.Lua_ShowOK(Localizer.LS("UI.FileNoExist", "文件不存在!"), Localizer.LS("UI.Tips", "提示"), Localizer.LS("UI.Confirm", "确定"), "Information");
+                Interactions.Controls.Input.Lua_ShowOK(Localizer.LS("UI.FileNoExist", "文件不存在!"), Localizer.LS("UI.Tips", "提示"), Localizer.LS("UI.Confirm", "确定"), "Information");
                 return;
             }
 
@@ -430,7 +430,7 @@ namespace Bravevia.Phoenix.UI.LaserControls
             if (TechnicFileInfoListView.SelectedItem == null)
             {
                 //当前没有选中可编辑的文件!
-                Controls.Input.Lua_ShowOK(Localizer.LS("UI.NoEditFile", "当前没有选中可编辑的文件!"), Localizer.LS("UI.Tips", "提示"), Localizer.LS("UI.Confirm", "确定"), "Information");
+                Interactions.Controls.Input.Lua_ShowOK(Localizer.LS("UI.NoEditFile", "当前没有选中可编辑的文件!"), Localizer.LS("UI.Tips", "提示"), Localizer.LS("UI.Confirm", "确定"), "Information");
                 return;
             }
             // SelectedFilePath and SelectedFileName are set before the event is raised, so edit
@@ -451,12 +451,12 @@ namespace Bravevia.Phoenix.UI.LaserControls
             if (selectedList.Count == 0)
             {
                 //请选择需要删除的数据!
-                Controls.Input.Lua_ShowOK(Localizer.LS("UI.NoDeleteData", "请选择需要删除的数据!"), Localizer.LS("UI.Tips", "提示"), Localizer.LS("UI.Confirm", "确定"), "Information");
+                Interactions.Controls.Input.Lua_ShowOK(Localizer.LS("UI.NoDeleteData", "请选择需要删除的数据!"), Localizer.LS("UI.Tips", "提示"), Localizer.LS("UI.Confirm", "确定"), "Information");
                 return;
             }
 
             //是否删除勾选项？
-            string ret = Controls.Input.Lua_ShowOKCancel(Localizer.LS("UI.DeleteTechnicFile", "是否删除勾选项？"), "NcStudio", Localizer.LS("UI.Yes", "是"), Localizer.LS("UI.No", "否"), "Exclamation");
+            string ret = Interactions.Controls.Input.Lua_ShowOKCancel(Localizer.LS("UI.DeleteTechnicFile", "是否删除勾选项？"), "NcStudio", Localizer.LS("UI.Yes", "是"), Localizer.LS("UI.No", "否"), "Exclamation");
 
             // Any answer other than "OK" cancels, including closing the dialog.
             if (ret != "OK")
@@ -486,7 +486,7 @@ namespace Bravevia.Phoenix.UI.LaserControls
             if (TechnicFileInfoListView.SelectedIndex < 0)
             {
                 //当前没有可导入的工艺文件!
-                Controls.Input.Lua_ShowOK(Localizer.LS("UI.NoImportTechnicFile", "当前没有可导入的工艺文件!"), Localizer.LS("UI.Tips", "提示"), Localizer.LS("UI.Confirm", "确定"), "Information");
+                Interactions.Controls.Input.Lua_ShowOK(Localizer.LS("UI.NoImportTechnicFile", "当前没有可导入的工艺文件!"), Localizer.LS("UI.Tips", "提示"), Localizer.LS("UI.Confirm", "确定"), "Information");
                 return;
             }
             var obj = TechnicFileInfoListView.SelectedItem as TechnicFileInfo;
@@ -516,7 +516,7 @@ namespace Bravevia.Phoenix.UI.LaserControls
             if (selectedList.Count == 0)
             {
                 //当前没有选中需备份文件!
-                Controls.Input.Lua_ShowOK(Localizer.LS("UI.NoBackupFile", "当前没有选中需备份文件!"), Localizer.LS("UI.Tips", "提示"), Localizer.LS("UI.Confirm", "确定"), "Information");
+                Interactions.Controls.Input.Lua_ShowOK(Localizer.LS("UI.NoBackupFile", "当前没有选中需备份文件!"), Localizer.LS("UI.Tips", "提示"), Localizer.LS("UI.Confirm", "确定"), "Information");
                 return;
             }
 
@@ -561,7 +561,7 @@ namespace Bravevia.Phoenix.UI.LaserControls
             #endregion
 
             //备份完成！
-            Controls.Input.Lua_ShowOK(Localizer.LS("UI.BackupCompleted", "备份完成！"), Localizer.LS("UI.Tips", "提示"), Localizer.LS("UI.Confirm", "确定"), "Information");
+            Interactions.Controls.Input.Lua_ShowOK(Localizer.LS("UI.BackupCompleted", "备份完成！"), Localizer.LS("UI.Tips", "提示"), Localizer.LS("UI.Confirm", "确定"), "Information");
         }
 
         private void BtnImport_Click(object sender, RoutedEventArgs e)
