@@ -1,8 +1,6 @@
 using Bravevia.Phoenix.UI.Interactions;
 using Bravevia.Phoenix.Localization;
-using Bravevia.Phoenix.Framework.Runtime;
 using Bravevia.Phoenix.Framework;
-using Bravevia.Phoenix.Framework.Command;
 using Bravevia.Phoenix.Log;
 
 namespace Handset
