@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Xml;
 using Bravevia.Phoenix.Framework;
 using Bravevia.Phoenix.Localization;
-using Bravevia.Phoenix.UI.Interactions.Scripts;
+using static Bravevia.Phoenix.UI.Interactions.Scripts;
 using System.Windows.Controls;
 using System.Windows;
 using NcEditor;
@@ -416,7 +416,7 @@ namespace NcEditorHost
             }
             // Tags that do not map to a known editor message leave the item's state untouched.
             NcEditorMsg msg = NcEditorMsgHelper.GetMsg(menuItem.Tag.ToString());
-            if (msg == NcEditorMsg.Invalid)
+            if (msg == NcEditorMsg.INVALID)
                 return;
             CNcCmdUI cmdUI = new CNcCmdUI();
             SetMenuItemState(menuItem, msg, cmdUI);

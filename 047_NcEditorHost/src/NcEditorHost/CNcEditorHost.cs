@@ -8,7 +8,7 @@ using Bravevia.Phoenix.MotionControl.Channel;
 using Bravevia.Phoenix.MotionControl.Core;
 using Bravevia.Phoenix.UI;
 using Bravevia.Phoenix.UI.Interactions;
-using Bravevia.Phoenix.UI.Interactions.Scripts;
+using static Bravevia.Phoenix.UI.Interactions.Scripts;
 using System;
 using System.Collections.Generic;
 using System.IO;

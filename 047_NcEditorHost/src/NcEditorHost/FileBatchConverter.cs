@@ -108,12 +108,12 @@ namespace NcEditorHost
 
         private void OnPostAsynSaveFile(int status)
         {
-            // A nonzero status marks the save as failed and clears the save signal. It does not
-            // wake the waiter.
+            // A nonzero status marks the save as failed and wakes the waiter (a good save wakes it
+            // through the post-save event).
             saveSuccess = status == 0;
             if(!saveSuccess)
             {
-                saveEvent.Reset();
+                saveEvent.Set();
             }
         }
 

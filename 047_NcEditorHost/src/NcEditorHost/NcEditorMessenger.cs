@@ -13,7 +13,7 @@ namespace NcEditorHost
     using System.Windows.Forms;
     using System.Text.RegularExpressions;
     using Bravevia.Phoenix.Framework;
-    using Bravevia.Phoenix.UI.Interactions.Scripts;
+    using static Bravevia.Phoenix.UI.Interactions.Scripts;
     using Bravevia.Phoenix.MotionControl.Channel;
     using Bravevia.Phoenix.LogService;
 

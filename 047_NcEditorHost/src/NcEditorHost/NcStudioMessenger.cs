@@ -264,7 +264,7 @@ namespace NcEditorHost
         private void AppendFeedbackNode()
         {
             // Feedback points are only drawn when the editor shows the graphical track.
-            if (CNcEditorHost.Instance.TrackType != TrackType.Graph)
+            if (CNcEditorHost.Instance.TrackType != TrackType.TT_FEEDBACK)
             {
                 return;
             }

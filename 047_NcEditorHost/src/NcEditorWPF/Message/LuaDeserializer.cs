@@ -160,13 +160,11 @@ namespace NcEditorWPF.Message
                 res = Lua.Read(ref value, valAttri.Name);
                 if (res) prop.SetValue(data, value);
             }
-            // A float property is handed a boxed double here, which SetValue rejects for a float
-            // property.
             if (prop.PropertyType == typeof(double) || prop.PropertyType == typeof(float))
             {
                 double value = 0;
                 res = Lua.Read(ref value, valAttri.Name);
-                if (res) prop.SetValue(data, value);
+                if (res) prop.SetValue(data, prop.PropertyType == typeof(float) ? (object)(float)value : value);
             }
             // A bool is read as an integer, so any nonzero value becomes true and 0 becomes false.
             if (prop.PropertyType == typeof(bool))
