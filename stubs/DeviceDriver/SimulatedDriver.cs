@@ -124,6 +124,18 @@ namespace DeviceDriver
         public void SetOutBit(int index, bool value) { SetBit(GetPointer(1), index, value); }
         public void SetAttribute(int index, byte value) { GetPointer(4)[index] = value; }
 
+        /// <summary>The running simulator of this board, if any (SimulatorLink).</summary>
+        internal SimulatorLink Link;
+
+        internal byte[] ReadOutImage(int length)
+        {
+            byte[] bytes = new byte[length];
+            Marshal.Copy((IntPtr)GetPointer(1), bytes, 0, length);
+            return bytes;
+        }
+
+        internal void WriteInImage(byte[] bytes, int offset, int length) { Marshal.Copy(bytes, offset, (IntPtr)(GetPointer(0) + offset), length); }
+
         public void WriteInData(int offset, byte[] bytes) { Marshal.Copy(bytes, 0, (IntPtr)(GetPointer(2) + offset), bytes.Length); }
 
         public byte[] ReadOutData(int offset, int length)
@@ -285,7 +297,12 @@ namespace DeviceDriver
                     case "FnapInitiate":
                     case "FnapHalt":
                         foreach (SimulatedBoard b in Boards)
+                        {
                             b.Online = fn == "FnapInitiate";
+                            if (b.Link != null)
+                                b.Link.Dispose();
+                            b.Link = b.Online ? SimulatorLink.Connect(b) : null;
+                        }
                         return true;
                     case "FnapClearMotionBuffer":
                         return true;
@@ -316,6 +333,8 @@ namespace DeviceDriver
                             f[2] = (byte)(board.Online ? 1 : 0);
                             if (board.Online)
                                 board.Written.Add(package);
+                            if (board.Online && board.Link != null)
+                                board.Link.SendApp(package);
                             return true;
                         }
                     case "FnapReadAppInfo":
