@@ -17,6 +17,8 @@ using ICSharpCode.SharpDevelop.Workbench;
 namespace NcConfig
 {
     using LuaNet;
+    using NcConfig.ConfigHelper;
+    using Bootstrapper = Bravevia.Phoenix.Framework.BootSetting.Bootstrapper;
 
     /// <summary>
     /// Singleton facade over one Lua state. Construction runs the layered Setting.lua scripts,
@@ -166,12 +168,11 @@ namespace NcConfig
         {
             get
             {
-                // Unlike the other directory properties, this returns an empty string rather than
-                // null when unset, and nothing is cached. The null checks in LoadSetting therefore
-                // still pass for it.
+                // Like the other directory properties, this returns null when unset (callers test
+                // for null), and nothing is cached then.
                 if (_defaultConfigDir == null)
                 {
-                    if (bootstrapper.DefaultConfigDir == null) return string.Empty;
+                    if (bootstrapper.DefaultConfigDir == null) return null;
                     if (Path.IsPathRooted(bootstrapper.DefaultConfigDir))
                     {
                         _defaultConfigDir = Path.GetFullPath(bootstrapper.DefaultConfigDir);
@@ -197,7 +198,7 @@ namespace NcConfig
             {
                 if (_oemConfigDir == null)
                 {
-                    if (bootstrapper.OEMConfigDir == null) return string.Empty;
+                    if (bootstrapper.OEMConfigDir == null) return null;
                     if (Path.IsPathRooted(bootstrapper.OEMConfigDir))
                     {
                         _oemConfigDir = Path.GetFullPath(bootstrapper.OEMConfigDir);

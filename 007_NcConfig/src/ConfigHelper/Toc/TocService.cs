@@ -551,8 +551,9 @@ namespace NcConfig.ConfigHelper.Toc
 				               		 	LuaTable table=obj as LuaTable;
 				               		 	// Entries that are not tables become "" so the positions
 				               		 	// of the other names do not shift.
+				               		 	// The name is the entry's first item: Lua index 1.
 				               		 	if(table!=null)
-				               		 		str=table[0].ToString();
+				               		 		str=table[1].ToString();
 				               		 	return str;
 				               		 });
 			return result;
@@ -788,7 +789,7 @@ namespace NcConfig.ConfigHelper.Toc
 		{
 			bool result=true;
 			try {
-				var fileName=file.FileName;
+				var fileName=(string)file.FileName;
 				var primaryFileName=this.GetSavePath(fileName);
 				var primeryFile=file.CurrentView.PrimaryFile;
 				if(file!=primeryFile){
