@@ -1,9 +1,10 @@
 // Stand-in for SharpDevelop 5's PresentationResourceService and the XAML {core:Localize}
 // extension (ICSharpCode.Core.Presentation). Images are PNG files named <name>.png in the folders
-// given to AddImageFolder.
+// given to AddImageFolder or in the Images folder beside a loaded .addin file.
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Windows.Markup;
 using System.Windows.Media.Imaging;
 
@@ -26,7 +27,9 @@ namespace ICSharpCode.Core.Presentation
         {
             BitmapSource bmp;
             if (cache.TryGetValue(name, out bmp)) return bmp;
-            foreach (var folder in folders)
+            var addInFolders = AddInTree.AddIns.Where(a => a.FileName != null)
+                .Select(a => Path.Combine(Path.GetDirectoryName(a.FileName), "Images"));
+            foreach (var folder in folders.Concat(addInFolders))
             {
                 var file = Path.Combine(folder, name + ".png");
                 if (!File.Exists(file)) continue;
