@@ -212,7 +212,7 @@ namespace Bravevia.Phoenix.MotionControl.Core
     /// <summary>The MCC interpolator.</summary>
     public class MCC
     {
-        private double estopTime = 0.1;
+        private int estopTime = 100;
 
         public static MCC Instance { get; } = new MCC();
 
@@ -249,8 +249,8 @@ namespace Bravevia.Phoenix.MotionControl.Core
             return T;
         }
 
-        /// <summary>Time (s) the axes keep holding after an emergency stop.</summary>
-        public double EstopTime
+        /// <summary>Time (ms) the axes keep holding after an emergency stop.</summary>
+        public int EstopTime
         {
             get { return estopTime; }
             set
