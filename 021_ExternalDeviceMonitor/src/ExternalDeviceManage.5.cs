@@ -93,11 +93,13 @@ namespace ExternalDeviceMonitor
             // as CalculateShowValue does, so slope and constant apply to the same scaled value.
             var highTargetValue = highSensorValue / dataItem.UpperValue * diff + dataItem.LowerLimit;
             var lowTargetValue = lowSensorValue / dataItem.UpperValue * diff + dataItem.LowerLimit;
-            // Equal lowValue and highValue divide by zero and store an infinite or NaN slope.
-            var slope = (highTargetValue - lowTargetValue) / (highValue - lowValue);
+            // The shown value is scaled * slope + constant, so the two points map the scaled
+            // readings onto the values typed for them. Equal readings divide by zero and store an
+            // infinite or NaN slope.
+            var slope = (highValue - lowValue) / (highTargetValue - lowTargetValue);
             // Stored on both the data item and the global settings so the correction used by
             // CalculateShowValue matches the saved configuration.
-            var constant = highValue * slope - highTargetValue;
+            var constant = highValue - highTargetValue * slope;
             dataItem.Slope = slope;
             dataItem.Constant = constant;
             Phoenix.G.ExternalDeviceMonitor[index].Slope = slope;

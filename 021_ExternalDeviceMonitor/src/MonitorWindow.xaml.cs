@@ -121,7 +121,7 @@ namespace ExternalDeviceMonitor
                 Monitor.Width = windowWidth;
             }
 
-            isCollapsed = !isCollapsed;
+            isCollapsed = isCollapse;
 
             Resize();
         }

@@ -155,6 +155,7 @@ namespace ExternalDeviceMonitor
                 serialPort.DataBits = dataBit;
                 // The number is cast straight to StopBits: 1 is One, 2 is Two, 3 is OnePointFive.
                 serialPort.StopBits = (StopBits)stopBit;
+                serialPort.ReadTimeout = timeout;
 
                 serialPort.Open();
                 IsPortOpen = true;

@@ -1,0 +1,4 @@
+using System.Runtime.CompilerServices;
+
+// The tests drive the internal ExternalDeviceManage (calibration and frame scaling).
+[assembly: InternalsVisibleTo("Bravevia.Tests")]
