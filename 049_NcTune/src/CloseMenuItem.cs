@@ -27,7 +27,7 @@ namespace NcTune
                 for (var i = 0; i < channels.Count; i++)
                 {
                     if (channels[i].State != ChannelState.Idle &&
-                        channels[i].State != ChannelState.Estopped)
+                        channels[i].State != ChannelState.EStop)
                     {
                         return false;
                     }

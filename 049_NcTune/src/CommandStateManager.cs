@@ -2,6 +2,7 @@ using System;
 using System.Windows.Input;
 using ICSharpCode.Core;
 using Bravevia.Phoenix.Framework;
+using Runtime = Bravevia.Phoenix.Framework.Runtime;
 
 namespace NcTune
 {

@@ -20,7 +20,7 @@ namespace NcTune
                 this.Add(axCount, new InnerIncrease(this.BaseKey, axCount));
             }
 
-            var core = PhoenixDelegate.Get<Bravevia.Phoenix.MotionControl.Channel.Motions.Increase>(BaseKey, null);
+            var core = PhoenixDelegate.Get<Bravevia.Phoenix.MotionControl.Channel.Motions.Increase>(BaseKey);
             // Without a stored core object, no state notices are forwarded, but the axis entries
             // are still added.
             if (core == null) return;

@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using System.Text;
-using Bravevia.Phoenix.DeviceManager;
 using Bravevia.Phoenix.MotionControl;
 using Bravevia.Phoenix.MotionControl.Channel;
 using Bravevia.Phoenix.MotionControl.NCI;
@@ -16,7 +15,6 @@ using Bravevia.Phoenix.Framework;
 using System.Windows;
 using System.Windows.Data;
 using Bravevia.Phoenix.MotionControl.BusServo;
-using ControllerApp;
 using ICSharpCode.SharpDevelop;
 using ICSharpCode.SharpDevelop.Editor;
 
@@ -166,7 +164,7 @@ namespace NcTune
             double newValue = UnitService.MetricToSLU(val, "mm");
             // A parameter that parses as an int replaces the default of 3 places. Non-metric
             // display gets one more place, e.g. the default 3 becomes "f4".
-            return newValue.ToString("f" + (UnitService.UnitSystem == UnitSystemEnum.Metric ? decimalPlace : decimalPlace + 1));
+            return newValue.ToString("f" + (UnitService.UnitSystem == 0 ? decimalPlace : decimalPlace + 1));
         }
 
         public object ConvertBack(object value, Type targetType, object parameter, System.Globalization.CultureInfo culture)

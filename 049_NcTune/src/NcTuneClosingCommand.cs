@@ -33,7 +33,7 @@ namespace NcTune
             for (int i = 0; i < channels.Count; i++)
             {
                 if (channels[i].State != ChannelState.Idle &&
-                    channels[i].State != ChannelState.Estopped)
+                    channels[i].State != ChannelState.EStop)
                 {
                     e.Cancel = true;
                     Log.Warning(ResourceService.GetString("NcTune.MainWindowClosing"));

@@ -439,7 +439,7 @@ namespace NcTune
                     else if (EffectTime == EffectTimes.RestartPower)
                         effectTime = ResourceService.GetString("NcTune.Base.Parameter.RestartPower");
 
-                    DialogBox.Input.ShowOK(string.Format(ResourceService.GetString("NcTune.Base.Parameter.ModifySuccess"), effectTime), "NcStudio", ResourceService.GetString("NcTune.Base.PasswordView.Confirm"));
+                    DialogBox.Input.ShowOK(string.Format(ResourceService.GetString("NcTune.Base.Parameter.ModifySuccess"), effectTime), "NcStudio", ResourceService.GetString("NcTune.Base.PasswordView.Confirm"), null);
 
                 }
                 return true;

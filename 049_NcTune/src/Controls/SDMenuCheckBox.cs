@@ -12,6 +12,7 @@ using Bravevia.Phoenix.Framework;
 using ICSharpCode.SharpDevelop;
 using System.Windows.Input;
 using ICSharpCode.Core.Presentation;
+using Condition = ICSharpCode.Core.Condition;
 
 namespace NcTune.Controls
 {
