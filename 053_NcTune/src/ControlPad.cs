@@ -10,7 +10,6 @@ using Bravevia.Phoenix.LogService;
 using Bravevia.Phoenix.UI.Controls.CodeView;
 using NcTune.Delegate;
 using Bravevia.Phoenix.Framework;
-using NcTune.Utility;
 
 namespace NcTune
 {
@@ -84,7 +83,7 @@ namespace NcTune
 
                 // A start press switches the channel to Jog first. If the switch fails, the axis
                 // flags stay untouched.
-                if (!ModeManager.ToJog(jog.Channel))
+                if (!Delegate.ModeManager.ToJog(jog.Channel))
                 {
                     return;
                 }
@@ -177,10 +176,10 @@ namespace NcTune
             }
 
             // Stepping runs in "Inc" mode. Any other mode is switched through
-            // ModeManager.ToManual, and a failed switch aborts the step.
+            // Delegate.ModeManager.ToManual, and a failed switch aborts the step.
             if (increase.Channel.Mode != "Inc") //如果模式不同，则切换
             {
-                if (!ModeManager.ToManual(increase.Channel))    //如果切换手动失败
+                if (!Delegate.ModeManager.ToManual(increase.Channel))    //如果切换手动失败
                 {
                     return;
                 }
@@ -311,16 +310,16 @@ namespace NcTune
         {
 
             int magnifyRatio = 0;
-            // If the parameter does not parse as an integer, e.g. "x10", ManualFlag keeps its
+            // If the parameter does not parse as an integer, e.g. "x10", the ratio keeps its
             // previous value. The mode switch below still runs.
             if (int.TryParse(parameter.ToString(), out magnifyRatio))
             {
-                // ManualFlag is indexed by channel.Index, so every channel keeps its own step
-                // ratio.
-                ModeManager.ManualFlag[channel.Index] = magnifyRatio;   //放大倍率
+                // MagnifyRatio is indexed by channel.Index, so every channel keeps its own step
+                // ratio (ManualFlag keeps its manual mode).
+                Delegate.ModeManager.MagnifyRatio[channel.Index] = magnifyRatio;   //放大倍率
             }
 
-            ModeManager.ToManual(channel);
+            Delegate.ModeManager.ToManual(channel);
 
         }
 

@@ -12,13 +12,12 @@ using ICSharpCode.Core;
 using ICSharpCode.SharpDevelop;
 using NcTune.DialogBox;
 using NcTune.DialogBox.ContinueWithoutAdvAuto;
-using NcTune.Template.Content;
 using System.Windows.Forms;
 using NcTune.Delegate;
 using Bravevia.Phoenix.UI.Controls.CodeView;
 using Bravevia.Phoenix.Framework;
+using Runtime = Bravevia.Phoenix.Framework.Runtime;
 using Bravevia.Phoenix.LogService;
-using Bravevia.Phoenix.Framework.Delegate;
 
 namespace NcTune
 {
@@ -366,7 +365,7 @@ namespace NcTune
         void TaskSimuMethod() {
             // Simulation needs the channel homed when homing is required, a loaded program, and
             // Auto mode. If the switch to Auto fails, the method stops quietly.
-            if (ModeManager.IsNeedBackHome(channel) && !ModeManager.IsHomed(channel)) {
+            if (Delegate.ModeManager.IsNeedBackHome(channel) && !Delegate.ModeManager.IsHomed(channel)) {
                 Log.Warning(
                     ResourceService.GetString("NcTune.MotionControl.NeelBackHome"));
                 return;
@@ -379,7 +378,7 @@ namespace NcTune
             }
 
             if (channel.Mode != "Auto") {
-                if (!ModeManager.ToAuto(channel)) {
+                if (!Delegate.ModeManager.ToAuto(channel)) {
                     return;
                 }
             }
@@ -427,7 +426,7 @@ namespace NcTune
                 auto.Continue = true;
             }else if (auto.IsSimulation) {
                 if (ContinueWithoutAdvAuto.IsAlwaysShowTheMessage) {
-                    var result = Input.ShowDialog("NcTune", new ContinueWithoutAdvAuto());
+                    var result = Input.ShowDialog("NcTune", new ContinueWithoutAdvAuto(), null);
                     if (result != "Yes") {
                         return;
                     }
@@ -435,14 +434,14 @@ namespace NcTune
                 auto.StartOrContinue = true;
             } else {
 
-                if (ModeManager.IsNeedBackHome(channel) && !ModeManager.IsHomed(channel)) {
+                if (Delegate.ModeManager.IsNeedBackHome(channel) && !Delegate.ModeManager.IsHomed(channel)) {
                     Log.Warning(
                         ResourceService.GetString("NcTune.MotionControl.NeelBackHome"));
                     return;
                 }
 
                 if (channel.Mode != "Auto") {
-                    if (!ModeManager.ToAuto(channel)) {
+                    if (!Delegate.ModeManager.ToAuto(channel)) {
                         return;
                     }
 
@@ -454,7 +453,7 @@ namespace NcTune
                     return;
                 }
                 if (ContinueWithoutAdvAuto.IsAlwaysShowTheMessage) {
-                    var result =Input.ShowDialog("NcTune", new ContinueWithoutAdvAuto());
+                    var result =Input.ShowDialog("NcTune", new ContinueWithoutAdvAuto(), null);
                     if (result != "Yes") {
                         return;
                     }
@@ -474,8 +473,8 @@ namespace NcTune
         }
 
         void Resume() {
-            if (ModeManager.IsNeedBackHome(channel)) {
-                if (!ModeManager.IsHomed(channel)) {
+            if (Delegate.ModeManager.IsNeedBackHome(channel)) {
+                if (!Delegate.ModeManager.IsHomed(channel)) {
                     Log.Warning(
                         ResourceService.GetString("NcTune.MotionControl.NeelBackHome"));
                     return;
@@ -483,14 +482,14 @@ namespace NcTune
             }
 
             if (ContinueWithoutAdvAuto.IsAlwaysShowTheMessage) {
-                var result = Input.ShowDialog("NcTune", new ContinueWithoutAdvAuto());
+                var result = Input.ShowDialog("NcTune", new ContinueWithoutAdvAuto(), null);
                 if (result != "Yes") {
                     return;
                 }
             }
             // The result of the switch to Auto is ignored, so the resume request is sent even if
             // the switch fails.
-            ModeManager.ToAuto(channel);
+            Delegate.ModeManager.ToAuto(channel);
             auto.Resume = true;
         }
         bool CanExecuteResume() {
@@ -505,8 +504,8 @@ namespace NcTune
         }
 
         void BackHome() {
-            if (ModeManager.IsNeedBackHome(channel)) {
-                if (!ModeManager.IsHomed(channel)) {
+            if (Delegate.ModeManager.IsNeedBackHome(channel)) {
+                if (!Delegate.ModeManager.IsHomed(channel)) {
                     Log.Warning(
                         ResourceService.GetString("NcTune.MotionControl.NeelBackHome"));
                     return;
@@ -514,7 +513,7 @@ namespace NcTune
             }
             // Leaving Home mode must succeed before the channel runs the built-in location script.
             if (channel.Mode =="Home") {
-                if (!ModeManager.ToManual(channel)) {
+                if (!Delegate.ModeManager.ToManual(channel)) {
                     return;
                 }
             }
@@ -526,15 +525,15 @@ namespace NcTune
         }
 
         void BackFixedPosition() {
-            if (ModeManager.IsNeedBackHome(channel)) {
-                if (!ModeManager.IsHomed(channel)) {
+            if (Delegate.ModeManager.IsNeedBackHome(channel)) {
+                if (!Delegate.ModeManager.IsHomed(channel)) {
                     Log.Warning(
                         ResourceService.GetString("NcTune.MotionControl.NeelBackHome"));
                     return;
                 }
             }
             if (channel.Mode == "Home") {
-                if (!ModeManager.ToManual(channel)) {
+                if (!Delegate.ModeManager.ToManual(channel)) {
                     return;
                 }
             }
@@ -555,16 +554,16 @@ namespace NcTune
         void SetManualMode(string mode) {
             switch (mode) {
                 case "Jog":
-                    ModeManager.ManualFlag[channel.Index] = 0;
+                    Delegate.ModeManager.ManualFlag[channel.Index] = 0;
                     break;
                 case "HW":
-                    ModeManager.ManualFlag[channel.Index] = 1;
+                    Delegate.ModeManager.ManualFlag[channel.Index] = 1;
                     break;
                 case "Inc":
-                    ModeManager.ManualFlag[channel.Index] = 2;
+                    Delegate.ModeManager.ManualFlag[channel.Index] = 2;
                     break;
             }
-            ManualFlag = ModeManager.ManualFlag[channel.Index];
+            ManualFlag = Delegate.ModeManager.ManualFlag[channel.Index];
         }
 
         #endregion

@@ -45,7 +45,7 @@ namespace NcTune
                     return false;
                 }
 
-                if (channel.State != ChannelState.Running)
+                if (channel.State != ChannelState.Idle)
                 {
                     return false;
                 }

@@ -1,7 +1,6 @@
 using ICSharpCode.Core;
 using NcTune.Delegate;
 using Bravevia.Phoenix.LogService;
-using Bravevia.Phoenix.Framework.Delegate;
 using Bravevia.Phoenix.Framework;
 
 namespace NcTune

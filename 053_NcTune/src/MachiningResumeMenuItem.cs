@@ -40,7 +40,7 @@ namespace NcTune
 
                 statistics = auto.Statistics;
 
-                if (channel.State != ChannelState.Running)
+                if (channel.State != ChannelState.Idle)
                 {
                     return false;
                 }
@@ -59,7 +59,7 @@ namespace NcTune
         {
             // Homing is checked before the dialog, so an unhomed machine never prompts and never
             // switches mode; the warning is the only feedback.
-            if (ModeManager.IsNeedBackHome(channel) && !ModeManager.IsHomed(channel))
+            if (Delegate.ModeManager.IsNeedBackHome(channel) && !Delegate.ModeManager.IsHomed(channel))
             {
                 Log.Warning(ResourceService.GetString("NcTune.MotionControl.NeelBackHome"));
                 return;
@@ -68,7 +68,7 @@ namespace NcTune
             // the prompt is skipped for the rest of the process.
             if (ContinueWithoutAdvAuto.IsAlwaysShowTheMessage)
             {
-                var result = Input.ShowDialog("NcTune", new ContinueWithoutAdvAuto());
+                var result = Input.ShowDialog("NcTune", new ContinueWithoutAdvAuto(), null);
                 if (result != "Yes")
                 {
                     return;
@@ -76,7 +76,7 @@ namespace NcTune
             }
             // Run relies on IsEnabled having cached auto for the current channel; after a channel
             // change, auto still refers to the previous channel until IsEnabled is read again.
-            ModeManager.ToAuto(channel);
+            Delegate.ModeManager.ToAuto(channel);
             auto.Resume = true;
         }
 

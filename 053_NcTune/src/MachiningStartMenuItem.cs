@@ -2,7 +2,6 @@ using ICSharpCode.Core;
 using NcTune.Delegate;
 using NcTune.DialogBox;
 using NcTune.DialogBox.ContinueWithoutAdvAuto;
-using NcTune.Template.Content;
 using Bravevia.Phoenix.LogService;
 namespace NcTune
 {
@@ -49,7 +48,7 @@ namespace NcTune
             } 
             if (auto.IsSimulation) {
                 if (ContinueWithoutAdvAuto.IsAlwaysShowTheMessage) {
-                    var result = Input.ShowDialog("NcTune", new ContinueWithoutAdvAuto());
+                    var result = Input.ShowDialog("NcTune", new ContinueWithoutAdvAuto(), null);
                     if (result != "Yes") {
                         return;
                     }
@@ -57,14 +56,14 @@ namespace NcTune
                 auto.StartOrContinue = true;
             } else {
 
-                if (ModeManager.IsNeedBackHome(channel) && !ModeManager.IsHomed(channel)) {
+                if (Delegate.ModeManager.IsNeedBackHome(channel) && !Delegate.ModeManager.IsHomed(channel)) {
                     Log.Warning(
                         ResourceService.GetString("NcTune.MotionControl.NeelBackHome"));
                     return;
                 }
 
                 if (channel.Mode != "Auto") {
-                    if (!ModeManager.ToAuto(channel)) {
+                    if (!Delegate.ModeManager.ToAuto(channel)) {
                         return;
                     }
 
@@ -76,7 +75,7 @@ namespace NcTune
                     return;
                 }
                 if (ContinueWithoutAdvAuto.IsAlwaysShowTheMessage) {
-                    var result = Input.ShowDialog("NcTune", new ContinueWithoutAdvAuto());
+                    var result = Input.ShowDialog("NcTune", new ContinueWithoutAdvAuto(), null);
                     if (result != "Yes") {
                         return;
                     }

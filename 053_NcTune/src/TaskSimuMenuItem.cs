@@ -41,7 +41,7 @@ namespace NcTune
                     return false;
                 }
 
-                if (channel.State != ChannelState.Running)
+                if (channel.State != ChannelState.Idle)
                 {
                     return false;
                 }
@@ -52,7 +52,7 @@ namespace NcTune
 
         public override void Run()
         {
-            if (ModeManager.IsNeedBackHome(channel) && !ModeManager.IsHomed(channel))
+            if (Delegate.ModeManager.IsNeedBackHome(channel) && !Delegate.ModeManager.IsHomed(channel))
             {
                 Log.Warning(ResourceService.GetString("NcTune.MotionControl.NeelBackHome"));
                 return;
@@ -65,7 +65,7 @@ namespace NcTune
             }
             // Short-circuit: ToAuto is called only when not already in Auto; a failed switch
             // aborts silently.
-            if (channel.Mode != "Auto" && !ModeManager.ToAuto(channel))
+            if (channel.Mode != "Auto" && !Delegate.ModeManager.ToAuto(channel))
             {
                 return;
             }
