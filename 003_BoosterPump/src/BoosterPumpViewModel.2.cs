@@ -7,7 +7,6 @@ using Bravevia.Phoenix.Log;
 using Bravevia.Phoenix.Localization;
 using System.Timers;
 using System.Windows.Controls;
-using WJ.Control;
 
 namespace BoosterPump
 {

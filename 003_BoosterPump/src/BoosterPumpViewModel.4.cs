@@ -4,7 +4,6 @@ using System.ComponentModel;
 using System.Windows;
 using Bravevia.Phoenix.Framework;
 using Bravevia.Phoenix.Log;
-using Bravevia.Phoenix.Framework.Presentation;
 using Bravevia.Phoenix.Localization;
 using Bravevia.Phoenix.MotionControl.BusServo;
 

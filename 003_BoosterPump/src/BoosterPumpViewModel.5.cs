@@ -2,13 +2,9 @@ using System;
 using System.ComponentModel;
 using WaterJetControls;
 using Bravevia.Phoenix.Framework;
-using Bravevia.Phoenix.Hardware;
 using Bravevia.Phoenix.Localization;
 using Bravevia.Phoenix.Log;
-using Bravevia.Phoenix.MC;
 using Bravevia.Phoenix.MotionControl.BusServo;
-using Bravevia.Phoenix.View;
-using Bravevia.Phoenix.View.Windows;
 
 namespace BoosterPump
 {

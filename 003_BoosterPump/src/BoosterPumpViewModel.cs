@@ -11,8 +11,6 @@ namespace BoosterPump
     {
         
         #region 声明
-        public Timer Timer { get; set; }
-        public BoosterPumpModel Model { get; set; }
         ServoParam _param;
         public ServoParam Param
         {
@@ -32,7 +30,6 @@ namespace BoosterPump
 
         private const int RECONNECT_COUNT = 20;
 
-        private static BoosterPumpViewModel _instance;
 
         #region 存储故障Id，避免重复调用Log.Alarm
         /// <summary>
