@@ -2,7 +2,6 @@ using LuaNet;
 using NcEditor;
 using Bravevia.Phoenix.Framework;
 using Bravevia.Phoenix.Log;
-using NcEditor.Model;
 using Bravevia.Phoenix.Localization;
 using Bravevia.Phoenix.MotionControl.Channel;
 using Bravevia.Phoenix.MotionControl.Core;

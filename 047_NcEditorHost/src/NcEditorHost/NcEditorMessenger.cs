@@ -3,7 +3,6 @@ namespace NcEditorHost
     using LuaNet;
     using NcEditor;
     using NcEditorWPF.Message;
-    using NcEditorWPF.Primitives.Serialization.LuaFormatter;
     using System;
     using System.Collections.Generic;
     using System.Diagnostics;

@@ -141,7 +141,7 @@ namespace NcEditorHost
 
         void channel_StateChanged(object sender, ChannelStateChangedEventArgs e)
         {
-            if (e.NewValue == ChannelState.Standby)
+            if (e.NewValue == ChannelState.Idle)
             {
                 // Restores Auto scheduling values whenever the channel returns to Standby.
                 Phoenix.G.Ch0.Auto.Threshold = 100;

@@ -8,6 +8,7 @@ namespace NcEditorHost
     public enum TargetType
     { 
         CADCAM = 0,
-        CNC = 1
+        CNC = 1,
+        NORMAL = 2
     }
 }

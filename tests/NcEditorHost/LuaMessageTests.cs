@@ -1,0 +1,65 @@
+using NcEditorWPF.Message;
+using Xunit;
+
+namespace Bravevia.Tests.NcEditorHost
+{
+    public class LuaMessageTests
+    {
+        // What the host sends: a parameter table as the serializer writes it.
+        public class ViewFactorOut : PParam
+        {
+            [LuaValue("factor")] public float Factor { get; set; }
+            [LuaValue("count")] public int Count { get; set; }
+            [LuaStringValue("name")] public string Name { get; set; }
+        }
+
+        // What the host reads back from an answer with the same fields.
+        public class ViewFactorIn : PParam
+        {
+            [DeserializeLuaValue("factor")] public float Factor { get; set; }
+            [DeserializeLuaValue("count")] public int Count { get; set; }
+            [DeserializeLuaStringValue("name")] public string Name { get; set; }
+        }
+
+        [Fact]
+        public void CommandRequestIsLuaText()
+        {
+            string text = MessageParse.GetCmdMsgRequest(new PCommand("View.SetViewFactor"));
+
+            Assert.StartsWith("request={header={guid=[==[FFFF-FFFF-FFFF-FFFF]==],time=[==[", text);
+            Assert.EndsWith("]==],},command={group=[==[View]==],name=[==[SetViewFactor]==],},verify={},}", text);
+        }
+
+        [Fact]
+        public void AnswerTextIsReadBackIntoItsParam()
+        {
+            var answer = new PAnswer();
+            answer.Content.NotifyEventName = "SetViewFactor";
+            answer.Content.ErrMsg = "";
+            answer.Content.ErrCode = 2;
+            answer.Content.Param = new ViewFactorOut { Factor = 1.5f, Count = 3, Name = "zoom ]] x" };
+            string text = new LuaSerializer(typeof(PAnswer)).Serializer(answer);
+
+            var read = new PAnswer();
+            var param = new ViewFactorIn();
+            read.Content.Param = param;
+            Assert.True(MessageParse.ParseAnswer(read, text));
+
+            Assert.Equal(2, read.Content.ErrCode);
+            Assert.Equal("SetViewFactor", read.Content.NotifyEventName);
+            Assert.Equal(1.5f, param.Factor);
+            Assert.Equal(3, param.Count);
+            Assert.Equal("zoom ]] x", param.Name);
+        }
+
+        [Fact]
+        public void AnswerWithoutItsRequiredFieldsIsRejected()
+        {
+            var read = new PAnswer();
+            read.Content.Param = new ViewFactorIn();
+
+            Assert.False(MessageParse.ParseAnswer(read, "answer={header={},verify={},content={err_code=0,err_msg=[==[]==],},}"));
+            Assert.False(MessageParse.ParseAnswer(read, "answer={header={},verify={},content={err_code=0,err_msg=[==[]==],notify_event=[==[a]==],param={count=1},},}"));
+        }
+    }
+}
