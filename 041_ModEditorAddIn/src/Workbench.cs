@@ -65,7 +65,7 @@ namespace ModEditor.AddIn
 			new ClearDacFilesWithTipsCommand().Run();
 			// Only a rename regenerates the solution and rechecks open views.
 			if (string.Compare(orginFile, file.FileName.ToString()) != 0) {
-				SD.GetService<ISolutionService>().GeneralSolution();
+				SD.GetService<ISolutionService>().RefreshSolution();
 				TocService.Instance.CheckViewContent();
 			}
 		}

@@ -275,6 +275,15 @@ namespace ICSharpCode.SharpDevelop.Workbench
             return File.OpenRead((string)FileName);
         }
 
+        /// <summary>Lets each view read the file again.</summary>
+        public void ReloadFromDisk()
+        {
+            foreach (var view in views.OfType<AbstractViewContent>())
+            {
+                using (var stream = OpenRead()) view.Load(this, stream);
+            }
+        }
+
         /// <summary>Lets the current view write the file.</summary>
         public void SaveToDisk()
         {

@@ -115,7 +115,7 @@ namespace Toc.Project.AddIn.Command
             var fileList = content.Files;
             for (int i = fileList.Count - 1; i >= 0; i--)
             {
-                var f = fileList[0];
+                var f = fileList[i];
                 string fileName = new FileInfo(f.FileName.ToString()).FullName;
 
                 string defaultFilePath = TocService.Instance.GetFileDefaultPath(fileName);
