@@ -4,7 +4,6 @@ using System.Windows.Input;
 using Microsoft.Win32;
 using System.IO;
 using Bravevia.Phoenix.LogService;
-using WSModBus;
 using Bravevia.Phoenix.Localization;
 
 namespace ModBus

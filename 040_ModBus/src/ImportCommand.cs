@@ -5,7 +5,6 @@ using System.Windows.Input;
 using Microsoft.Win32;
 using System.IO;
 using Bravevia.Phoenix.LogService;
-using WSModBus;
 using Bravevia.Phoenix.Localization;
 
 namespace ModBus
@@ -93,7 +92,7 @@ namespace ModBus
 								if (string.Compare(ModBusView.DeviceM.CurDevice.ParamInfos[index].CurValue, pvm.CurValue) != 0)
 								{
 									//写入寄存器
-									if (ModBusView.DeviceM.CurDevice.ModbusRtu.ExecuteFunction(ModBusView.DeviceM.CurDevice, FunctionCodeFlag.WriteSingleRegisters, pvm) == Bravevia.Phoenix.Core.ExecuteResultFlag.OK)
+									if (ModBusView.DeviceM.CurDevice.ModbusRtu.ExecuteFunction(ModBusView.DeviceM.CurDevice, FunctionCodeFlag.WriteSingleRegisters, pvm) == ErrorCodeFlag.SUCCESS)
 									{
 										// The local value changes only when the write reports OK,
 										// so after a failed write it still shows what the drive

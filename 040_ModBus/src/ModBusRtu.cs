@@ -59,8 +59,8 @@ namespace ModBus
         //连接设备
         public bool Connect(DeviceViewModel device)
         {
-            this.slaveAddress = device.DeviceSetting.SlaveAddress;
             if (device == null || device.ModbusRtu == null) return false;
+            this.slaveAddress = device.DeviceSetting.SlaveAddress;
 
             if (device.IsConnected)
                 return true;

@@ -1,7 +1,6 @@
 using System;
 using System.Windows;
 using System.Windows.Input;
-using WSModBus;
 using WSMBS;
 
 namespace ModBus
