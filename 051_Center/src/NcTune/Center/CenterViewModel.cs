@@ -4,7 +4,6 @@ using GalaSoft.MvvmLight;
 using Bravevia.Phoenix.Framework;
 using Bravevia.Phoenix.LogService;
 using GalaSoft.MvvmLight.Command;
-using Bravevia.Phoenix.Lua;
 
 namespace NcTune.Center
 {

@@ -7,7 +7,6 @@ using System.Windows.Data;
 using Bravevia.Phoenix.LogService;
 using System.Windows.Input;
 using GalaSoft.MvvmLight.Command;
-using Bravevia.Phoenix.Lua;
 using NcTune.Delegate;
 
 namespace NcTune.Center
@@ -263,7 +262,7 @@ namespace NcTune.Center
                         // Recording needs a manual mode: Jog, Inc or HW. Otherwise it tries to
                         // switch to manual and gives up if that fails.
                         if (channel.Mode != "Jog" && channel.Mode != "Inc" && channel.Mode != "HW" &&
-                            !ModeManager.ToManual(channel))
+                            !Delegate.ModeManager.ToManual(channel))
                             return;
 
                         int index = 0;
@@ -300,7 +299,7 @@ namespace NcTune.Center
                     {
 
                         if (channel.Mode != "Jog" && channel.Mode != "Inc" && channel.Mode != "HW" &&
-                            !ModeManager.ToManual(channel))
+                            !Delegate.ModeManager.ToManual(channel))
                             return;
 
                         int index = 0;
@@ -362,7 +361,7 @@ namespace NcTune.Center
                     (threePointRecordCommand = new RelayCommand<object>((parameter) =>
                     {
                         if (channel.Mode != "Jog" && channel.Mode != "Inc" && channel.Mode != "HW" &&
-                            !ModeManager.ToManual(channel))
+                            !Delegate.ModeManager.ToManual(channel))
                             return;
 
                         int index = 0;
@@ -401,7 +400,7 @@ namespace NcTune.Center
                     (threePointCircleCommand = new RelayCommand(() =>
                     {
                         if (channel.Mode != "Jog" && channel.Mode != "Inc" && channel.Mode != "HW" &&
-                            !ModeManager.ToManual(channel))
+                            !Delegate.ModeManager.ToManual(channel))
                             return;
                         // Only the X values are checked, since recording always sets X and Y
                         // together.
@@ -457,7 +456,7 @@ namespace NcTune.Center
                     (startCenterCommand = new RelayCommand(() =>
                     {
                         if (channel.Mode != "Jog" && channel.Mode != "Inc" && channel.Mode != "HW" &&
-                            !ModeManager.ToManual(channel))
+                            !Delegate.ModeManager.ToManual(channel))
                             return;
 
                         // Turning on saves the normal speed in LastS and switches to CenterS.
@@ -536,7 +535,7 @@ namespace NcTune.Center
             double distanc = UnitService.MetricToSLU((double)value,"mm");
             // When the unit system is not metric, one extra decimal is shown. For example, a
             // parameter of 3 gives "f4".
-            return distanc.ToString("f" + (UnitService.UnitSystem == UnitSystem.Metric ? length : length + 1).ToString());
+            return distanc.ToString("f" + (UnitService.UnitSystem == 0 ? length : length + 1).ToString());
         }
 
         public object ConvertBack(object value, Type targetType, object parameter, System.Globalization.CultureInfo culture)
