@@ -1,0 +1,135 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.Threading;
+using Bravevia.Phoenix.Framework;
+using Bravevia.Phoenix.MotionControl.Core;
+using Bravevia.Tests.Framework;
+using Bravevia.Tests.MotionControl;
+using NcTune;
+using NcTune.Center;
+using NcTune.Delegate;
+using Xunit;
+using KChannel = Bravevia.Phoenix.MotionControl.Channel.Channel;
+
+namespace Bravevia.Tests.NcTune
+{
+    public class Spindle
+    {
+        [Attr("Check", "{LE=0, G=100}")]
+        public double Speed { get; set; }
+    }
+
+    /// <summary>NcTune's pads and menu commands on channels of the simulated kernel.</summary>
+    [Collection("Phoenix")]
+    public class NcTuneTests
+    {
+        private static KChannel Boot()
+        {
+            Runtime.Boot(BootFolder.CopySample());
+            var kernel = Kernel.Register(2)[0];
+            ChannelManager.CurrentChannel = ChannelManager.Channels[0];
+            return kernel;
+        }
+
+        /// <summary>A long task (each block waits 20 ms), started and running.</summary>
+        private static void StartLongTask(KChannel kernel)
+        {
+            var lines = new List<string>();
+            for (int i = 0; i < 200; i++) lines.Add("G1 X" + i);
+            kernel.Auto.SleepInterval = 20;
+            kernel.Auto.LoadFile = SimulatedRun.WriteFile(lines.ToArray());
+            kernel.Auto.Start = true;
+            WaitFor(() => ChannelManager.CurrentChannel.State == ChannelState.Running);
+        }
+
+        private static void WaitFor(Func<bool> condition)
+        {
+            var watch = Stopwatch.StartNew();
+            while (!condition() && watch.ElapsedMilliseconds < 10000) Thread.Sleep(10);
+            Assert.True(condition());
+        }
+
+        [Fact]
+        public void PauseHoldsTheRunningChannelAndStopEndsItsTask()
+        {
+            var kernel = Boot();
+            var pause = new MachiningPauseMenuItem();
+            var stop = new MachiningStopMenuItem();
+            Assert.False(pause.IsEnabled);
+            Assert.False(stop.IsEnabled);
+            StartLongTask(kernel);
+
+            Assert.True(pause.IsEnabled);
+            pause.Run();
+            WaitFor(() => ChannelManager.CurrentChannel.State == ChannelState.Hold);
+            Assert.True(new MachiningStartMenuItem().IsEnabled);
+            Assert.True(stop.IsEnabled);
+            stop.Run();
+            WaitFor(() => ChannelManager.CurrentChannel.State == ChannelState.Idle);
+            Assert.True(kernel.Axes[0].Position < 199);
+        }
+
+        [Fact]
+        public void CloseAndRestartAreDisabledWhileAChannelRuns()
+        {
+            var kernel = Boot();
+            var close = new CloseMenuItem();
+            var restart = new RestartMenuItem();
+            Assert.True(close.IsEnabled);
+            Assert.True(restart.IsEnabled);
+            StartLongTask(kernel);
+            Assert.False(close.IsEnabled);
+            Assert.False(restart.IsEnabled);
+            kernel.Stop = true;
+            WaitFor(() => close.IsEnabled && restart.IsEnabled);
+        }
+
+        [Fact]
+        public void ParameterContextRejectsAValuePastItsLimit()
+        {
+            Runtime.Boot(BootFolder.CopySample());
+            G.AddObject("NcTuneSpindle", new Spindle());
+            var context = ParameterContext.Create("#NcTuneSpindle.Speed");
+            string msg = null;
+            Assert.False(context.ApplyCheck(100.0, ref msg));
+            Assert.False(string.IsNullOrEmpty(msg));
+            msg = null;
+            Assert.True(context.ApplyCheck(0.0, ref msg));
+            Assert.Null(msg);
+        }
+
+        [Fact]
+        public void TwoPointCentreWritesTheMidpointOfTheEdgesAsTheWorkOffset()
+        {
+            var kernel = Boot();
+            kernel.WorkCoor.PublicOffsetEx[0] = 1;
+            var center = new InnerCenterViewModel(ChannelManager.CurrentChannel);
+            kernel.Axes[0].Position = 10;
+            center.TwoPointRecordCommand.Execute(0);
+            kernel.Axes[0].Position = 30;
+            center.TwoPointCenterCommand.Execute(0);
+            Assert.Equal("Jog", kernel.Mode);
+            Assert.Equal(20 - 1, kernel.WorkCoor.Current.OffsetEx[0], 6);
+            Assert.Equal(0, kernel.WorkCoor.Current.OffsetEx[1]);
+        }
+
+        [Fact]
+        public void ThreePointCentreWritesTheCircleCentreAsTheWorkOffset()
+        {
+            var kernel = Boot();
+            var center = new InnerCenterViewModel(ChannelManager.CurrentChannel);
+            foreach (var p in new[] { new[] { 5.0, 17.0 }, new[] { 15.0, 7.0 } })
+            {
+                kernel.Axes[0].Position = p[0];
+                kernel.Axes[1].Position = p[1];
+                center.ThreePointRecordCommand.Execute(p[0] == 5 ? 0 : 1);
+            }
+            kernel.Axes[0].Position = -5;
+            kernel.Axes[1].Position = 7;
+            center.ThreePointCircleCommand.Execute(null);
+            Assert.Equal(5, kernel.WorkCoor.Current.OffsetEx[0], 6);
+            Assert.Equal(7, kernel.WorkCoor.Current.OffsetEx[1], 6);
+        }
+    }
+}
