@@ -14,6 +14,7 @@ namespace NcStudio
         {
             base.OnStartup(e);
             global::NcStudio.Startup.Boot(AppDomain.CurrentDomain.BaseDirectory);
+            global::NcStudio.Startup.Launch();
             Runtime.Instance.Application.MajorTimer.Start();
             MainWindow = new MainWindow();
             MainWindow.Show();
@@ -22,6 +23,7 @@ namespace NcStudio
         protected override void OnExit(ExitEventArgs e)
         {
             Runtime.Instance.Application.MajorTimer.Stop();
+            global::NcStudio.Startup.Terminate();
             base.OnExit(e);
         }
     }

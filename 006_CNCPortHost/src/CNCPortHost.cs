@@ -17,6 +17,8 @@ namespace CNCPortHost
         
         public static void Create()
         {
+            // A second Create keeps the port and the handlers of the first.
+            if (cncport != null) return;
             try
             {
                 // 准备工作
@@ -57,7 +59,7 @@ namespace CNCPortHost
 
                 cncport = Activator.CreateInstance(cncType);
                 // The handlers are subscribed only after the port instance exists and are never
-                // removed, so calling Create twice forwards every log entry twice.
+                // removed.
                 Log.LogItemCallBack += new Log.LogItemDelegate(delegate(LogItem item)
                 {
                     LogCallBack(item.Flag, item.Text, item.CreateTime, item.Source);

@@ -154,8 +154,12 @@ namespace LaserMarkAdapter
             {
                 try
                 {
-                    // This runs whatever value is assigned, including false, and throws if Start
-                    // was never called because cli is still null; the catch only logs that.
+                    if (!value)
+                    {
+                        return;
+                    }
+                    // This throws if Start was never called because cli is still null; the catch
+                    // only logs that.
                     cli.Close();
                     Log.Information(Localizer.LS("ScanCodeClient.RemoteStop", "扫码连接已关闭。"), Localizer.LS("LaserMarkAdapter.PromptMessage", "提示信息"));
                 }

@@ -68,7 +68,9 @@ namespace PrintAdapter
             get
             {
                 // Callers inside try blocks catch this exception and log it or reset the status
-                // fields.
+                // fields. The list is locked: socket callbacks change it while the timer reads it.
+                lock (sessions)
+                {
                 if (sessions.Count == 0)
                 {
                     Log.Warning(Localizer.LS("GlassCutTcp.NoConnectedClient", "当前没有已连接的客户端，请检查！"));
@@ -77,6 +79,7 @@ namespace PrintAdapter
                 // The most recently connected client is the one used for printing and status
                 // polling; older sessions stay in the list but receive nothing.
                 return sessions[sessions.Count - 1];
+                }
             }
         }
 
@@ -533,7 +536,7 @@ namespace PrintAdapter
             string msg = string.Format("A Client:{0} connect server Session:{1}. Socket Handle:{2}",
                 e.Client.ClientSocket.RemoteEndPoint.ToString(), e.Client.ID, e.Client.ClientSocket.Handle);
             // New clients are appended, which makes them the current session.
-            sessions.Add(e.Client);
+            lock (sessions) sessions.Add(e.Client);
 
             Log.Information(string.Format(Localizer.LS("GlassCutTcp.NewClientConnect", "新客户端已连接：{0}"), e.Client.ClientSocket.RemoteEndPoint.ToString()));
             CLogHelper.WriteLog(msg);
@@ -560,7 +563,7 @@ namespace PrintAdapter
             }
             // Removing the session makes the previous connection current again, if one is still
             // open.
-            sessions.Remove(e.Client);
+            lock (sessions) sessions.Remove(e.Client);
 
             Log.Information(string.Format(Localizer.LS("GlassCutTcp.ClientClosed", "客户端已断开：{0}"), e.Client.ClientSocket.RemoteEndPoint.ToString()));
             CLogHelper.WriteLog(msg);
