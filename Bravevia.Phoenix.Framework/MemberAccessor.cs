@@ -125,6 +125,33 @@ namespace Bravevia.Phoenix.Framework
         }
 
         /// <summary>
+        /// False for a property without a getter; other members (fields, Lua table fields,
+        /// elements, dynamic members) can be read.
+        /// </summary>
+        public bool CanRead
+        {
+            get
+            {
+                var p = Member as PropertyInfo;
+                return p == null || p.CanRead;
+            }
+        }
+
+        /// <summary>
+        /// False for a property without a setter and for a readonly or const field.
+        /// </summary>
+        public bool CanWrite
+        {
+            get
+            {
+                var p = Member as PropertyInfo;
+                if (p != null) return p.CanWrite;
+                var f = Member as FieldInfo;
+                return f == null || !(f.IsInitOnly || f.IsLiteral);
+            }
+        }
+
+        /// <summary>
         /// Numbers, bool, enums and strings.
         /// </summary>
         public bool IsSimpleType

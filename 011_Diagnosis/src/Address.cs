@@ -2,11 +2,9 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
-using Bravevia.CNC.Channel;
 using Bravevia.Phoenix.UI;
 using System.Xml.Linq;
 using Bravevia.Phoenix.Framework;
-using Bravevia.CNC.Channel.Operators;
 using System.Diagnostics;
 using Bravevia.Phoenix.Log;
 using Bravevia.Phoenix.Localization;
@@ -120,7 +118,7 @@ namespace Diagnosis
             {
                 // Every UI path found in PLC files is listed, whether or not it resolves, but it
                 // does not add to errorCount.
-                if (key.StartsWith(CNC.Prefix_G + "UI") || key.StartsWith(CNC.Prefix_Sharp + "UI"))
+                if (key.StartsWith(CNCDataSource.Prefix_G + "UI") || key.StartsWith(CNCDataSource.Prefix_Sharp + "UI"))
                 {
                     XElement newItem = new XElement("Item");
                     newItem.SetAttributeValue("Desc", key);

@@ -1,4 +1,4 @@
-using Bravevia.CNC.Channel;
+extern alias NLuaPackage;
 using Bravevia.Phoenix.Framework;
 using Bravevia.Phoenix.MotionControl;
 using Bravevia.Phoenix.MotionControl.Compiler;
@@ -9,7 +9,7 @@ using System.Linq;
 using System.Text;
 using System.Reflection;
 using System.IO;
-using NLua;
+using NLuaPackage::NLua;
 
 namespace Diagnosis
 {
@@ -20,6 +20,9 @@ namespace Diagnosis
     /// </summary>
     public class CNCDataSource
     {
+        internal const string Prefix_G = Phoenix.Prefix_G;
+        internal const string Prefix_Sharp = Phoenix.Prefix_Sharp;
+        internal const string Brief_Prefix_G = Phoenix.Brief_Prefix_G;
         internal static readonly string DateTimeFormat = "yyyy-MM-dd-HH-mm-ss";
         internal static readonly string PathDelim = ".";
 
@@ -50,7 +53,7 @@ namespace Diagnosis
 
                 // Only keys whose accessor is a TopAccessor and that resolve under the sharp
                 // prefix are kept; a failed TryGetObject drops the key silently.
-                if (access != null && access is TopAccessor && Phoenix.TryGetObject(CNC.Prefix_Sharp + key, out objValue))
+                if (access != null && access is TopAccessor && Phoenix.TryGetObject(CNCDataSource.Prefix_Sharp + key, out objValue))
                 {
                     // Add throws on a duplicate key, so this relies on G.GetGKeys returning each
                     // key once.
@@ -69,7 +72,7 @@ namespace Diagnosis
             // Sorted so the memory-scan section of the report lists keys in a stable order.
             foreach (var item in G.GetGKeys().OrderBy(item => item))
             {
-                var key = CNC.Prefix_Sharp + item;
+                var key = CNCDataSource.Prefix_Sharp + item;
                 list.Add(key);
             }
             return list;
@@ -147,7 +150,7 @@ namespace Diagnosis
                 foreach (var line in lines)
                 {
                     lineNum++;
-                    if (line.Contains(CNC.Prefix_G) || line.Contains(CNC.Prefix_Sharp))
+                    if (line.Contains(CNCDataSource.Prefix_G) || line.Contains(CNCDataSource.Prefix_Sharp))
                     {
                         // Whole-line Lua comments are skipped, but a trailing comment after code
                         // is still scanned.
@@ -167,8 +170,8 @@ namespace Diagnosis
         /// </summary>
         private static void CheckPathPhoenix(string line, string file, Dictionary<string, List<GFileInfo>> glist, int lineNumber)
         {
-            int gBeginIndex = line.IndexOf(CNC.Prefix_G);
-            int gBeginIndex_2 = line.IndexOf(CNC.Prefix_Sharp);
+            int gBeginIndex = line.IndexOf(CNCDataSource.Prefix_G);
+            int gBeginIndex_2 = line.IndexOf(CNCDataSource.Prefix_Sharp);
             if (gBeginIndex == -1 && gBeginIndex_2 == -1)
             {
                 return;
@@ -252,7 +255,7 @@ namespace Diagnosis
             {
                 if (!string.IsNullOrEmpty(key))
                 {
-                    if (key.Contains(CNC.Prefix_G) || key.Contains(CNC.Prefix_Sharp))
+                    if (key.Contains(CNCDataSource.Prefix_G) || key.Contains(CNCDataSource.Prefix_Sharp))
                     {
                         try
                         {
@@ -311,7 +314,7 @@ namespace Diagnosis
             {
                 return true;
             }
-            if (item.Contains(CNC.Prefix_G) || item.Contains(CNC.Prefix_Sharp))
+            if (item.Contains(CNCDataSource.Prefix_G) || item.Contains(CNCDataSource.Prefix_Sharp))
             {
                 try
                 {
@@ -380,10 +383,10 @@ namespace Diagnosis
         internal static bool CheckPathIsLuaTableType(string objectPath)
         {
             var path = objectPath;
-            if (path.StartsWith(CNC.Prefix_G) || path.StartsWith(CNC.Prefix_Sharp))
+            if (path.StartsWith(CNCDataSource.Prefix_G) || path.StartsWith(CNCDataSource.Prefix_Sharp))
             {
                 // Stops at the bare G prefix or at Phoenix.G so the root itself is never tested.
-                while (!path.Equals(CNC.Prefix_G))
+                while (!path.Equals(CNCDataSource.Prefix_G))
                 {
                     if (IsLuatableType(path))
                         return true;
@@ -426,7 +429,7 @@ namespace Diagnosis
         {
             // A sharp prefix followed by a digit, as in #1, marks a numbered variable rather than
             // an object path.
-            return item.StartsWith(CNC.Prefix_Sharp) && item.Length > 1 && item[1] >= '0' && item[1] <= '9';
+            return item.StartsWith(CNCDataSource.Prefix_Sharp) && item.Length > 1 && item[1] >= '0' && item[1] <= '9';
         }
 
         /// <summary>
@@ -477,7 +480,7 @@ namespace Diagnosis
                 {
                     // Each toc entry is a Lua table of {name, directory}; a repeated name makes
                     // Add throw.
-                    TocsDict.Add(Key_value[0].ToString(), Key_value[1].ToString());
+                    TocsDict.Add(Key_value[1].ToString(), Key_value[2].ToString());
                 }
             }
             foreach (var toc in TocsDict)
@@ -539,7 +542,7 @@ namespace Diagnosis
             {
                 // The sharp prefix becomes its own first segment and is cut off, so the loop below
                 // sees only the part after it.
-                address.Add(new PathItem { Path = CNC.Prefix_Sharp, IsIndex = false, Key = CNC.Prefix_Sharp, KeyString = CNC.Prefix_Sharp });
+                address.Add(new PathItem { Path = CNCDataSource.Prefix_Sharp, IsIndex = false, Key = CNCDataSource.Prefix_Sharp, KeyString = CNCDataSource.Prefix_Sharp });
                 tmp = tmp.Substring(1, tmp.Length - 1);
             }
 

@@ -127,12 +127,12 @@ namespace Diagnosis
         {
             // Enter and Leave toggle the same controller flag with true and false, so each Enter
             // needs a matching Leave.
-            Bravevia.Phoenix.Framework.Phoenix.SetObject(CNC.Prefix_Sharp + "PLC.Monitor.EnterMonitor", true);
+            Bravevia.Phoenix.Framework.Phoenix.SetObject(CNCDataSource.Prefix_Sharp + "PLC.Monitor.EnterMonitor", true);
             plcDataViewModel.LoadData();
         }
         public override void Leave()
         {
-            Bravevia.Phoenix.Framework.Phoenix.SetObject(CNC.Prefix_Sharp + "PLC.Monitor.EnterMonitor", false);
+            Bravevia.Phoenix.Framework.Phoenix.SetObject(CNCDataSource.Prefix_Sharp + "PLC.Monitor.EnterMonitor", false);
         }
     }
 }

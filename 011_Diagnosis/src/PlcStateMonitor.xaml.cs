@@ -62,12 +62,12 @@ namespace Diagnosis
 
         public override void Enter()
         {
-            Bravevia.Phoenix.Framework.Phoenix.SetObject(CNC.Prefix_Sharp + "PLC.Monitor.EnterMonitor", true);
+            Bravevia.Phoenix.Framework.Phoenix.SetObject(CNCDataSource.Prefix_Sharp + "PLC.Monitor.EnterMonitor", true);
         }
 
         public override void Leave()
         {
-            Bravevia.Phoenix.Framework.Phoenix.SetObject(CNC.Prefix_Sharp + "PLC.Monitor.EnterMonitor", false);
+            Bravevia.Phoenix.Framework.Phoenix.SetObject(CNCDataSource.Prefix_Sharp + "PLC.Monitor.EnterMonitor", false);
         }
 
         #endregion

@@ -292,17 +292,17 @@ namespace Diagnosis.ViewModel
                 //命名空间简写
                 //G： Phoenix.G
                 //CNC : CNC*
-                if (path.StartsWith(CNC.Prefix_G))
+                if (path.StartsWith(CNCDataSource.Prefix_G))
                 {
-                    path = path.Substring(CNC.Prefix_G.Length);
+                    path = path.Substring(CNCDataSource.Prefix_G.Length);
                 }
-                else if (path.StartsWith(CNC.Brief_Prefix_G))
+                else if (path.StartsWith(CNCDataSource.Brief_Prefix_G))
                 {
-                    path = path.Substring(CNC.Brief_Prefix_G.Length);
+                    path = path.Substring(CNCDataSource.Brief_Prefix_G.Length);
                 }
-                else if (path.StartsWith(CNC.Prefix_Sharp))
+                else if (path.StartsWith(CNCDataSource.Prefix_Sharp))
                 {
-                    path = path.Substring(CNC.Prefix_Sharp.Length);
+                    path = path.Substring(CNCDataSource.Prefix_Sharp.Length);
                 }
                 var member = G.GetAccessor(path);
                 if (member == null)
@@ -364,7 +364,7 @@ namespace Diagnosis.ViewModel
                     //CNC : CNC*
                     if (pathName.ToString().Equals("Phoenix.G"))
                     {
-                        var dic = CNC.GS();
+                        var dic = CNCDataSource.GS();
 
                         StringBuilder sb = new StringBuilder();
 
@@ -376,13 +376,13 @@ namespace Diagnosis.ViewModel
                         result = sb.ToString();
                     }
                     //这两个是用于查看对象的基类，没有用处，所以继续返回空
-                    else if (pathName.ToString().Equals(CNC.Prefix_G + "Spruce") || pathName.ToString().Equals(CNC.Prefix_Sharp + ".Spruce"))
+                    else if (pathName.ToString().Equals(CNCDataSource.Prefix_G + "Spruce") || pathName.ToString().Equals(CNCDataSource.Prefix_Sharp + ".Spruce"))
                     {
                         result = string.Empty;
                     }
                     else
                     {
-                        var obj = CNC.GetObject(pathName.ToString());
+                        var obj = CNCDataSource.GetObject(pathName.ToString());
                         if (obj != null)
                             result = FindObjectItems(obj);
                     }

@@ -36,7 +36,7 @@ namespace Diagnosis.ViewModel{
         public MotionControlViewModel() 
         {
             // If the axes object is not available, the axis grid is simply left empty.
-            axes = (Axes)CNC.GetObject(CNC.Prefix_Sharp+"Axes");
+            axes = (Axes)CNCDataSource.GetObject(CNCDataSource.Prefix_Sharp+"Axes");
             bindingPropertiesDic = GetRequiredProperties();
             var axisData = GetAxisBindingSource();
             ShowAxisData(axisData);

@@ -35,7 +35,7 @@ namespace Diagnosis.ViewModel {
             // The lists are filled only the first time, so opening the view again does not add the
             // same entries twice.
             if (!isInitialized) {
-                var infos = (IEnumerable<object>)CNC.GetObject(CNC.Prefix_Sharp + "PLC.Monitor.PlcInfos");
+                var infos = (IEnumerable<object>)CNCDataSource.GetObject(CNCDataSource.Prefix_Sharp + "PLC.Monitor.PlcInfos");
                 // A missing source leaves that list empty without an error.
                 if (infos != null) {
                     foreach (var info in infos) {
@@ -43,7 +43,7 @@ namespace Diagnosis.ViewModel {
                     }
                 }
 
-                var glbInfos = (IEnumerable<object>)CNC.GetObject(CNC.Prefix_Sharp + "PLC.Monitor.GlobalInfos");
+                var glbInfos = (IEnumerable<object>)CNCDataSource.GetObject(CNCDataSource.Prefix_Sharp + "PLC.Monitor.GlobalInfos");
                 if (glbInfos != null) {
                     foreach (var info in glbInfos) {
                         globalDatas.Add(new GlobalInfo(info));
