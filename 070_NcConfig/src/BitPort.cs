@@ -339,7 +339,7 @@ namespace NcConfig
                         }
                         else
                         {
-                            hit = new MappingPort(mappingPath, PortAddress, IsIn ? PortType.In : PortType.Out) { IsLogicAddressModified = true, IsPhysicalAddressModified = true };
+                            hit = new MappingPort(mappingPath, PortAddress, IsIn ? PortType.Input : PortType.Output) { IsLogicAddressModified = true, IsPhysicalAddressModified = true };
                             MappingPorts.Add(hit);
                             PortMappingViewModel.Instance.IsModified = true;
                             PortMappingViewModel.Instance.PortMappings.Add(hit);

@@ -7,6 +7,7 @@ using System.Windows.Input;
 using System.Windows.Media.Imaging;
 using System.IO;
 using ICSharpCode.SharpDevelop;
+using NcConfig.ConfigHelper;
 
 namespace NcConfig
 {

@@ -5,29 +5,6 @@ using System;
 namespace NcConfig
 {
     /// <summary>
-    /// 设备事件发生类型，枚举
-    /// </summary>
-    public enum OperatorType
-    {
-        /// <summary>
-        /// None is 0, the default when no operation type was assigned.
-        /// </summary>
-        None,
-        /// <summary>
-        /// 替换
-        /// </summary>
-        Replace=1,
-        /// <summary>
-        /// 增加
-        /// </summary>
-        Add =2,
-        /// <summary>
-        /// 删除
-        /// </summary>
-        Delete =3,
-
-    }
-    /// <summary>
     /// 设备事件
     /// </summary>
     public class ControllerChangedArgs : EventArgs

@@ -11,6 +11,7 @@ namespace NcConfig
     using ICSharpCode.Core;
 
     using NcConfig.Controls;
+    using NcConfig.ConfigHelper;
 
     /// <summary>
     /// Description for PortMapping.xaml

@@ -1,4 +1,4 @@
-using ConfigHelper;
+using NcConfig.ConfigHelper;
 using Microsoft.Win32;
 using System.Linq;
 using System.Windows;

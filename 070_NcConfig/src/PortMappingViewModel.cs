@@ -927,7 +927,7 @@ namespace NcConfig
         {
             // Only removals matter. The page is marked modified when a remembered controller is
             // gone, and then the mapping page is opened unless it is already showing.
-            if (!args.OperatorType.HasFlag(Controls.OperatorType.Remove))
+            if (!args.OperatorType.HasFlag(OperatorType.Remove))
                 return;
             foreach (var config in TempControllerConfigs.ToList())
             {

@@ -35,6 +35,7 @@ namespace ICSharpCode.SharpDevelop.Workbench
         public const string MainMenuPath = "/SharpDevelop/Workbench/MainMenu";
         public const string PadsPath = "/SharpDevelop/Workbench/Pads";
         public const string DisplayBindingsPath = "/SharpDevelop/Workbench/DisplayBindings";
+        public const string AutostartPath = "/Workspace/Autostart";
 
         internal static readonly Workbench Instance = new Workbench();
 
@@ -99,6 +100,12 @@ namespace ICSharpCode.SharpDevelop.Workbench
             wb.padTabs.SelectionChanged += (s, e) => wb.FillPadTab(wb.padTabs.SelectedItem as TabItem);
             if (wb.padTabs.Items.Count > 0) wb.padTabs.SelectedIndex = 0;
             foreach (var view in wb.views) wb.AddViewTab(view);
+
+            // The add-ins' start-up commands, as SharpDevelop runs them once the workbench shows.
+            foreach (var command in AddInTree.BuildItems<System.Windows.Input.ICommand>(AutostartPath, null, false))
+            {
+                if (command.CanExecute(null)) command.Execute(null);
+            }
         }
 
         void FillPadTab(TabItem tab)
