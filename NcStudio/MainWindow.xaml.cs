@@ -12,6 +12,9 @@ namespace NcStudio
         public MainWindow()
         {
             InitializeComponent();
+            // The add-ins' main menu, pads and view contents; then their commands attached to the window.
+            ICSharpCode.SharpDevelop.Workbench.Workbench.Attach(this, MainMenu, Workspace);
+            ICSharpCode.SharpDevelop.NcAdapter.NcAdapter.Attach(this);
             var app = Runtime.Instance.Setting.AppInfo;
             Title = string.IsNullOrEmpty(app.Version) ? app.Name : app.Name + " " + app.Version;
             StatusText.Text = Runtime.Instance.Setting.ActiveConfigDir;

@@ -19,6 +19,9 @@ namespace NcStudio
         public static Runtime Boot(string bootDir)
         {
             Runtime runtime = Runtime.Boot(bootDir);
+            // The add-ins: every .addin file under the AddIns folder, their texts from the boot folder.
+            ICSharpCode.Core.ResourceService.LoadStrings(bootDir);
+            ICSharpCode.Core.AddInTree.Load(System.IO.Path.Combine(bootDir, "AddIns"));
             G.AddObject("PageInformation", new PageInformation());
             CustomFlowActionList.Instance.Initialize = true;
             G.AddObject("CustomFlowActionList", CustomFlowActionList.Instance);

@@ -2,6 +2,7 @@
 // serves: reads `.addin` XML files (Runtime/Import with Doozer and ConditionEvaluator, Path with
 // codons, nested codons as sub-paths, Condition wrappers) and builds items through doozers.
 using System;
+using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
@@ -15,23 +16,24 @@ namespace ICSharpCode.Core
     /// </summary>
     public static class AddInTree
     {
+        static readonly object sync = new object();
         static readonly List<AddIn> addIns = new List<AddIn>();
         static readonly Dictionary<string, List<Codon>> paths = new Dictionary<string, List<Codon>>(StringComparer.Ordinal);
 
-        public static readonly Dictionary<string, IDoozer> Doozers = new Dictionary<string, IDoozer>
+        public static readonly ConcurrentDictionary<string, IDoozer> Doozers = new ConcurrentDictionary<string, IDoozer>
         {
-            { "Class", new ClassDoozer() },
-            { "String", new StringDoozer() },
-            { "MenuItem", new Presentation.MenuItemDoozer() },
-            { "Include", new IncludeDoozer() },
+            ["Class"] = new ClassDoozer(),
+            ["String"] = new StringDoozer(),
+            ["MenuItem"] = new Presentation.MenuItemDoozer(),
+            ["Include"] = new IncludeDoozer(),
         };
 
-        public static readonly Dictionary<string, IConditionEvaluator> ConditionEvaluators = new Dictionary<string, IConditionEvaluator>
+        public static readonly ConcurrentDictionary<string, IConditionEvaluator> ConditionEvaluators = new ConcurrentDictionary<string, IConditionEvaluator>
         {
-            { "Compare", new CompareConditionEvaluator() },
+            ["Compare"] = new CompareConditionEvaluator(),
         };
 
-        public static IReadOnlyList<AddIn> AddIns { get { return addIns; } }
+        public static IReadOnlyList<AddIn> AddIns { get { lock (sync) return addIns.ToArray(); } }
 
         /// <summary>
         /// Loads every *.addin file below the folder (sub-folders included, in name order) that is
@@ -43,12 +45,20 @@ namespace ICSharpCode.Core
             foreach (var file in Directory.GetFiles(addInsDirectory, "*.addin", SearchOption.AllDirectories).OrderBy(f => f, StringComparer.OrdinalIgnoreCase))
             {
                 string fullName = Path.GetFullPath(file);
-                if (addIns.Any(a => string.Equals(a.FileName, fullName, StringComparison.OrdinalIgnoreCase))) continue;
-                InsertAddIn(AddIn.Load(fullName));
+                lock (sync)
+                {
+                    if (addIns.Any(a => string.Equals(a.FileName, fullName, StringComparison.OrdinalIgnoreCase))) continue;
+                    InsertAddIn(AddIn.Load(fullName));
+                }
             }
         }
 
         public static void InsertAddIn(AddIn addIn)
+        {
+            lock (sync) Insert(addIn);
+        }
+
+        static void Insert(AddIn addIn)
         {
             addIns.Add(addIn);
             foreach (var runtime in addIn.Runtimes)
@@ -66,13 +76,14 @@ namespace ICSharpCode.Core
 
         public static bool ExistsTreeNode(string path)
         {
-            return paths.ContainsKey(Normalize(path));
+            lock (sync) return paths.ContainsKey(Normalize(path));
         }
 
         public static IReadOnlyList<Codon> GetCodons(string path, bool throwOnNotFound = true)
         {
             List<Codon> list;
-            if (paths.TryGetValue(Normalize(path), out list)) return list;
+            lock (sync)
+                if (paths.TryGetValue(Normalize(path), out list)) return list.ToArray();
             if (throwOnNotFound) throw new TreePathNotFoundException(path);
             return null;
         }
@@ -111,8 +122,11 @@ namespace ICSharpCode.Core
         /// <summary>Forgets all add-ins and paths (the registered doozers and evaluators stay).</summary>
         public static void Clear()
         {
-            addIns.Clear();
-            paths.Clear();
+            lock (sync)
+            {
+                addIns.Clear();
+                paths.Clear();
+            }
         }
 
         static string Normalize(string path)
