@@ -190,12 +190,18 @@ namespace Simulator
 
     /// <summary>
     /// A simulated board: every control period it takes the host's packages from its pipe port,
-    /// lets the board act on them and sends what the board has to say.
+    /// lets the board act on them and sends what the board has to say. m_strInMap / m_strOutMap
+    /// describe the board's input and output map packages (one character a byte, after the
+    /// two-byte header).
     /// </summary>
     public abstract class ControllerSimulator
     {
         public PipePort UpPort;
         public bool IsError;
+        protected CONTROLLER_BASE_INFO m_baseInfo;
+        protected string m_strInMap = "";
+        protected string m_strOutMap = "";
+        protected string m_strSynOutMap = "";
         protected int m_nTimerInterval = 10;
         protected long m_nTimerCount;
         private Timer timer;
@@ -213,6 +219,11 @@ namespace Simulator
         /// </summary>
         public void Start(string boardName)
         {
+            // The board starts with its outputs off: an empty output map of its map's length.
+            byte[] outMap = new byte[m_strOutMap.Length + 2];
+            outMap[0] = (byte)DCMD.DCMD_OUTMAP;
+            outMap[1] = (byte)outMap.Length;
+            OnReceive_DCMD_OUTMAP(outMap);
             UpPort = new PipePort(boardName);
             UpPort.Listen();
             timer = new Timer(OnTimer, null, m_nTimerInterval, m_nTimerInterval);

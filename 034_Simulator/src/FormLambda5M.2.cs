@@ -280,10 +280,10 @@ namespace Simulator
                 // selection.
                 switch (Program.lambda.servoType)
                 {
-                    case ServoType.Wesoon:
+                    case ServoType.SERVO_TYPE_WISE:
                         ServoTypeWise.Checked = true;
                         break;
-                    case ServoType.Yaskawa_7:
+                    case ServoType.SERVO_TYPE_YASKAWA_7:
                         ServoTypeYaskawa_7.Checked = true;
                         break;
                 }

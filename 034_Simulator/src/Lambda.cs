@@ -62,7 +62,7 @@ namespace Simulator
         /// </summary>
         public void ProcessConfigAxeInfo(ref string typeName)
         {
-            axisConfigXML = new AxisConfigLibrary.AxisConfigXML(typeName, "./SimulatorAxeConfig.xml");
+            axisConfigXML = new AxisConfigLibrary.AxisConfigXML(typeName, Program.Setting("AxeConfigFile"));
             List<AxisConfigLibrary.AxeConfig> axeInfo;
             if (axisConfigXML.Read(out axeInfo))
             {
@@ -91,12 +91,12 @@ namespace Simulator
 
             List<string> pmtxNames = new List<string>();
             //获取轴类型
-            if (!File.Exists("..\\Core.toc"))
+            if (!File.Exists(Program.Setting("CoreToc")))
             {
                 // Without Core.toc, the settings from the XML stay but no encoder data is loaded.
                 return;
             }
-            var content = File.ReadAllLines("..\\Core.toc", Encoding.Default);
+            var content = File.ReadAllLines(Program.Setting("CoreToc"), Encoding.Default);
             foreach (var line in content)
             {
                 // Matches case-insensitively. The second comma field, with backslashes and quotes
@@ -112,7 +112,7 @@ namespace Simulator
 
             for (int i = 0; i < pmtxNames.Count; i++)
             {
-                Axes[i].GetEncoderData("D:\\Bravevia\\NcStudio\\ActiveConfig\\Pmts\\" + pmtxNames[i] + ".pmtx");
+                Axes[i].GetEncoderData(Path.Combine(Program.Setting("PmtsDir"), pmtxNames[i] + ".pmtx"));
             }
         }
 
