@@ -27,7 +27,7 @@ namespace NcTune {
                 for (int i = 0; i < channels.Count; i++)
                 {
                     // The backup stays disabled unless every channel is ready or in alarm.
-                    if (channels[i].State != ChannelState.channel_ready && channels[i].State != ChannelState.channel_alarm)
+                    if (channels[i].State != ChannelState.Idle && channels[i].State != ChannelState.Fault)
                     {
                         return false;
                     }

@@ -16,7 +16,6 @@ using ICSharpCode.SharpDevelop;
 using Bravevia.Phoenix.Framework;
 using Bravevia.Phoenix.LogService;
 
-using NcTune.Base;
 using NcTune.Delegate;
 using ICSharpCode.SharpDevelop.NcAdapter;
 using Bravevia.Phoenix.UI.Interactions;
