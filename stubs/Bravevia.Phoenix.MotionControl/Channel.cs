@@ -305,6 +305,19 @@ namespace Bravevia.Phoenix.MotionControl.Channel
             get { return Current; }
         }
 
+        /// <summary>Each system by name, as paths name them ("#Ch0.WorkCoor.G54.OffsetEx[0]").</summary>
+        public Coor G54 { get { return coors["G54"]; } }
+
+        public Coor G55 { get { return coors["G55"]; } }
+
+        public Coor G56 { get { return coors["G56"]; } }
+
+        public Coor G57 { get { return coors["G57"]; } }
+
+        public Coor G58 { get { return coors["G58"]; } }
+
+        public Coor G59 { get { return coors["G59"]; } }
+
         public double[] PublicOffsetEx { get; private set; }
     }
 }
