@@ -191,8 +191,9 @@ namespace Simulator
     /// <summary>
     /// A simulated board: every control period it takes the host's packages from its pipe port,
     /// lets the board act on them and sends what the board has to say. m_strInMap / m_strOutMap
-    /// describe the board's input and output map packages (one character a byte, after the
-    /// two-byte header).
+    /// describe the board's input and output map packages (one character a byte after the
+    /// two-byte header: '.' a byte of bits, other characters bytes of values); a newly connected
+    /// host gets them first.
     /// </summary>
     public abstract class ControllerSimulator
     {
@@ -205,6 +206,7 @@ namespace Simulator
         protected int m_nTimerInterval = 10;
         protected long m_nTimerCount;
         private Timer timer;
+        private bool mapsSent;
 
         /// <summary>
         /// The port that brings the host's packages: the same pipe pair as UpPort.
@@ -240,11 +242,27 @@ namespace Simulator
                     if (!ProcessDownPackage(package))
                         UpPort.m_nNumofError++;
                 }
+                if (UpPort.IsConnected != mapsSent)
+                {
+                    mapsSent = UpPort.IsConnected && SendMap(UCMD.UCMD_INMAP_INFO, m_strInMap) && SendMap(UCMD.UCMD_OUTMAP_INFO, m_strOutMap);
+                }
                 OnControlPeriod();
                 if (m_nTimerCount % (1000 / m_nTimerInterval) == 0)
                     SendDynInfo();
                 UpPort.Flush();
             }
+        }
+
+        /// <summary>
+        /// Tells a newly connected host how this board lays out its map packages.
+        /// </summary>
+        private bool SendMap(UCMD cmd, string map)
+        {
+            byte[] package = new byte[2 + map.Length];
+            package[0] = (byte)cmd;
+            package[1] = (byte)package.Length;
+            System.Text.Encoding.ASCII.GetBytes(map, 0, map.Length, package, 2);
+            return UpPort.Write(package);
         }
 
         private unsafe void SendDynInfo()

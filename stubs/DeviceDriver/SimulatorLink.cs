@@ -1,9 +1,14 @@
 // Stand-in for the board driver's simulator link: a simulated board whose simulator program
 // (Simulator.exe) runs talks to it over the simulator's pipes, "Bravevia.Simulator.<board
-// type>.Down" and ".Up". Down go the output image (DCMD_OUTMAP, when it changed) and the app
-// packets (DCMD_APPINFO); up come the input image (UCMD_INMAP) and the app replies (UCMD_APPINFO).
+// type>.Down" and ".Up". The simulator first sends its map strings (UCMD_INMAP_INFO,
+// UCMD_OUTMAP_INFO): one character per package byte after [command][length], '.' a byte of the
+// bit image, any other character a byte of the data image, each taken in turn. Then down go the
+// output map (DCMD_OUTMAP, when it changed) and the app packets (DCMD_APPINFO); up come the input
+// map (UCMD_INMAP) and the app replies (UCMD_APPINFO).
 using System;
 using System.IO.Pipes;
+using System.Linq;
+using System.Text;
 using System.Runtime.InteropServices;
 using System.Threading;
 
@@ -12,12 +17,13 @@ namespace DeviceDriver
     internal sealed unsafe class SimulatorLink : IDisposable
     {
         private const byte DCMD_APPINFO = 0x06, DCMD_OUTMAP = 0x21, UCMD_APPINFO = 0x06, UCMD_INMAP = 0x21;
-        private const int MapLength = 64;
+        private const byte UCMD_INMAP_INFO = 0x02, UCMD_OUTMAP_INFO = 0x03;
 
         private readonly SimulatedBoard board;
         private readonly NamedPipeClientStream down, up;
         private readonly Timer timer;
         private byte[] lastOutMap;
+        private string inMap, outMap;
 
         private SimulatorLink(SimulatedBoard board, NamedPipeClientStream down, NamedPipeClientStream up)
         {
@@ -61,13 +67,34 @@ namespace DeviceDriver
 
         private void SendOutMap(object state)
         {
-            byte[] map = board.ReadOutImage(MapLength);
-            if (lastOutMap != null && ((System.Collections.IStructuralEquatable)map).Equals(lastOutMap, System.Collections.Generic.EqualityComparer<byte>.Default))
+            string map = outMap;
+            if (map == null)
                 return;
-            lastOutMap = (byte[])map.Clone();
-            map[0] = DCMD_OUTMAP;
-            map[1] = MapLength;
-            Send(map);
+            byte[] package = new byte[2 + map.Length];
+            byte[] bits = board.ReadOutImage(map.Length), data = board.ReadOutData(0, map.Length);
+            for (int i = 0, b = 0, d = 0; i < map.Length; i++)
+                package[2 + i] = map[i] == '.' ? bits[b++] : data[d++];
+            if (lastOutMap != null && ((System.Collections.IStructuralEquatable)package).Equals(lastOutMap, System.Collections.Generic.EqualityComparer<byte>.Default))
+                return;
+            lastOutMap = package;
+            package = (byte[])package.Clone();
+            package[0] = DCMD_OUTMAP;
+            package[1] = (byte)package.Length;
+            Send(package);
+        }
+
+        private void ReceiveInMap(byte[] package)
+        {
+            string map = inMap ?? string.Empty;
+            int n = Math.Min(map.Length, package.Length - 2), bits = 0, data = 0;
+            byte[] image = new byte[n], values = new byte[n];
+            for (int i = 0; i < n; i++)
+            {
+                if (map[i] == '.') image[bits++] = package[2 + i];
+                else values[data++] = package[2 + i];
+            }
+            board.WriteInImage(image, 0, bits);
+            board.WriteInData(0, values.Take(data).ToArray());
         }
 
         private void Send(byte[] package)
@@ -96,9 +123,15 @@ namespace DeviceDriver
                     byte[] package = new byte[head[1]];
                     if (!ReadAll(package, 2, package.Length - 2))
                         break;
-                    if (head[0] == UCMD_INMAP)
+                    if (head[0] == UCMD_INMAP_INFO || head[0] == UCMD_OUTMAP_INFO)
                     {
-                        board.WriteInImage(package, 2, package.Length - 2);
+                        string map = Encoding.ASCII.GetString(package, 2, package.Length - 2).TrimEnd('\0');
+                        if (head[0] == UCMD_INMAP_INFO) inMap = map;
+                        else outMap = map;
+                    }
+                    else if (head[0] == UCMD_INMAP)
+                    {
+                        ReceiveInMap(package);
                     }
                     else if (head[0] == UCMD_APPINFO)
                     {
