@@ -54,7 +54,7 @@ namespace Bravevia.Tests.AddIns
             ShippedAddIns.Load("NcTune");
             var command = AddInTree.BuildItems<ICommand>("/NcAdapter/AttachedCommands", null).Single();
 
-            var closing = Assert.IsType<NcTune.NcTuneClosingCommand>(command);
+            var closing = Assert.IsType<global::NcTune.NcTuneClosingCommand>(command);
             Assert.Equal("NcTuneClosing", closing.Codon.Id);
         }
     }
