@@ -7,8 +7,6 @@ using ICSharpCode.Core;
 using System.Windows.Controls;
 using System.Windows.Input;
 
-using Bravevia.Phoenix.Device;
-using Bravevia.Phoenix.Interpreters.SyntaxAnalyzer;
 using Bravevia.Phoenix.Framework;
 using Bravevia.Phoenix.LogService;
 
@@ -124,8 +122,8 @@ namespace NcTune
 			get
 			{
 				// The active coordinate system can be switched only while the channel is in the
-				// Operatoring state.
-				return this.channel.State == ChannelState.Operatoring;
+				// Idle state.
+				return this.channel.State == ChannelState.Idle;
 			}
 		}
 		

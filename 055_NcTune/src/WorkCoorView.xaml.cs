@@ -1,6 +1,7 @@
 using ICSharpCode.Core;
 using ICSharpCode.SharpDevelop;
 using Bravevia.Phoenix.Framework;
+using Runtime = Bravevia.Phoenix.Framework.Runtime;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;

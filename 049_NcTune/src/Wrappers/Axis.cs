@@ -17,7 +17,7 @@ namespace NcTune
 
         public string Name => PhoenixDelegate.Get<string>(BaseKey, "Name");
 
-        public int Type => PhoenixDelegate.Get<int>(BaseKey, "Type");
+        public AxisType Type => PhoenixDelegate.Get<AxisType>(BaseKey, "Type");
 
         public bool IsHomed => PhoenixDelegate.Get<bool>(BaseKey, "IsHomed");
 
@@ -26,6 +26,13 @@ namespace NcTune
 
         /// <summary>Feedback (encoder) position (mm).</summary>
         public double Feedback => PhoenixDelegate.Get<double>(BaseKey, "Feedback");
+    }
+
+    /// <summary>Linear axes move in mm, rotary axes in degrees.</summary>
+    public enum AxisType
+    {
+        Linear,
+        Rotate
     }
 
     /// <summary>All controller axes ("#Axes").</summary>
