@@ -185,7 +185,7 @@ namespace Localizer.ViewModel
 			set
 			{
 				searchPattern = value;
-				RaisePropertyChanged(() => SearchCommand);
+				RaisePropertyChanged(() => SearchPattern);
 			}
 		}
 		
