@@ -43,5 +43,7 @@ namespace NcTune
         }
 
         public bool IsSlaveLost => PhoenixDelegate.Get(BaseKey, "IsSlaveLost", false);
+
+        public bool IsConnected => PhoenixDelegate.Get(BaseKey, "IsConnected", false);
     }
 }

@@ -7,6 +7,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using Bravevia.Phoenix.LogService;
+using Bravevia.Phoenix.MotionControl.BusServo;
 namespace NcTune.BusAdjust
 {
     /// <summary>
@@ -35,7 +36,7 @@ namespace NcTune.BusAdjust
         {
             // Handled in the preview phase so the DataGrid's own Enter handling, which commits and
             // moves to the next row, does not run first.
-            if (e.Key == Key.Return || e.Key == Key.Return)
+            if (e.Key == Key.Return)
             {
                 DataGrid g = (sender as DataGrid);
                 if (g == null || g.CurrentItem==null)

@@ -1,7 +1,6 @@
 using System.Windows.Controls;
 using System.Windows;
 using NcTune;
-using NcTune.Common;
 
 namespace NcTune.BusAdjust
 {
