@@ -16,11 +16,17 @@ namespace Simulator
         internal static Lambda lambda;
         public static string TypeName;
         private static FormLambda5M lambdaForm;
+        private static readonly string[] LambdaTypes = { "LD5M", "LDM3", "LDNE", "LD5M-04", "LDM3-04", "LDNE-04", "LD21B", "LD20B" };
 
         [STAThread]
         public static void Main(string[] args)
         {
             string board = args.Length > 0 ? args[0] : "EX35A";
+            if (board != "EX35A" && Array.IndexOf(LambdaTypes, board) < 0)
+            {
+                Console.Error.WriteLine("Simulator.exe [EX35A | " + string.Join(" | ", LambdaTypes) + "]");
+                return;
+            }
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
             if (board == "EX35A")
