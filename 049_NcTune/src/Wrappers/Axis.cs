@@ -24,6 +24,9 @@ namespace NcTune
         /// <summary>Command position (mm).</summary>
         public double Position => PhoenixDelegate.Get<double>(BaseKey, "Position");
 
+        /// <summary>How the axis is driven (0: pulse; otherwise over a bus, whose data can be collected).</summary>
+        public int CommMode => PhoenixDelegate.Get<int>(BaseKey, "CommMode");
+
         /// <summary>Feedback (encoder) position (mm).</summary>
         public double Feedback => PhoenixDelegate.Get<double>(BaseKey, "Feedback");
     }
@@ -47,5 +50,7 @@ namespace NcTune
         }
 
         public static Axes Instance => instance ?? (instance = new Axes());
+
+        public int Length => Count;
     }
 }

@@ -9,10 +9,8 @@ namespace NcTune.Monitor
 
 	using ICSharpCode.Core;
 
-	using NcTune.Base;
 	using NcTune.Delegate;
 
-	using PhoenixDynamicObject = Bravevia.Phoenix.Framework.DynamicObject;
 
 	/// <summary>
 	/// Holds one axis's selection and live readouts; all Info instances share the same options

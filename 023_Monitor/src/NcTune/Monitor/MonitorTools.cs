@@ -6,11 +6,9 @@ namespace NcTune.Monitor
     using ICSharpCode.SharpDevelop.NcAdapter;
     using ICSharpCode.SharpDevelop.Workbench;
 
-    using NcTune.Base;
     using NcTune.Delegate;
     using NcTune.Properties;
 
-    using PhoenixDynamicObject = Bravevia.Phoenix.Framework.DynamicObject;
 
     /// <summary>
     /// The view is created lazily on first access to Control and then reused for the life of the

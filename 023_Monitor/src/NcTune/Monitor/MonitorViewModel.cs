@@ -20,11 +20,11 @@ namespace NcTune.Monitor
 	using ICSharpCode.SharpDevelop.Project;
 	using ICSharpCode.SharpDevelop.Refactoring;
 
-	using NcTune.Base;
 	using NcTune.Delegate;
 	using NcTune.Properties;
 
 	using Bravevia.Phoenix.Framework;
+	using Runtime = Bravevia.Phoenix.Framework.Runtime;
 
 	/// <summary>
 	/// Binds one Info per axis to the monitor and drives refreshes from the application's major
