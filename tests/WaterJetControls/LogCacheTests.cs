@@ -7,6 +7,10 @@ using Xunit;
 
 namespace Bravevia.Tests.WaterJetControls
 {
+    /// <summary>
+    /// Runs apart from the parallel tests, so no other entry lands in its log store meanwhile.
+    /// </summary>
+    [Collection("Phoenix")]
     public class LogCacheTests
     {
         [Fact]
