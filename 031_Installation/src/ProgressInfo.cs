@@ -15,7 +15,7 @@ namespace Installation
     public class ProgressInfo : INotifyPropertyChanged
     {
         private int progressValue;
-        internal readonly string LogPath = "";
+        public readonly string LogPath = "";
         private readonly string tempPath = "";
         private string message = string.Empty;
 
@@ -72,6 +72,27 @@ namespace Installation
             }
         }
 
+        /// <summary>Files the diagnosis package had to leave out (too large, or not readable).</summary>
+        public System.Collections.Generic.List<string> UnpackagedFiles { get; } = new System.Collections.Generic.List<string>();
+
+        /// <summary>Before a new run: no progress, no left-out files, a fresh log.</summary>
+        public void Reset()
+        {
+            ProgressValue = 0;
+            UnpackagedFiles.Clear();
+            ProgressInfo.CloseLogStream();
+            CreateFile();
+            this.message = string.Empty;
+            this.OnPropertyChanged("Message");
+        }
+
+        /// <summary>Shows the message and logs it with the exception's message and call stack.</summary>
+        public void WriteError(string text, Exception ex)
+        {
+            Message = text;
+            ProgressInfo.WriteLog(ex.GetType().Name + ": " + ex.Message + "\r\n" + ex.StackTrace);
+        }
+
         private void CreateFile()
         {
             try
@@ -99,7 +120,7 @@ namespace Installation
             }
         }
 
-        internal static void WriteLog(string text)
+        public static void WriteLog(string text)
         {
             if(logstream == null)
                 return;

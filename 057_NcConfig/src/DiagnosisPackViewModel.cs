@@ -9,6 +9,7 @@ namespace NcConfig
     using GalaSoft.MvvmLight;
     using ICSharpCode.Core;
     using NcConfig.Tools;
+    using Installation;
 
     /// <summary>
     /// A viewmodel of diagnosis package making tool.
@@ -42,6 +43,7 @@ namespace NcConfig
             PackEntities.Add(new CollectSystemInfo());
             PackEntities.Add(new BackupDump());
             PackEntities.Add(new CreateInstallation());
+            PackageEntity.ProgressValueChanged += NotifyProgressChanged;
         }
 
         public static DiagnosisPackViewModel Instance

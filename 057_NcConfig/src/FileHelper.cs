@@ -6,6 +6,7 @@ namespace NcConfig
     using System.IO;
     using System.Linq;
     using System.Xml.Linq;
+    using Installation;
 
     public class FileHelper
     {

@@ -7,6 +7,8 @@ using System.Reflection;
 using System.Xml;
 using System.Xml.Linq;
 using System.Xml.Serialization;
+using NcConfig.ConfigHelper;
+using Bootstrapper = Bravevia.Phoenix.Framework.BootSetting.Bootstrapper;
 
 namespace NcConfig
 {
