@@ -17,7 +17,7 @@ namespace ICSharpCode.SharpDevelop
     {
         static readonly Dictionary<Type, object> services = new Dictionary<Type, object>();
 
-        public static IWorkbench Workbench { get { return ICSharpCode.SharpDevelop.Workbench.Workbench.Instance; } }
+        public static Workbench.Workbench Workbench { get { return ICSharpCode.SharpDevelop.Workbench.Workbench.Instance; } }
         public static IResourceService ResourceService { get; } = new ResourceServiceImpl();
         public static IPropertyService PropertyService { get; } = new PropertyServiceImpl();
         public static IProjectService ProjectService { get; } = new ProjectServiceImpl();

@@ -14,9 +14,9 @@ using ICSharpCode.Core.Presentation;
 
 namespace ICSharpCode.SharpDevelop.Workbench
 {
+    /// <summary>The workbench (SD.Workbench, also MainWindow: a class member so that the workbench loads without WPF).</summary>
     public interface IWorkbench
     {
-        Window MainWindow { get; }
         ICollection<IViewContent> ViewContentCollection { get; }
         IList<PadDescriptor> PadContentCollection { get; }
         IViewContent ActiveViewContent { get; }
@@ -41,7 +41,9 @@ namespace ICSharpCode.SharpDevelop.Workbench
 
         readonly List<IViewContent> views = new List<IViewContent>();
         List<PadDescriptor> pads;
-        TabControl padTabs, viewTabs;
+        // The WPF parts are held as object (and used in methods of their own), so the workbench's
+        // logic also loads where WPF does not (the tests under Mono).
+        object mainWindow, padTabs, viewTabs;
 
         static Workbench()
         {
@@ -49,7 +51,7 @@ namespace ICSharpCode.SharpDevelop.Workbench
             AddInTree.Doozers["DisplayBinding"] = new DisplayBindingDoozer();
         }
 
-        public Window MainWindow { get; private set; }
+        public Window MainWindow { get { return (Window)mainWindow; } }
         public ICollection<IViewContent> ViewContentCollection { get { return views; } }
 
         /// <summary>The pads the add-ins declare, built on first use.</summary>
@@ -62,9 +64,13 @@ namespace ICSharpCode.SharpDevelop.Workbench
         {
             get
             {
-                var tab = viewTabs?.SelectedItem as TabItem;
-                return tab != null ? (IViewContent)tab.Tag : views.LastOrDefault();
+                return (viewTabs == null ? null : SelectedView()) ?? views.LastOrDefault();
             }
+        }
+
+        IViewContent SelectedView()
+        {
+            return (((TabControl)viewTabs).SelectedItem as TabItem)?.Tag as IViewContent;
         }
 
         /// <summary>
@@ -74,31 +80,33 @@ namespace ICSharpCode.SharpDevelop.Workbench
         public static void Attach(Window mainWindow, ItemsControl mainMenu, Panel workspace)
         {
             var wb = Instance;
-            wb.MainWindow = mainWindow;
+            wb.mainWindow = mainWindow;
             mainMenu.ItemsSource = MenuService.CreateMenuItems(mainWindow, wb, MainMenuPath);
 
             var grid = new Grid();
             grid.ColumnDefinitions.Add(new ColumnDefinition { Width = new GridLength(1, GridUnitType.Star) });
             grid.ColumnDefinitions.Add(new ColumnDefinition { Width = GridLength.Auto });
             grid.ColumnDefinitions.Add(new ColumnDefinition { Width = new GridLength(3, GridUnitType.Star) });
-            wb.padTabs = new TabControl();
-            wb.viewTabs = new TabControl();
+            var padTabs = new TabControl();
+            var viewTabs = new TabControl();
+            wb.padTabs = padTabs;
+            wb.viewTabs = viewTabs;
             var splitter = new GridSplitter { Width = 4, HorizontalAlignment = HorizontalAlignment.Stretch };
             Grid.SetColumn(splitter, 1);
-            Grid.SetColumn(wb.viewTabs, 2);
-            grid.Children.Add(wb.padTabs);
+            Grid.SetColumn(viewTabs, 2);
+            grid.Children.Add(padTabs);
             grid.Children.Add(splitter);
-            grid.Children.Add(wb.viewTabs);
+            grid.Children.Add(viewTabs);
             workspace.Children.Add(grid);
 
             foreach (var pad in wb.PadContentCollection)
             {
                 var tab = new TabItem { Header = pad.Title, Tag = pad };
                 pad.Tab = tab;
-                wb.padTabs.Items.Add(tab);
+                padTabs.Items.Add(tab);
             }
-            wb.padTabs.SelectionChanged += (s, e) => wb.FillPadTab(wb.padTabs.SelectedItem as TabItem);
-            if (wb.padTabs.Items.Count > 0) wb.padTabs.SelectedIndex = 0;
+            padTabs.SelectionChanged += (s, e) => wb.FillPadTab(padTabs.SelectedItem as TabItem);
+            if (padTabs.Items.Count > 0) padTabs.SelectedIndex = 0;
             foreach (var view in wb.views) wb.AddViewTab(view);
 
             // The add-ins' start-up commands, as SharpDevelop runs them once the workbench shows.
@@ -116,7 +124,7 @@ namespace ICSharpCode.SharpDevelop.Workbench
 
         internal void BringPadToFront(PadDescriptor pad)
         {
-            if (pad.Tab != null) pad.Tab.IsSelected = true;
+            if (pad.Tab != null) Select(pad.Tab);
         }
 
         public void ShowView(IViewContent content)
@@ -131,19 +139,30 @@ namespace ICSharpCode.SharpDevelop.Workbench
             if (window == null) content.WorkbenchWindow = window = new WorkbenchWindow(this, content);
             if (window.Tab == null)
             {
-                window.Tab = new TabItem { Header = content.TitleName, ToolTip = content.InfoTip, Content = content.Control, Tag = content };
-                viewTabs.Items.Add(window.Tab);
+                var tab = new TabItem { Header = content.TitleName, ToolTip = content.InfoTip, Content = content.Control, Tag = content };
+                window.Tab = tab;
+                ((TabControl)viewTabs).Items.Add(tab);
             }
-            window.Tab.IsSelected = true;
+            Select(window.Tab);
         }
 
         internal bool Close(IViewContent content, bool force)
         {
             views.Remove(content);
             var window = content.WorkbenchWindow as WorkbenchWindow;
-            if (window?.Tab != null) viewTabs.Items.Remove(window.Tab);
+            if (window?.Tab != null) RemoveTab(window.Tab);
             content.Dispose();
             return true;
+        }
+
+        static void Select(object tab)
+        {
+            ((TabItem)tab).IsSelected = true;
+        }
+
+        void RemoveTab(object tab)
+        {
+            ((TabControl)viewTabs).Items.Remove(tab);
         }
 
         public PadDescriptor GetPad(Type type)
@@ -155,7 +174,7 @@ namespace ICSharpCode.SharpDevelop.Workbench
         {
             readonly Workbench workbench;
             readonly IViewContent content;
-            internal TabItem Tab;
+            internal object Tab;
 
             public WorkbenchWindow(Workbench workbench, IViewContent content)
             {
@@ -165,7 +184,7 @@ namespace ICSharpCode.SharpDevelop.Workbench
 
             public void SelectWindow()
             {
-                if (Tab != null) Tab.IsSelected = true;
+                if (Tab != null) Select(Tab);
             }
 
             public bool CloseWindow(bool force)
@@ -322,7 +341,7 @@ namespace ICSharpCode.SharpDevelop
     {
         readonly Codon codon;
         IPadContent padContent;
-        internal TabItem Tab;
+        internal object Tab;
 
         public PadDescriptor(Codon codon)
         {
