@@ -19,6 +19,8 @@ namespace NcStudio
         public static Runtime Boot(string bootDir)
         {
             Runtime runtime = Runtime.Boot(bootDir);
+            // The controller (the simulated kernel): channel Ch0 with axes X, Y, Z, as #Channels[0].
+            Bravevia.Phoenix.MotionControl.Core.Kernel.Register(3);
             // The add-ins: every .addin file under the AddIns folder, their texts from the boot folder.
             ICSharpCode.Core.ResourceService.LoadStrings(bootDir);
             ICSharpCode.Core.AddInTree.Load(System.IO.Path.Combine(bootDir, "AddIns"));
