@@ -102,7 +102,7 @@ namespace ZuaEditor
 
 					BreakPointInFile find = new BreakPointInFile()
 					{
-						fileName = bookmark.FileName
+						fileName = (string)bookmark.FileName
 					};
 					bpInfo.Add(find);
 
