@@ -33,9 +33,9 @@ namespace Bravevia.Tests.Tcp
                     reply("S|B");
                     Assert.True(WaitFor(() => client.LaserStatus == 1));
                     reply("S|R|120.5;80");
-                    Assert.True(WaitFor(() => client.LaserStatus == 0));
+                    Assert.True(WaitFor(() => client.CurrentWith == 80));   // the width is set last
+                    Assert.Equal(0, client.LaserStatus);
                     Assert.Equal(120.5, client.CurrentLength);
-                    Assert.Equal(80, client.CurrentWith);
                     reply("S|E");
                     Assert.True(WaitFor(() => client.LaserStatus == 2));
 
