@@ -6,11 +6,13 @@ using Bravevia.Phoenix.Framework;
 using Bravevia.Phoenix.MotionControl.Core;
 using Bravevia.Tests.Framework;
 using Bravevia.Tests.MotionControl;
+using AbstractCheckableMenuCommand = ICSharpCode.Core.AbstractCheckableMenuCommand;
 using NcTune;
 using NcTune.Center;
 using NcTune.Delegate;
 using Xunit;
 using KChannel = Bravevia.Phoenix.MotionControl.Channel.Channel;
+using ModeManager = NcTune.Delegate.ModeManager;
 
 namespace Bravevia.Tests.NcTune
 {
@@ -29,6 +31,7 @@ namespace Bravevia.Tests.NcTune
             Runtime.Boot(BootFolder.CopySample());
             var kernel = Kernel.Register(2)[0];
             ChannelManager.CurrentChannel = ChannelManager.Channels[0];
+            ModeManager.ManualFlag[0] = 0;
             return kernel;
         }
 
@@ -68,6 +71,28 @@ namespace Bravevia.Tests.NcTune
             stop.Run();
             WaitFor(() => ChannelManager.CurrentChannel.State == ChannelState.Idle);
             Assert.True(kernel.Axes[0].Position < 199);
+        }
+
+        [Fact]
+        public void LoadUnloadResumeAndSimulateAreEnabledOnlyWhileTheChannelIsIdle()
+        {
+            var kernel = Boot();
+            var items = new AbstractCheckableMenuCommand[] { new LoadFileMenuItem(), new UnloadFileMenuItem(), new MachiningResumeMenuItem(), new TaskSimuMenuItem() };
+            Assert.All(items, item => Assert.True(item.IsEnabled));
+            StartLongTask(kernel);
+            Assert.All(items, item => Assert.False(item.IsEnabled));
+            kernel.Stop = true;
+        }
+
+        [Fact]
+        public void TheStepRatioIsKeptApartFromTheManualMode()
+        {
+            var kernel = Boot();
+            ModeManager.ManualFlag[0] = 2;
+            new SetManualCommand(ChannelManager.CurrentChannel).Execute("100");
+            Assert.Equal(100, ModeManager.MagnifyRatio[0]);
+            Assert.Equal(2, ModeManager.ManualFlag[0]);
+            Assert.Equal("Inc", kernel.Mode);
         }
 
         [Fact]
