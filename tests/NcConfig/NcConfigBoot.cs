@@ -60,7 +60,8 @@ namespace Bravevia.Tests.Config
         }
     }
 
-    [CollectionDefinition("NcConfig")]
+    // Run alone: the diagnosis package and 031's tests share %TEMP%\Bravevia (log, setup folder named by the second).
+    [CollectionDefinition("NcConfig", DisableParallelization = true)]
     public class NcConfigCollection
     {
     }
