@@ -11,7 +11,7 @@ namespace Bravevia.Tests.NcCore
         static INLua Proxy()
         {
             var type = typeof(INLua).Assembly.GetType("Bravevia.Phoenix.NcCore.NLuaProxy");
-            return (INLua)Activator.CreateInstance(type, new LuaNet.NLua());
+            return (INLua)Activator.CreateInstance(type, new global::LuaNet.NLua());
         }
 
         [Fact]
