@@ -100,11 +100,15 @@ namespace ZuaEditor
 							continue;
 					}
 
-					BreakPointInFile find = new BreakPointInFile()
-					{
-						fileName = (string)bookmark.FileName
-					};
-					bpInfo.Add(find);
+					// One entry per file: the lines of its break points go into it.
+					BreakPointInFile find = bpInfo.Find(o => o.fileName == (string)bookmark.FileName);
+					if (find == null) {
+						find = new BreakPointInFile()
+						{
+							fileName = (string)bookmark.FileName
+						};
+						bpInfo.Add(find);
+					}
 
 					BreakPointInLine bpline = find.breakDatas.Find(o => o.line == bookmark.LineNumber);
 					if (bpline == null) {
