@@ -33,7 +33,7 @@ namespace Bravevia.Tests.CommunicationDevice
         }
 
         // A minimal Modbus TCP slave on 127.0.0.1: holding registers, functions 03 and 16.
-        class TestSlave : IDisposable
+        internal class TestSlave : IDisposable
         {
             public readonly ushort[] Registers = new ushort[16];
             readonly TcpListener _listener = new TcpListener(IPAddress.Loopback, 0);
