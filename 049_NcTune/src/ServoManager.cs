@@ -39,6 +39,7 @@ namespace NcTune
                 // Re-raised with this wrapper as sender instead of the backing manager.
                 ParamValueChanged?.Invoke(this, e);
             };
+            obj.ParamExcuted += (axisName, action) => ParamExcuted?.Invoke(this, axisName, action);
         }
 
         public object Object { get; }

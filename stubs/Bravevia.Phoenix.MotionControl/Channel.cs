@@ -68,13 +68,15 @@ namespace Bravevia.Phoenix.MotionControl.Channel
             Name = name;
             Axes = axes;
             Interlock = new Interlock();
-            WorkCoor = new WorkCoor(axes.Length);
+            WorkCoor = new WorkCoor(name, axes.Length);
+            Tools = new Tools(axes.Length);
             Auto = new Auto(this);
             Track = new Track();
             AutoOption = new AutoOption();
             motions["Auto"] = Auto;
             Handwheel = new Handwheel();
-            Increase = new Increase();
+            Increase = new Increase(axes);
+            Jog = new Jog(axes);
             motions["Handwheel"] = Handwheel;
             motions["Increase"] = Increase;
         }
@@ -100,6 +102,10 @@ namespace Bravevia.Phoenix.MotionControl.Channel
         public Handwheel Handwheel { get; private set; }
 
         public Increase Increase { get; private set; }
+
+        public Jog Jog { get; private set; }
+
+        public Tools Tools { get; private set; }
 
         public AutoOption AutoOption { get; private set; }
 
@@ -240,12 +246,68 @@ namespace Bravevia.Phoenix.MotionControl.Channel
         public bool IsDryRun { get; set; }
     }
 
-    /// <summary>One work coordinate system: the offset of each axis.</summary>
-    public class Coor
+    /// <summary>The tool data of a channel: the offset of each axis of the tool in use.</summary>
+    public class Tools
     {
-        public Coor(int numOfAxes)
+        public Tools(int numOfAxes)
+        {
+            Current = new Tool(numOfAxes);
+        }
+
+        public Tool Current { get; private set; }
+    }
+
+    public class Tool
+    {
+        public Tool(int numOfAxes)
         {
             Offset = new double[numOfAxes];
+        }
+
+        public double[] Offset { get; private set; }
+    }
+
+    /// <summary>
+    /// One work coordinate system: the offset of each axis. Save = true keeps the offsets in the
+    /// active configuration's parameter file "Name.xml" (e.g. Ch0.G54.xml), Load = true reads them.
+    /// </summary>
+    public class Coor : Bravevia.Phoenix.Framework.ISerializableObject
+    {
+        public Coor(string name, int numOfAxes)
+        {
+            Name = name;
+            Offset = new double[numOfAxes];
+        }
+
+        public string Name { get; private set; }
+
+        public bool Load
+        {
+            set
+            {
+                if (!value) return;
+                var data = Bravevia.Phoenix.Framework.PresistenceService.Load(this);
+                for (int i = 0; i < Offset.Length; i++)
+                {
+                    string text;
+                    if (data.Items.TryGetValue("Offset" + i, out text)) Offset[i] = double.Parse(text, System.Globalization.CultureInfo.InvariantCulture);
+                }
+            }
+        }
+
+        public bool Save
+        {
+            set
+            {
+                if (!value) return;
+                var data = new Bravevia.Phoenix.Framework.SerializationData();
+                for (int i = 0; i < Offset.Length; i++)
+                {
+                    data.Items["Offset" + i] = Offset[i].ToString("R", System.Globalization.CultureInfo.InvariantCulture);
+                    data.Groups["Offset" + i] = "WorkCoor";
+                }
+                Bravevia.Phoenix.Framework.PresistenceService.Save(this, data);
+            }
         }
 
         public double[] Offset { get; private set; }
@@ -267,11 +329,13 @@ namespace Bravevia.Phoenix.MotionControl.Channel
         private readonly Dictionary<string, Coor> coors = new Dictionary<string, Coor>();
         private string workCoorType = "G54";
 
-        public WorkCoor(int numOfAxes)
+        /// <summary>Each system reads its saved offsets.</summary>
+        public WorkCoor(string channelName, int numOfAxes)
         {
             foreach (var name in new[] { "G54", "G55", "G56", "G57", "G58", "G59" })
             {
-                coors[name] = new Coor(numOfAxes);
+                coors[name] = new Coor(channelName + "." + name, numOfAxes);
+                coors[name].Load = true;
             }
             PublicOffsetEx = new double[numOfAxes];
         }

@@ -1,6 +1,6 @@
 // Stand-in for the kernel's start-up: makes the simulated controller's axes and channels and
 // registers them in Phoenix.G under the keys the parts read ("#Mcc", "#Axes", "#Servos",
-// "#Channels[i]", "#Chi", hence "#Ch0.Auto").
+// "#Channels[i]", "#Chi", hence "#Ch0.Auto", and "#DataCollector").
 using System.Linq;
 using Bravevia.Phoenix.Framework;
 
@@ -34,6 +34,7 @@ namespace Bravevia.Phoenix.MotionControl.Core
             G.AddObject("Mcc", MCC.Instance);
             G.AddObject("Axes", Axes.Instance);
             G.AddObject("Servos", new BusServo.ServoManager(Axes.Instance.Length));
+            G.AddObject("DataCollector", new DataCollector(Axes.Instance.Length));
             return Channels;
         }
     }

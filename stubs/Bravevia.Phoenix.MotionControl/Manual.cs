@@ -1,9 +1,13 @@
 // Stand-in for the kernel's manual motions and their engine (Bravevia.Phoenix.MotionControl
 // .Channel.Motions / .ParseEngine): a manual motion (e.g. a jiggle) owns an IncreaseEngine that
 // moves one channel axis by one increment per Run; the handwheel and increment motions of a
-// channel. Increments move the axis position at once (no interpolation).
+// channel. Increments move the axis position at once (no interpolation); a jog moves it on a
+// timer while held.
 using System;
 using System.Collections.Generic;
+using System.Diagnostics;
+using System.Linq;
+using System.Threading;
 using Bravevia.Phoenix.MotionControl.Channel.Motions;
 using Bravevia.Phoenix.MotionControl.Core;
 using Bravevia.Phoenix.MotionControl.Protocol;
@@ -236,9 +240,141 @@ namespace Bravevia.Phoenix.MotionControl.Channel.Motions
         }
     }
 
-    /// <summary>The increment (step) motion of a channel.</summary>
+    /// <summary>
+    /// The jog motion of a channel: jog[i].P / .N = true moves channel axis i in the + / -
+    /// direction at Speed (mm/s; with Turbo at the axis' MaxVelocity) until set false again.
+    /// </summary>
+    public class Jog
+    {
+        private const int Period = 10;
+        private readonly JogAxis[] items;
+        private readonly Stopwatch watch = new Stopwatch();
+        private readonly Timer timer;
+        internal readonly object Lock = new object();
+
+        public Jog(Axis[] axes)
+        {
+            items = axes.Select(a => new JogAxis(this, a)).ToArray();
+            timer = new Timer(s => Move());
+        }
+
+        public double Speed { get; set; } = 10;
+
+        public bool Turbo { get; set; }
+
+        public JogAxis this[int index]
+        {
+            get { return items[index]; }
+        }
+
+        /// <summary>Moves the held axes for the time since the last move; runs the timer while any is held.</summary>
+        internal void Move()
+        {
+            lock (Lock)
+            {
+                double dt = watch.Elapsed.TotalSeconds;
+                watch.Restart();
+                foreach (var item in items.Where(i => i.Direction != 0 || i.Velocity != 0))
+                {
+                    double v = item.Direction * (Turbo ? item.Axis.MaxVelocity : Speed);
+                    item.Axis.Position += item.Velocity * dt;
+                    item.Velocity = v;
+                    MCC.Instance.SetVelocity(item.Axis.Index, v);
+                }
+                bool moving = items.Any(i => i.Direction != 0);
+                timer.Change(moving ? Period : Timeout.Infinite, moving ? Period : Timeout.Infinite);
+                if (!moving) watch.Reset();
+            }
+        }
+    }
+
+    /// <summary>The jog of one axis.</summary>
+    public class JogAxis
+    {
+        private readonly Jog owner;
+
+        internal JogAxis(Jog owner, Axis axis)
+        {
+            this.owner = owner;
+            Axis = axis;
+        }
+
+        internal Axis Axis { get; private set; }
+
+        /// <summary>1, -1, or 0 at rest.</summary>
+        internal int Direction { get; private set; }
+
+        internal double Velocity { get; set; }
+
+        public bool P
+        {
+            set { Hold(1, value); }
+        }
+
+        public bool N
+        {
+            set { Hold(-1, value); }
+        }
+
+        private void Hold(int direction, bool held)
+        {
+            lock (owner.Lock)
+            {
+                if (held) Direction = direction;
+                else if (Direction == direction) Direction = 0;
+                owner.Move();
+            }
+        }
+    }
+
+    /// <summary>The step of one axis: P / N = true move it by Distance (mm) in the + / - direction.</summary>
+    public class IncreaseAxis
+    {
+        private readonly Increase owner;
+        private readonly Axis axis;
+
+        internal IncreaseAxis(Increase owner, Axis axis)
+        {
+            this.owner = owner;
+            this.axis = axis;
+            Distance = owner.UserDistance;
+        }
+
+        public double Distance { get; set; }
+
+        public bool P
+        {
+            set { if (value) owner.Step(axis, Distance); }
+        }
+
+        public bool N
+        {
+            set { if (value) owner.Step(axis, -Distance); }
+        }
+    }
+
+    /// <summary>The increment (step) motion of a channel; increase[i] steps channel axis i.</summary>
     public class Increase
     {
+        private readonly IncreaseAxis[] items;
+
+        public Increase(Axis[] axes)
+        {
+            items = axes.Select(a => new IncreaseAxis(this, a)).ToArray();
+        }
+
+        public IncreaseAxis this[int index]
+        {
+            get { return items[index]; }
+        }
+
+        internal void Step(Axis axis, double distance)
+        {
+            SetState(TaskState.Executing);
+            axis.Position += distance;
+            SetState(TaskState.Idle);
+        }
+
         public event EventHandler<MotionStateChangedEventArgs> StateChanged;
 
         public TaskState State { get; private set; }

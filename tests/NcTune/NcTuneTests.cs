@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
+using System.IO;
+using System.Linq;
 using System.Threading;
 using Bravevia.Phoenix.Framework;
 using Bravevia.Phoenix.MotionControl.Core;
@@ -8,8 +10,10 @@ using Bravevia.Tests.Framework;
 using Bravevia.Tests.MotionControl;
 using AbstractCheckableMenuCommand = ICSharpCode.Core.AbstractCheckableMenuCommand;
 using NcTune;
+using NcTune.BusAdjust;
 using NcTune.Center;
 using NcTune.Delegate;
+using NcTune.Monitor;
 using Xunit;
 using KChannel = Bravevia.Phoenix.MotionControl.Channel.Channel;
 using ModeManager = NcTune.Delegate.ModeManager;
@@ -155,6 +159,91 @@ namespace Bravevia.Tests.NcTune
             center.ThreePointCircleCommand.Execute(null);
             Assert.Equal(5, kernel.WorkCoor.Current.OffsetEx[0], 6);
             Assert.Equal(7, kernel.WorkCoor.Current.OffsetEx[1], 6);
+        }
+
+        [Fact]
+        public void AJogMovesTheAxisWhileHeld()
+        {
+            var kernel = Boot();
+            var jog = ChannelManager.CurrentChannel.Jog;
+            double x = kernel.Axes[0].Position, y = kernel.Axes[1].Position;
+            new JogCommand(jog, 1, true, 0).Execute(null);
+            Assert.Equal("Jog", kernel.Mode);
+            WaitFor(() => kernel.Axes[0].Position > x + 0.2);
+            new JogCommand(jog, 1, false, 0).Execute(null);
+            double stopped = kernel.Axes[0].Position;
+            Thread.Sleep(50);
+            Assert.Equal(stopped, kernel.Axes[0].Position);
+            Assert.Equal(y, kernel.Axes[1].Position);
+        }
+
+        [Fact]
+        public void AStepMovesTheAxisByItsDistance()
+        {
+            var kernel = Boot();
+            var increase = ChannelManager.CurrentChannel.Increase;
+            kernel.Axes[1].Position = 0;
+            increase[1].Distance = 2.5;
+            increase[1].N = true;
+            increase[1].N = true;
+            Assert.Equal(-5, kernel.Axes[1].Position, 6);
+        }
+
+        [Fact]
+        public void ACentringsOffsetsAreSavedAndReadBackAfterAReload()
+        {
+            string folder = BootFolder.CopySample();
+            Runtime.Boot(folder);
+            var kernel = Kernel.Register(2)[0];
+            var center = new InnerCenterViewModel(ChannelManager.CurrentChannel);
+            kernel.Axes[0].Position = 10;
+            center.TwoPointRecordCommand.Execute(0);
+            kernel.Axes[0].Position = 30;
+            center.TwoPointCenterCommand.Execute(0);
+
+            Runtime.Boot(folder);
+            kernel = Kernel.Register(2)[0];
+            Assert.Equal(20, kernel.WorkCoor.G54.OffsetEx[0], 6);
+            Assert.Equal(0, kernel.WorkCoor.G55.OffsetEx[0]);
+        }
+
+        [Fact]
+        public void TheDataMonitorShowsTheCollectedPositions()
+        {
+            var kernel = Boot();
+            var monitor = new MonitorDelegate();
+            monitor.Reset();
+            monitor.Axes[0].Items[0].Option = 161;
+            monitor.Axes[0].Items[1].Option = 160;
+            var info = new Info(new List<SelectOption>(), 0, monitor);
+            kernel.Axes[0].Position = 12.5;
+            monitor.Start();
+            WaitFor(() => info.Option1 == "12.500" && info.Option0 == "12.500");
+            Assert.True(monitor.IsBusy);
+            monitor.Stop();
+            kernel.Axes[0].Position = 1;
+            Thread.Sleep(50);
+            Assert.Equal("12.500", info.Option1);
+        }
+
+        [Fact]
+        public void DriverParametersAreWrittenAndAnImportReportsItsEnd()
+        {
+            Boot();
+            var servos = ServoManager.Instance;
+            var done = new List<string>();
+            servos.ParamExcuted += (s, axis, action) => done.Add(axis + action);
+            Assert.True(servos.IsDriverConnected && servos[0].Comm.IsConnected);
+            var param = servos[0].Param;
+            int id = param.Params.Keys.First();
+            string msg = null;
+            Assert.True(new DriverParameterInfo(param, id).ApplyCheck("8", ref msg));
+            Assert.Equal("8", param[id]);
+            string file = Path.GetTempFileName();
+            File.WriteAllText(file, id + "=3");
+            param.ImportEx = file;
+            Assert.Equal("3", param[id]);
+            Assert.Equal(new[] { "X" + ServoManager.ACT_IMPORT }, done);
         }
     }
 }
