@@ -167,9 +167,9 @@ namespace NcTune
         {
             #region 在各种情况下步进命令执行的情况
             Channel channel = increase.Channel;   //必须要有的通道
-            // Stepping is only accepted while the channel is stopped; in any other state it only
-            // logs a warning.
-            if (channel.State != ChannelState.Stop)
+            // Stepping is only accepted while the channel is at rest (Idle, where the mode switch
+            // below can run); in any other state it only logs a warning.
+            if (channel.State != ChannelState.Idle)
             {
                 Log.Warning(ResourceService.GetString("NcTune.MotionControl.ControlPad.StateCannotOperation"));
                 return;
@@ -295,7 +295,7 @@ namespace NcTune
         {
 
             //如果通道状态不符或者参数不正确。
-            if (channel.State != ChannelState.Stop ||
+            if (channel.State != ChannelState.Idle ||
                 parameter == null ||
                 increase == null)
             {

@@ -181,11 +181,12 @@ namespace Bravevia.Tests.NcTune
         public void AStepMovesTheAxisByItsDistance()
         {
             var kernel = Boot();
-            var increase = ChannelManager.CurrentChannel.Increase;
+            var channel = ChannelManager.CurrentChannel;
             kernel.Axes[1].Position = 0;
-            increase[1].Distance = 2.5;
-            increase[1].N = true;
-            increase[1].N = true;
+            channel.Increase[1].Distance = 2.5;
+            var step = new IncreaseCommand(channel.Axes[1], channel.Increase, -1, 1);
+            step.Execute(null);
+            step.Execute(null);
             Assert.Equal(-5, kernel.Axes[1].Position, 6);
         }
 
