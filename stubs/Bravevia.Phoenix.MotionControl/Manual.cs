@@ -247,6 +247,7 @@ namespace Bravevia.Phoenix.MotionControl.Channel.Motions
     public class Jog
     {
         private const int Period = 10;
+        private const double Speed = 10;
         private readonly JogAxis[] items;
         private readonly Stopwatch watch = new Stopwatch();
         private readonly Timer timer;
@@ -257,8 +258,6 @@ namespace Bravevia.Phoenix.MotionControl.Channel.Motions
             items = axes.Select(a => new JogAxis(this, a)).ToArray();
             timer = new Timer(s => Move());
         }
-
-        public double Speed { get; set; } = 10;
 
         public bool Turbo { get; set; }
 
