@@ -97,8 +97,7 @@ namespace Bravevia.Tests.Tcp
 
                 // Without a printer the states fall back.
                 printer.Client.Close();
-                Assert.True(WaitFor(() => server.PaperState == (int)PaperStateEnum.UNKNOWN));
-                Assert.Equal((int)PrinterStateEnum.ABNORMAL, server.PrinterState);
+                Assert.True(WaitFor(() => server.PaperState == (int)PaperStateEnum.UNKNOWN && server.PrinterState == (int)PrinterStateEnum.ABNORMAL));
             }
             finally
             {
