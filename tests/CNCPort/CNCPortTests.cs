@@ -10,6 +10,9 @@ using CNC = CNCPort.CNC;
 
 namespace Bravevia.Tests.CNCPort
 {
+    // Runs with the other tests of the CNC module's static state (CNCPortHostTests), apart from
+    // the parallel tests, whose listeners could take a port FreePort has just let go.
+    [Collection("Phoenix")]
     public class CNCPortTests
     {
         static int FreePort()
