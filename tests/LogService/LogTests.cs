@@ -7,6 +7,8 @@ using Xunit;
 
 namespace Bravevia.Tests.LogService
 {
+    // Log.DbPath is one static setting: the tests that move it run one at a time.
+    [Collection("Phoenix")]
     public class LogTests
     {
         private static string TempDb()
