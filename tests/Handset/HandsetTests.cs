@@ -1,6 +1,7 @@
 using System;
 using System.Runtime.InteropServices;
 using System.Threading;
+using Bravevia.Phoenix.Framework;
 using Bravevia.Phoenix.UI.Interactions;
 using Bravevia.Tests.Framework;
 using Xunit;
@@ -17,7 +18,12 @@ namespace Bravevia.Tests.Handset
         [Fact]
         public void ButtonPressRunsItsScriptOnce()
         {
+            // No UI thread here: the major thread's work runs one piece at a time, as on the UI thread,
+            // since the actions post their scripts to it and the main Lua state takes one caller at once.
+            var previous = SynchronizationContext.Current;
+            SynchronizationContext.SetSynchronizationContext(new OneAtATimeContext());
             NcStudio.Startup.Boot(BootFolder.CopySample());
+            SynchronizationContext.SetSynchronizationContext(previous);
             Scripts.Lua.DoString(@"
                 HandsetSelect = { 'WHB05P' }
                 Handset = { { Name = 'WHB05P', Version = 1,
@@ -48,9 +54,27 @@ namespace Bravevia.Tests.Handset
             handset.Dispose();
         }
 
+        // Read on the major thread, where the actions run their scripts: one Lua state, one thread.
         private static int Count(string name)
         {
-            return Convert.ToInt32(Scripts.Lua.DoString("return HandsetTest." + name)[0]);
+            int count = 0;
+            Runtime.Instance.Application.SendMajor(t => count = Convert.ToInt32(Scripts.Lua.DoString("return HandsetTest." + name)[0]), null);
+            return count;
+        }
+
+        private sealed class OneAtATimeContext : SynchronizationContext
+        {
+            private readonly object gate = new object();
+
+            public override void Post(SendOrPostCallback d, object state)
+            {
+                ThreadPool.QueueUserWorkItem(_ => { lock (gate) d(state); });
+            }
+
+            public override void Send(SendOrPostCallback d, object state)
+            {
+                lock (gate) d(state);
+            }
         }
 
         private static bool WaitFor(Func<bool> done)
