@@ -2,9 +2,13 @@ using System.IO;
 using Bravevia.Addins.Commons;
 using Bravevia.Phoenix.CommunicationDevice;
 using Bravevia.Phoenix.Framework;
+using Bravevia.Phoenix.MotionControl.Channel.Motions;
+using Bravevia.Tocs;
 using CustomFlowAction;
+using ExternalDeviceMonitor;
 using LaserMarkAdapter;
 using PrintAdapter;
+using ProcessStatistic;
 using Valve;
 
 namespace NcStudio
@@ -20,7 +24,20 @@ namespace NcStudio
         {
             Runtime runtime = Runtime.Boot(bootDir);
             // The controller (the simulated kernel): channel Ch0 with axes X, Y, Z, as #Channels[0].
-            Bravevia.Phoenix.MotionControl.Core.Kernel.Register(3);
+            var ch0 = Bravevia.Phoenix.MotionControl.Core.Kernel.Register(3)[0];
+            // The device (Device.dll): its Open runs the licence checks first and stops there when they refuse.
+            var device = new Bravevia.MotionControl.Device("Device0");
+            G.AddObject("Device0", device);
+            device.Open(new Bravevia.MotionControl.Device.ControllerInfo[0]);
+            // The statistics of the finished real jobs of #Ch0.Auto.
+            processStatistic = new ProcessStatisticEx();
+            // Machining from a given point (#AssignPointMachining) and the Z fine-adjust (#Ch0["Jiggle"]) on Ch0.
+            var assign = new AssignPointMachining("AssignPointMachining", ch0.Auto);
+            assign.Initialize();
+            G.AddObject("AssignPointMachining", assign);
+            var jiggle = new Jiggle("Jiggle");
+            ch0.AddMotion(jiggle);
+            jiggle.Initialization();
             // The add-ins: every .addin file under the AddIns folder, their texts from the boot folder.
             ICSharpCode.Core.ResourceService.LoadStrings(bootDir);
             ICSharpCode.Core.AddInTree.Load(System.IO.Path.Combine(bootDir, "AddIns"));
@@ -32,8 +49,21 @@ namespace NcStudio
             G.AddObject("GlassCutServer", new GlassCutServer());
             G.AddObject("LaserMarkClient", new LaserMarkClient());
             G.AddObject("ScanCodeClient", new ScanCodeClient());
+            // The water-jet sensor monitor: its settings and its serial link (it polls once a port is opened).
+            var monitor = new ExternalDeviceMonitorSetting();
+            monitor.Load = true;
+            G.AddObject("ExternalDeviceMonitor", monitor);
+            var port = new SerialPortHelper();
+            port.Initialize();
+            G.AddObject("SerialPortHelper", port);
+            // The wireless handwheel, configured by the Lua tables HandsetSelect and Handset.
+            var handset = new Handset.Handset();
+            handset.Initialize(LuaRuntime.MainLua);
+            G.AddObject(handset.Name, handset);
             return runtime;
         }
+
+        private static ProcessStatisticEx processStatistic;
 
         private static CdmDeviceManager cdmDeviceManager;
 

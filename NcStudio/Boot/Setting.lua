@@ -12,3 +12,8 @@ s.DefaultValveLibXML = s.DefaultConfigDir .. "/ValveLib.xml"
 -- Custom flow actions (key spelt as the code reads it)
 s.CustomFowActionLibXML = s.ActiveConfigDir .. "/CustomFlowActionLib.xml"
 s.DefaultActionLibXML = s.DefaultConfigDir .. "/CustomFlowActionLib.xml"
+
+-- Handwheel models (Handset.Initialize reads these globals): HandsetSelect lists the model names,
+-- Handset = { { Name, Version, ButtonCodeMap, LEDCodeMap, FunctionMap }, ... }; none in this sample
+HandsetSelect = HandsetSelect or {}
+Handset = Handset or {}

@@ -35,6 +35,8 @@ namespace Bravevia.Tests.CNCPort
             CNC.PubBindingString = "tcp://127.0.0.1:" + FreePort();
             CNC.Simulator = "false";
             NcStudio.Startup.Boot(BootFolder.CopySample());
+            // The boot's Device0 stays unopened (its licence checks refuse): its registration stands in here.
+            G.AddObject("Device0", null);
             G.AddObject("Device0.RegInfo.DeviceNo", "DEV0042-7");
             G.AddObject("Pump.Pressure", 0.0);
 

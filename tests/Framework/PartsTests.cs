@@ -1,7 +1,11 @@
+using System;
 using System.IO;
 using System.Linq;
 using Bravevia.Phoenix.Framework;
+using Bravevia.Phoenix.MotionControl.Core;
+using Bravevia.Tests.MotionControl;
 using CustomFlowAction;
+using ProcessStatistic.DataService;
 using Valve;
 using WaterPreVelocityPlanningParam;
 using Xunit;
@@ -35,6 +39,23 @@ namespace Bravevia.Tests.Framework
             {
                 UnitService.UnitSystem = 0;
             }
+        }
+
+        [Fact]
+        public void BootJoinsTheRuntimePartsUnderTheirKeys()
+        {
+            StatisticDbHelper.DbPath = Path.Combine(Path.GetTempPath(), "ps_" + Guid.NewGuid().ToString("N") + ".db");
+            NcStudio.Startup.Boot(BootFolder.CopySample());
+            string file = SimulatedRun.WriteFile("G1 X10 Y5");
+            SimulatedRun.Run(Kernel.Channels[0], file);
+
+            Assert.Equal(Path.GetFileName(file), new ProcessDataService().Load("", "", DateTime.Today, DateTime.Today).Single().Name);
+            Assert.Equal(-1, Phoenix.GetObject("#ExternalDeviceMonitor[7].Passageway"));
+            Assert.False((bool)Phoenix.GetObject("#SerialPortHelper.IsPortOpen"));
+            Assert.False((bool)Phoenix.GetObject("#Device0.IsOpened"));
+            Assert.IsType<Bravevia.Tocs.Jiggle>(Phoenix.GetObject("#Ch0[\"Jiggle\"]"));
+            Assert.Equal(double.NaN, ((double[])Phoenix.GetObject("#AssignPointMachining.AssignPointIn"))[2]);
+            Assert.IsType<global::Handset.Handset>(Phoenix.GetObject("#Handset"));
         }
 
         [Fact]

@@ -18,6 +18,7 @@ namespace NcEditorHost
             Channel channel = Phoenix.G.Ch0 as Channel;
             if (channel != null)
             {
+                nccmdDataManager.Channel = channel;
                 channel.StateChanged += channel_StateChanged;
                 channel.ModeChanged += channel_ModeChanged;
                 channel.WorkCoor.WorkCoorTypeChanged += channel_WorkCoorTypeChanged;
