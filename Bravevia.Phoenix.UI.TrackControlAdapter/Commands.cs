@@ -1,4 +1,30 @@
+using System;
 using System.Runtime.InteropServices;
+
+namespace Bravevia.Phoenix.UI.TrackControlAdapter
+{
+    /// <summary>
+    /// Kinds of motion of a track command and of the kernel's NC command records.
+    /// </summary>
+    [Flags]
+    public enum MotionType
+    {
+        MOVE = 1,
+        LINEAR = 2,
+        ARC_CWTO = 4,
+        ARC_CCWTO = 8,
+        JUMP = 16,
+        RapidPos = 32,
+        LinearPos = 64,
+        Threading = 128
+    }
+
+    public enum CommandType : ushort
+    {
+        MOVE = 0,
+        Motion = 1
+    }
+}
 
 namespace Bravevia.Phoenix.UI.TrackControlAdapter.Mics
 {
