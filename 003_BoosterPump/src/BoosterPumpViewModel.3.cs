@@ -29,14 +29,13 @@ namespace BoosterPump
 
             DateTime newTime = DateTime.Now;
             // On the first call the timer starts from now, so the first report comes one second
-            // later; a type 1 drive also gets its high-pressure setpoints (command 0) and
-            // OpenProtect(true), and only this once.
+            // later; a type 1 drive also gets command 4 and OpenProtect(true), and only this once.
             if (lastTime == null)
             {
                 lastTime = newTime;
                 if (Phoenix.G.BoosterPump.OilPumpType == 1)
                 {
-                    Instance.SendPressureAndFlowCommand = 0;
+                    Instance.SendPressureAndFlowCommand = 4;
                     OpenProtect(true);
                 }
             }

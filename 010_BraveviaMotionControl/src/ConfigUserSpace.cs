@@ -3,8 +3,8 @@ using System;
 namespace Bravevia.MotionControl
 {
     /// <summary>
-    /// This wraps the native user-space calls. Addresses given by callers are relative, and offset
-    /// 70 is added before the native call.
+    /// This wraps the native user-space calls. Callers give the flash address itself (the user
+    /// space starts at offset 70), and it reaches the native call unchanged.
     /// </summary>
     public class ConfigUserSpace
     {
@@ -54,8 +54,8 @@ namespace Bravevia.MotionControl
         }
 
         /// <summary>
-        /// Only the INT type is accepted. Addr must be at most 10 and Len must be 1..10-Addr; for
-        /// example, Addr 7 allows at most 3.
+        /// Only the INT type is accepted. Addr must be at most offset + 10 (80) and Len must be
+        /// 1..offset+11-Addr; for example, Addr 77 allows at most 4.
         /// </summary>
         private Boolean Verify(ref ConfigAdapter aptPara)
         {
@@ -65,7 +65,6 @@ namespace Bravevia.MotionControl
             aptPara.Len == 0) return false;
             if (aptPara.Type == (byte)(ConfigType.INT))
             {
-                // Addr is the flash address itself: the space ends at offset + 10 (80).
                 if (aptPara.Addr > offset + 10) return false;
                 if (aptPara.Len > offset + 11 - aptPara.Addr) return false;
             }
