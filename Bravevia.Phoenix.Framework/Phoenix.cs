@@ -112,15 +112,24 @@ namespace Bravevia.Phoenix.Framework
         }
 
         /// <summary>
-        /// The value at path (null for a nil Lua field); throws KeyNotFoundException when the path
-        /// does not lead to a member.
+        /// The value at path; null for a nil Lua field and for a path that does not lead to a member.
+        /// A name without a Phoenix prefix is a global of the main Lua state, as a script sets it
+        /// (CNCPort reads WHstatus_InterfaceCallFlag after the adapter's script).
         /// </summary>
         public static object GetObject(string path)
         {
-            if (ToRelative(path) == null) return G;
+            string relative;
+            try
+            {
+                relative = ToRelative(path);
+            }
+            catch (ArgumentException) when (path != null)
+            {
+                return LuaRuntime.MainLua[path.Trim()];
+            }
+            if (relative == null) return G;
             var accessor = GetAccessor(path);
-            if (accessor == null) throw new KeyNotFoundException("No object at " + path);
-            return accessor.Value;
+            return accessor == null ? null : accessor.Value;
         }
 
         /// <summary>

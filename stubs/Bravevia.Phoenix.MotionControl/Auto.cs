@@ -278,6 +278,13 @@ namespace Bravevia.Phoenix.MotionControl.Channel.Motions
             }
         }
 
+        /// <summary>The job file of the channel: writing it loads the file (as LoadFile), reading gives the loaded file.</summary>
+        public string TaskFilePath
+        {
+            get { return TaskInfo.FilePath; }
+            set { LoadFile = value; }
+        }
+
         public bool Unload
         {
             set

@@ -25,6 +25,12 @@ namespace Bravevia.Tests.CNCPort
             return port;
         }
 
+        static JObject Ask(ZSocket req, string json)
+        {
+            Assert.True(req.Send(new ZFrame(json), out _));
+            return JObject.Parse(req.ReceiveFrame().ReadString());
+        }
+
         [Fact]
         public void StartLaunchesTheCncPortAndTheCommunicationDevicesOverPhoenix()
         {
@@ -34,6 +40,7 @@ namespace Bravevia.Tests.CNCPort
             CNC.RepBindingString = "tcp://127.0.0.1:" + FreePort();
             CNC.PubBindingString = "tcp://127.0.0.1:" + FreePort();
             CNC.Simulator = "false";
+            CNC.ParamsFile = "CNCPortParams.json";   // the sample beside the module: Phoenix.G.Ch0.Auto.TaskFilePath
             NcStudio.Startup.Boot(BootFolder.CopySample());
             // The boot's Device0 stays unopened (its licence checks refuse): its registration stands in here.
             G.AddObject("Device0", null);
@@ -64,12 +71,25 @@ namespace Bravevia.Tests.CNCPort
                 {
                     req.ReceiveTimeout = TimeSpan.FromSeconds(5);
                     req.Connect(CNC.RepBindingString);
-                    Assert.True(req.Send(new ZFrame("{'ID':'ADP_REQ_INIT','IP':'127.0.0.1','Port':'6001'}"), out _));
-                    var init = JObject.Parse(req.ReceiveFrame().ReadString());
+                    var init = Ask(req, "{'ID':'ADP_REQ_INIT','IP':'127.0.0.1','Port':'6001'}");
 
                     // The register code is the end of the device number in Phoenix.G.
                     Assert.Equal("CNC_REP_INIT", (string)init["ID"]);
                     Assert.Equal("7", (string)init["rc"]);
+
+                    // A script's answer carries the call flag that the main Lua state holds.
+                    LuaRuntime.MainLua.DoString("WHstatus_InterfaceCallFlag = false");
+                    var script = Ask(req, "{'ID':'ADP_REQ_SCRIPT','Script':'NoSuchScript'}");
+                    Assert.Equal("CNC_REP_SCRIPT", (string)script["ID"]);
+                    Assert.False((bool)script["InterfaceCallFlag"]);
+
+                    // The adapter loads channel 0's job file, then reads which one is loaded.
+                    string job = Path.Combine(Runtime.Instance.Setting.ActiveConfigDir, "job.nc");
+                    File.WriteAllText(job, "G01 X10\n");
+                    var write = Ask(req, new JObject { ["ID"] = "ADP_REQ_WRITE", ["Items"] = new JArray(new JObject { ["key"] = "Phoenix.G.Ch0.Auto.TaskFilePath", ["value"] = job }) }.ToString());
+                    Assert.Equal("success", (string)write["Items"][0]["value"]);
+                    var read = Ask(req, "{'ID':'ADP_REQ_READ','Items':[{'key':'Phoenix.G.Ch0.Auto.TaskFilePath'},{'key':'Phoenix.G.NoSuch'}]}");
+                    Assert.Equal(job, (string)read["Items"][0]["value"]);
                 }
 
                 Func<object> pressure = () => global::Bravevia.Phoenix.Framework.Phoenix.GetObject("Phoenix.G.Pump.Pressure");

@@ -118,8 +118,8 @@ namespace Bravevia.Tests.Framework
             Assert.False(Phoenix.TryGetObject("#Setting.NotSet", out value));
             Assert.Null(Phoenix.GetObject("#Setting.NotSet"));
             Assert.Null(Phoenix.GetAccessor("#Nothing.Here"));
-            Assert.Throws<KeyNotFoundException>(() => Phoenix.GetObject("#Machine.NoSuch"));
-            Assert.Throws<ArgumentException>(() => Phoenix.GetObject("Setting.BootDir"));
+            Assert.Null(Phoenix.GetObject("#Machine.NoSuch"));
+            Assert.Throws<ArgumentException>(() => Phoenix.GetAccessor("Setting.BootDir"));
             Assert.False(Phoenix.TryGetObject("#Machine..Speed", out value));
             Assert.False(Phoenix.TrySetObject("#Machine.Version", "2"));
             Assert.False(Phoenix.TrySetObject("#Machine.Speed", "fast"));
