@@ -52,9 +52,17 @@ namespace Bravevia.Tcp
         {
             listener?.Close();
             listener = null;
+            List<Session> open;
             lock (sessions)
             {
-                sessions.ForEach(s => s.Close());
+                open = new List<Session>(sessions);
+                sessions.Clear();
+            }
+            // Each close event is raised while the socket still knows its remote end, then the session ends.
+            foreach (var session in open)
+            {
+                ClientClose?.Invoke(this, new NetEventArgs(session));
+                session.Close();
             }
         }
 
@@ -105,11 +113,13 @@ namespace Bravevia.Tcp
             var args = new NetEventArgs(session);
             ClientConnect?.Invoke(this, args);
             session.Receive(coder, () => Resovlver, () => RecvData?.Invoke(this, args));
+            bool open;
             lock (sessions)
             {
-                sessions.Remove(session);
+                open = sessions.Remove(session);
             }
-            ClientClose?.Invoke(this, args);
+            // Stop has raised the close event of the sessions it ended.
+            if (open) ClientClose?.Invoke(this, args);
             session.ClientSocket.Close();
         }
     }

@@ -5,6 +5,7 @@ using System.IO;
 using System.Net;
 using System.Net.Sockets;
 using System.Threading;
+using Bravevia.Phoenix.LogService;
 using PrintAdapter;
 using Xunit;
 
@@ -24,6 +25,7 @@ namespace Bravevia.Tests.Tcp
         {
             public readonly List<byte> Printed = new List<byte>();
             public readonly TcpClient Client = new TcpClient();
+            public volatile bool Ended;
 
             public Printer(int port)
             {
@@ -52,6 +54,7 @@ namespace Bravevia.Tests.Tcp
                     }
                 }
                 catch (Exception) { }
+                Ended = true;
             }
         }
 
@@ -98,6 +101,17 @@ namespace Bravevia.Tests.Tcp
                 // Without a printer the states fall back.
                 printer.Client.Close();
                 Assert.True(WaitFor(() => server.PaperState == (int)PaperStateEnum.UNKNOWN && server.PrinterState == (int)PrinterStateEnum.ABNORMAL));
+
+                // Stopping with a printer connected logs that it left, by its address, and ends its connection.
+                var second = new Printer(port);
+                Assert.True(WaitFor(() => server.PrinterState == (int)PrinterStateEnum.NORMAL));
+                var logged = new List<string>();
+                Log.LogItemDelegate log = item => { lock (logged) logged.Add(item.Text); };
+                Log.LogItemCallBack += log;
+                server.Stop = true;
+                Log.LogItemCallBack -= log;
+                lock (logged) Assert.Contains(logged, text => text.EndsWith(second.Client.Client.LocalEndPoint.ToString()));
+                Assert.True(WaitFor(() => second.Ended));
             }
             finally
             {
