@@ -69,15 +69,16 @@ namespace Bravevia.Authorization
 
     public static class CAuthenticationService
     {
-        private static AuthenticationCallback _callback;
+        private static Delegate _callback;
         private static RESULTCODE _emptyCode = RESULTCODE.PERMISSION_SERVICENOTSTART;
         private static string _cloudTms;
         private static List<string> _blacklist = new List<string>();
 
         public static void SetAuthenticationCallback(IntPtr callback)
         {
+            // A pointer made from a managed delegate may give back that delegate, of the caller's own type.
             _callback = callback == IntPtr.Zero ? null
-                : Marshal.GetDelegateForFunctionPointer<AuthenticationCallback>(callback);
+                : Marshal.GetDelegateForFunctionPointer(callback, typeof(AuthenticationCallback));
         }
 
         public static string GetHardwareID()
@@ -107,7 +108,7 @@ namespace Bravevia.Authorization
             else
                 _emptyCode = RESULTCODE.PERMISSION_NOTALLOW;
 
-            _callback?.Invoke((int)_emptyCode, (int)VERSION.STANDARD, (int)LOCKTYPE.EMPTY);
+            _callback?.DynamicInvoke((int)_emptyCode, (int)VERSION.STANDARD, (int)LOCKTYPE.EMPTY);
             return 0;
         }
 
