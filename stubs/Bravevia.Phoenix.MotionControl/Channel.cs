@@ -72,7 +72,7 @@ namespace Bravevia.Phoenix.MotionControl.Channel
             Tools = new Tools(axes.Length);
             Auto = new Auto(this);
             Track = new Track();
-            AutoOption = new AutoOption();
+            AutoOption = new AutoOption(name);
             motions["Auto"] = Auto;
             Handwheel = new Handwheel();
             Increase = new Increase(axes);
@@ -235,9 +235,20 @@ namespace Bravevia.Phoenix.MotionControl.Channel
         }
     }
 
-    /// <summary>Options of the automatic motion.</summary>
-    public class AutoOption
+    /// <summary>
+    /// Options of the automatic motion. Save = true keeps the feed rate GXXR in the active
+    /// configuration's parameter file "Name.xml" (e.g. Ch0.AutoOption.xml).
+    /// </summary>
+    public class AutoOption : SerializableObjectBase
     {
+        public AutoOption(string channelName) : base(channelName + ".AutoOption")
+        {
+        }
+
+        /// <summary>The feed rate (%) as the handwheel last set it.</summary>
+        [Bravevia.Phoenix.Framework.Param("AutoOption")]
+        public int GXXR { get; set; }
+
         /// <summary>Name of the loaded job as shown.</summary>
         public string FileName { get; set; }
 

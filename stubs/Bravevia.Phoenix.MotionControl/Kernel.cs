@@ -1,6 +1,6 @@
 // Stand-in for the kernel's start-up: makes the simulated controller's axes and channels and
 // registers them in Phoenix.G under the keys the parts read ("#Mcc", "#Axes", "#Servos",
-// "#Channels[i]", "#Chi", hence "#Ch0.Auto", and "#DataCollector").
+// "#Channels[i]", "#Chi", hence "#Ch0.Auto", "#AutoOption" (Ch0's), "#Valve" and "#DataCollector").
 using System.Linq;
 using Bravevia.Phoenix.Framework;
 
@@ -35,7 +35,25 @@ namespace Bravevia.Phoenix.MotionControl.Core
             G.AddObject("Axes", Axes.Instance);
             G.AddObject("Servos", new BusServo.ServoManager(Axes.Instance.Length));
             G.AddObject("DataCollector", new DataCollector(Axes.Instance.Length));
+            G.AddObject("AutoOption", Channels[0].AutoOption);
+            G.AddObject("Valve", new Valve());
             return Channels;
         }
+    }
+
+    /// <summary>The water-jet valves and pumps as the handwheel's LEDs show them, and the valve screens' flags.</summary>
+    public class Valve
+    {
+        public bool WaterPump { get; set; }
+
+        public bool OilPump { get; set; }
+
+        public bool HighPressure { get; set; }
+
+        /// <summary>A valve dialog is open (a scanned file is not imported meanwhile).</summary>
+        public bool IsOpenDlg { get; set; }
+
+        /// <summary>An imported valve library is to be taken as the current one.</summary>
+        public bool IsImport { get; set; }
     }
 }

@@ -1,7 +1,8 @@
 /* Stand-in for PHBX.dll, the driver of the wireless USB handwheel receiver that 028 Handset calls
  * (Xinit, XOpen, XGetInput, XSendOutput, XClose, XGetVersion; 0 = success). No receiver is attached
  * here: the simulated unit reports version 1, keeps the last LED word sent to it, and its button
- * bytes are set with PHBXSim_SetInput (a press: the button code in the first byte, 0 = released).
+ * bytes are set with PHBXSim_SetInput (a press: the button code in the first byte, 0 = released);
+ * PHBXSim_GetOutput gives that LED word.
  * Built by 028's project: gcc -shared -fPIC -o libPHBX.so PHBX.c */
 #include <string.h>
 
@@ -39,4 +40,9 @@ int XSendOutput(const unsigned char *buffer, int *size)
 void PHBXSim_SetInput(unsigned char b0, unsigned char b1, unsigned char b2, unsigned char b3)
 {
     input[0] = b0; input[1] = b1; input[2] = b2; input[3] = b3;
+}
+
+int PHBXSim_GetOutput(void)
+{
+    return output[0] | output[1] << 8;
 }

@@ -15,6 +15,9 @@ namespace Bravevia.Tests.Handset
         [DllImport("PHBX.dll")]
         private static extern void PHBXSim_SetInput(byte b0, byte b1, byte b2, byte b3);
 
+        [DllImport("PHBX.dll")]
+        private static extern int PHBXSim_GetOutput();
+
         [Fact]
         public void ButtonPressRunsItsScriptOnce()
         {
@@ -51,6 +54,11 @@ namespace Bravevia.Tests.Handset
             Assert.True(WaitFor(() => Count("starts") == 1 && Count("stops") == 1));
             Thread.Sleep(100);
             Assert.Equal(1, Count("starts"));
+
+            // The LEDs show the machine's state: the water pump's LED (code 1) once it runs.
+            global::Bravevia.Phoenix.Framework.Phoenix.G.Valve.WaterPump = true;
+            handset.Write = true;
+            Assert.Equal(1, PHBXSim_GetOutput());
             handset.Dispose();
         }
 
