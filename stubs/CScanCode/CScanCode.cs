@@ -1,20 +1,24 @@
 // Stand-in for the maker's scanner device class CScanCode (its scanner SDK is not here). It reads
-// codes that end with CR or LF from a serial port and raises DataReceived with each code.
+// codes that end with CR or LF from a serial port, on its own thread while the port is open (Mono
+// never raises SerialPort.DataReceived), and raises DataReceived with each code.
 using System;
+using System.Diagnostics;
+using System.IO;
 using System.IO.Ports;
 using System.Text;
+using System.Threading;
 
 namespace ScanCode
 {
     public class CScanCode
     {
-        private readonly SerialPort port = new SerialPort { Encoding = Encoding.UTF8 };
+        private readonly SerialPort port = new SerialPort { Encoding = Encoding.UTF8, ReadTimeout = 100 };
         private readonly StringBuilder pending = new StringBuilder();
+        private volatile Stream line;
 
         public CScanCode()
         {
             TimeTolerance = 80.0d;
-            port.DataReceived += (s, e) => Feed(port.ReadExisting());
         }
 
         /// <summary>One scanned code, without its line end.</summary>
@@ -29,7 +33,7 @@ namespace ScanCode
 
         public bool IsOpen
         {
-            get { return port.IsOpen; }
+            get { return line != null; }
         }
 
         /// <summary>ms within which a repeated read counts as the same scan.</summary>
@@ -38,17 +42,69 @@ namespace ScanCode
         /// <summary>True opens the port (it stays closed when that fails); false closes it.</summary>
         public bool EnableScanner
         {
-            get { return port.IsOpen; }
+            get { return IsOpen; }
             set
             {
                 try
                 {
-                    if (value && !port.IsOpen) port.Open();
-                    else if (!value && port.IsOpen) port.Close();
+                    if (value && line == null)
+                    {
+                        line = OpenLine();
+                        new Thread(Read) { IsBackground = true, Name = "CScanCode " + port.PortName }.Start(line);
+                    }
+                    else if (!value && line != null)
+                    {
+                        var open = line;
+                        line = null;
+                        if (port.IsOpen) port.Close();
+                        else open.Dispose();
+                    }
                 }
                 catch (Exception)
                 {
                 }
+            }
+        }
+
+        /// <summary>
+        /// The port's stream; a line without modem signals (a pseudo-terminal), which Mono's
+        /// SerialPort cannot open, is read as its device file.
+        /// </summary>
+        private Stream OpenLine()
+        {
+            try
+            {
+                port.Open();
+                return port.BaseStream;
+            }
+            catch (IOException) when (File.Exists(port.PortName))
+            {
+                return new FileStream(port.PortName, FileMode.Open, FileAccess.Read);
+            }
+        }
+
+        private void Read(object stream)
+        {
+            var buffer = new byte[256];
+            var chars = new char[port.Encoding.GetMaxCharCount(buffer.Length)];
+            var decoder = port.Encoding.GetDecoder();
+            while (line == stream)
+            {
+                int n;
+                try
+                {
+                    n = ((Stream)stream).Read(buffer, 0, buffer.Length);
+                }
+                catch (TimeoutException)
+                {
+                    continue;
+                }
+                catch (Exception)
+                {
+                    return;   // the port was closed
+                }
+                if (n == 0) return;
+                Feed(new string(chars, 0, decoder.GetChars(buffer, 0, n, chars, 0)));
             }
         }
 
@@ -64,7 +120,15 @@ namespace ScanCode
                 if (pending.Length == 0) continue;
                 string code = pending.ToString();
                 pending.Clear();
-                DataReceived?.Invoke(this, code);
+                try
+                {
+                    DataReceived?.Invoke(this, code);
+                }
+                catch (Exception ex)
+                {
+                    // a receiver's fault does not stop the scanner
+                    Trace.WriteLine("CScanCode: " + ex.Message);
+                }
             }
         }
     }
