@@ -1100,7 +1100,7 @@ namespace MidaRel.MprTranslator
 							Machining machining1 = (Machining)DeepCopy(machining);
 							machining1.X = start.X;
 							machining1.Y = start.Y;
-							machining1.Z = start.Z;
+							machining1.Z = machining.Z;
 							tempMachiningList.Add(machining1);
 						}
 					}

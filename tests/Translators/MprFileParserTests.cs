@@ -112,6 +112,7 @@ TI=""5""
             var door1 = panels[0].Elements("Machining").ToList();
             // XA "L-100" is 500; AN 3 at AB 32 along WI 0 repeats it at 532 and 564. The EN=0 bore is left out.
             Assert.Equal(new[] { "500.0000", "532.0000", "564.0000", "0.0000" }, door1.Select(m => (string)m.Attribute("X")));
+            Assert.Equal(new[] { "18.0000", "18.0000", "18.0000" }, door1.Take(3).Select(m => (string)m.Attribute("Z")));
             Assert.Equal(new[] { "2", "5", "50.0000", "18.0000", "12.0000", "8.0000" },
                 new[] { "Type", "Face", "Y", "Z", "Depth", "Diameter" }.Select(a => (string)door1[0].Attribute(a)));
             Assert.Equal(new[] { "4", "0.0000", "200.0000", "600.0000", "4.0000", "8.0000" },
