@@ -53,12 +53,12 @@ namespace NcConfig
                 //  检查目录名是否需排除
                 if (debarPaths != null && debarPaths.Where(p => sourcepath.ToUpper().Equals(p.ToUpper())).ToList().Count > 0)
                     return;
-                // Both paths get a trailing backslash so that Substring(sourcepath.Length) below
+                // Both paths get a trailing directory separator so that Substring(sourcepath.Length) below
                 // yields a bare relative name. An empty string would throw here.
-                if (sourcepath[sourcepath.Length - 1] != '\\')
-                    sourcepath = sourcepath + "\\";
-                if (destpath[destpath.Length - 1] != '\\')
-                    destpath = destpath + "\\";
+                if (sourcepath[sourcepath.Length - 1] != Path.DirectorySeparatorChar)
+                    sourcepath = sourcepath + Path.DirectorySeparatorChar;
+                if (destpath[destpath.Length - 1] != Path.DirectorySeparatorChar)
+                    destpath = destpath + Path.DirectorySeparatorChar;
                 if (Directory.Exists(sourcepath))
                 {
                     if (!Directory.Exists(destpath))

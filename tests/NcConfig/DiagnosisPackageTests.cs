@@ -14,9 +14,9 @@ namespace Bravevia.Tests.Config
     public class DiagnosisPackageTests
     {
         /// <summary>
-        /// 057 builds the diagnosis package (Installation.exe + config and zip between their byte
-        /// markers) from a sample software folder; 031's installer, run as that package in a
-        /// domain of its own, reads the config and the zip back.
+        /// 057 backs a sample software folder up and builds the diagnosis package (Installation.exe +
+        /// config and zip between their byte markers); 031's installer, run as that package in a
+        /// domain of its own, reads the config and the zip, with the software's files, back.
         /// </summary>
         [Fact]
         public void DiagnosisPackageIsReadBackByTheInstaller()
@@ -48,6 +48,9 @@ namespace Bravevia.Tests.Config
             Directory.CreateDirectory(Path.Combine(temp, "Package", "Info"));
             File.WriteAllText(Path.Combine(temp, "Package", "Info", "UserInfo.xml"), "<UserInfo />");
 
+            var backup = new BackupSoftware();
+            backup.Execute();
+            Assert.Equal(PackStatus.Completed, backup.Status);
             var step = new CreateInstallation();
             step.Execute();
             Assert.Equal(PackStatus.Completed, step.Status);
@@ -75,7 +78,11 @@ namespace Bravevia.Tests.Config
             using (var zip = new ZipFile(Path.Combine(setupPath, "Package.zip")))
             {
                 Assert.True(zip.TestArchive(true));
-                Assert.Contains("Info/UserInfo.xml", zip.Cast<ZipEntry>().Select(e => e.Name));
+                var names = zip.Cast<ZipEntry>().Select(e => e.Name).ToList();
+                Assert.Contains("Info/UserInfo.xml", names);
+                Assert.Contains("NcStudio/PackUp.cfg", names);
+                Assert.Contains("NcStudio/Bin/App.cfg", names);
+                Assert.Contains("NcStudio/Bin/Bootstrapper.cfg", names);
             }
         }
     }
