@@ -12,21 +12,27 @@ namespace Bravevia.Tests.AddIns
     {
         /// <summary>
         /// The start loads the .addin files under its AddIns folder: the workbench's own File menu
-        /// (SharpDevelop.addin, which the build puts in AddIns\SharpDevelop) is then in the main menu.
+        /// (SharpDevelop.addin, which the build puts in AddIns\SharpDevelop) is then in the main menu,
+        /// and 057's diagnosis package command in NcConfig's System menu.
         /// </summary>
         [Fact]
         public void BootLoadsTheAddInsOfTheBootFolder()
         {
             string dir = BootFolder.CopySample();
-            string addIn = Path.Combine(dir, "AddIns", "SharpDevelop");
-            Directory.CreateDirectory(addIn);
-            File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "AddIns", "SharpDevelop", "SharpDevelop.addin"),
-                      Path.Combine(addIn, "SharpDevelop.addin"));
+            foreach (var file in new[] { "SharpDevelop/SharpDevelop.addin", "NcConfig.Diagnosis/NcConfig.Diagnosis.addin" })
+            {
+                string addIn = Path.Combine(dir, "AddIns", file);
+                Directory.CreateDirectory(Path.GetDirectoryName(addIn));
+                File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "AddIns", file), addIn);
+            }
 
             NcStudio.Startup.Boot(dir);
 
             var menu = AddInTree.BuildItems<MenuItemDescriptor>("/SharpDevelop/Workbench/MainMenu", null);
             Assert.Contains(menu, m => m.Codon.Id == "File" && m.SubItems.Count == 5);
+            var system = AddInTree.BuildItems<MenuItemDescriptor>("/NcConfig/MainMenu/System", null);
+            Assert.Contains(system, m => m.Codon.Id == "DiagnosisPackage"
+                && m.Codon.AddIn.FindType(m.Codon.Properties["class"]) == typeof(NcConfig.DiagnosisPackCommand));
         }
     }
 }
