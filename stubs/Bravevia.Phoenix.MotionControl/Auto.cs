@@ -1,6 +1,6 @@
 // Stand-in for the kernel's automatic motion (Bravevia.Phoenix.MotionControl.Channel.Motions.Auto):
 // the NC interpreter and interpolator that run a loaded file. Here a plain G-code reader (G0-G3,
-// axis words X Y Z A B C U V W, arcs taken as straight moves) runs the file on a worker thread
+// axis words X Y Z A B C U V W, X-Y arcs by I J or R) runs the file on a worker thread
 // in steps of at most StepLength, moves the axes (SimuPosition in a simulation, else Position),
 // and hands every block's NcProgress and every NcStep to NccmdDispatch.
 using System;
@@ -145,14 +145,11 @@ namespace Bravevia.Phoenix.MotionControl.Channel.Motions
             EndTime = default(DateTime);
         }
 
-        /// <summary>Counts one block: its G code (0-3, -1 for no move), start and end, and the time it took.</summary>
-        internal void Block(int index, int g, double[] from, double[] to, TimeSpan time)
+        /// <summary>Counts one block: its G code (0-3, -1 for no move), start, end, path length and time taken.</summary>
+        internal void Block(int index, int g, double[] from, double[] to, double length, TimeSpan time)
         {
             Percent = totalLines == 0 ? 100 : (index + 1) * 100 / totalLines;
             if (g < 0) return;
-            double length = 0;
-            for (int i = 0; i < from.Length; i++) length += (to[i] - from[i]) * (to[i] - from[i]);
-            length = Math.Sqrt(length);
             if (g == 0) G00Length += length;
             else if (g == 1) G01Length += length;
             else if (g == 2) G02Length += length;
@@ -422,6 +419,7 @@ namespace Bravevia.Phoenix.MotionControl.Channel.Motions
                     Statistics.CurrentSub = Statistics.MachineSub = 1;
                 }
                 var target = (double[])pos.Clone();
+                var arc = new double[3];
                 bool moves = false;
                 int semicolon = line.IndexOf(';');
                 string text = Regex.Replace(semicolon >= 0 ? line.Substring(0, semicolon) : line, @"\([^)]*\)", "");
@@ -429,8 +427,13 @@ namespace Bravevia.Phoenix.MotionControl.Channel.Motions
                 {
                     char letter = char.ToUpperInvariant(w.Groups[1].Value[0]);
                     double value = double.Parse(w.Groups[2].Value, CultureInfo.InvariantCulture);
-                    int axis = AxisLetters.IndexOf(letter);
+                    int axis = AxisLetters.IndexOf(letter), centre = "IJR".IndexOf(letter);
                     if (letter == 'G' && value >= 0 && value <= 3) code = NcCode.MoveTo + (int)value;
+                    else if (centre >= 0)
+                    {
+                        arc[centre] = value;
+                        moves = true;
+                    }
                     else if (axis >= 0 && axis < axes.Length)
                     {
                         target[axis] = value;
@@ -439,9 +442,9 @@ namespace Bravevia.Phoenix.MotionControl.Channel.Motions
                 }
                 var blockStart = DateTime.Now;
                 var from = (double[])pos.Clone();
-                if (moves) Interpolate(code, pos, target, simu);
+                double length = moves ? Interpolate(code, pos, target, simu, arc) : 0;
                 if (!simu && SleepInterval > 0) Thread.Sleep(SleepInterval);
-                if (isTask) Statistics.Block(index, moves ? code - NcCode.MoveTo : -1, from, pos, DateTime.Now - blockStart);
+                if (isTask) Statistics.Block(index, moves ? code - NcCode.MoveTo : -1, from, pos, length, DateTime.Now - blockStart);
             }
             bool normal = !abort;
             IsStoppedNormal = normal;
@@ -452,26 +455,51 @@ namespace Bravevia.Phoenix.MotionControl.Channel.Motions
             if (isTask) TaskEnded?.Invoke(simu);
         }
 
-        private unsafe void Interpolate(int code, double[] pos, double[] target, bool simu)
+        /// <summary>
+        /// Moves from pos to target in steps of at most StepLength and gives the length moved. G2
+        /// (clockwise) and G3 go round the centre at I, J from the start in the X-Y plane, or of
+        /// radius R (over half a circle when negative); the other axes and moves go straight. An
+        /// axis moved meanwhile by something else (a fine adjust) keeps that move.
+        /// </summary>
+        private unsafe double Interpolate(int code, double[] pos, double[] target, bool simu, double[] arc)
         {
             var axes = OwnerChannel.Axes;
-            double length = 0;
-            for (int i = 0; i < pos.Length; i++) length += (target[i] - pos[i]) * (target[i] - pos[i]);
-            int n = Math.Max(1, (int)Math.Ceiling(Math.Sqrt(length) / StepLength));
             var from = (double[])pos.Clone();
+            bool isArc = code >= NcCode.ArccwTo && pos.Length >= 2 && (arc[0] != 0 || arc[1] != 0 || arc[2] != 0);
+            double cx = 0, cy = 0, r0 = 0, r1 = 0, a0 = 0, sweep = 0, length = 0;
+            if (isArc)
+            {
+                double dx = target[0] - from[0], dy = target[1] - from[1], d = Math.Sqrt(dx * dx + dy * dy);
+                double h = arc[2] == 0 || d == 0 ? 0 : (code == NcCode.ArccwTo ? 1 : -1) * Math.Sign(arc[2]) * Math.Sqrt(Math.Max(0, arc[2] * arc[2] - d * d / 4)) / d;
+                cx = arc[2] == 0 ? from[0] + arc[0] : (from[0] + target[0]) / 2 + h * dy;
+                cy = arc[2] == 0 ? from[1] + arc[1] : (from[1] + target[1]) / 2 - h * dx;
+                r0 = Math.Sqrt((from[0] - cx) * (from[0] - cx) + (from[1] - cy) * (from[1] - cy));
+                r1 = Math.Sqrt((target[0] - cx) * (target[0] - cx) + (target[1] - cy) * (target[1] - cy));
+                a0 = Math.Atan2(from[1] - cy, from[0] - cx);
+                sweep = Math.Atan2(target[1] - cy, target[0] - cx) - a0;
+                if (code == NcCode.ArccwTo && sweep >= 0) sweep -= 2 * Math.PI;
+                if (code == NcCode.ArcccwTo && sweep <= 0) sweep += 2 * Math.PI;
+                length = Math.Pow(sweep * (r0 + r1) / 2, 2);
+            }
+            for (int i = isArc ? 2 : 0; i < pos.Length; i++) length += (target[i] - from[i]) * (target[i] - from[i]);
+            length = Math.Sqrt(length);
+            int n = Math.Max(1, (int)Math.Ceiling(length / StepLength));
             for (int k = 1; k <= n; k++)
             {
                 holdGate.WaitOne();
-                if (abort) return;
+                if (abort) return length * (k - 1) / n;
                 for (int i = 0; i < pos.Length; i++)
                 {
-                    pos[i] = from[i] + (target[i] - from[i]) * k / n;
+                    double was = pos[i], r = r0 + (r1 - r0) * k / n, a = a0 + sweep * k / n;
+                    if (isArc && i < 2 && k < n) pos[i] = i == 0 ? cx + r * Math.Cos(a) : cy + r * Math.Sin(a);
+                    else pos[i] = from[i] + (target[i] - from[i]) * k / n;
                     if (simu) axes[i].SimuPosition = pos[i];
-                    else axes[i].Position = pos[i];
+                    else lock (axes[i]) axes[i].Position = pos[i] + (axes[i].Position - was);
                 }
                 var step = new NcStep { Code = code, Size = sizeof(NcStep) };
                 NccmdDispatch?.Invoke((IntPtr)(&step));
             }
+            return length;
         }
     }
 }

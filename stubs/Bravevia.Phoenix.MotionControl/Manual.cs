@@ -49,7 +49,11 @@ namespace Bravevia.Phoenix.MotionControl.ParseEngine
         public ParseEngineState NewValue { get; private set; }
     }
 
-    /// <summary>Moves one channel axis by Distance per Run, handing each step to CodeDispatcher.</summary>
+    /// <summary>
+    /// Moves one channel axis by one step per Run, handing each step to CodeDispatcher: the step
+    /// length (Distance) of that axis of the channel's motion named as the engine, e.g.
+    /// #Ch0["Jiggle"][2].Distance.
+    /// </summary>
     public class IncreaseEngine : IDisposable
     {
         private readonly MCC mcc;
@@ -73,7 +77,7 @@ namespace Bravevia.Phoenix.MotionControl.ParseEngine
 
         public ParseEngineState State { get; private set; }
 
-        /// <summary>Length (mm) of one increment.</summary>
+        /// <summary>Length (mm) of one increment where the motion gives none.</summary>
         public double Distance { get; set; }
 
         public bool Initialization(string channelName)
@@ -117,7 +121,9 @@ namespace Bravevia.Phoenix.MotionControl.ParseEngine
             if (index < 0 || index >= map.Count || map[index] < 0 || map[index] >= Axes.Instance.Length) return;
             SetState(ParseEngineState.Running);
             var axis = Axes.Instance[map[index]];
-            axis.Position += (direction == MotionDirection.Positive ? 1 : -1) * Distance;
+            object distance;
+            if (!Bravevia.Phoenix.Framework.Phoenix.TryGetObject(string.Format("#{0}[\"{1}\"][{2}].Distance", ChannelName, Name, index), out distance)) distance = Distance;
+            lock (axis) axis.Position += (direction == MotionDirection.Positive ? 1 : -1) * Convert.ToDouble(distance);
             var step = new NcStep { Code = NcCode.LineTo, Size = sizeof(NcStep) };
             CodeDispatcher?.Invoke((IntPtr)(&step));
             SetState(ParseEngineState.Idle);

@@ -24,6 +24,7 @@ namespace Bravevia.Tests.MotionControl
             using (var finished = new AutoResetEvent(false))
             {
                 assign.AssignPointFinished += () => finished.Set();
+                double y = channel.Axes[1].Position;
 
                 assign.Locate = true;
                 Assert.True(finished.WaitOne(10000));
@@ -31,7 +32,7 @@ namespace Bravevia.Tests.MotionControl
                 Assert.Equal(1, channel.Auto.Statistics.CurrentLineNo);
                 Assert.Equal(10.0, channel.Auto.ResumePoint[0], 6);
                 Assert.Equal(5.0, channel.Auto.ResumePoint[1], 1);
-                Assert.Equal(0.0, channel.Axes[1].Position);
+                Assert.Equal(y, channel.Axes[1].Position);
 
                 assign.LocateAndMachine = true;
                 Assert.True(finished.WaitOne(10000));

@@ -1,11 +1,15 @@
+using System;
 using System.Linq;
+using Bravevia.Phoenix.MotionControl.Core;
 using Bravevia.Phoenix.UI.TrackControlAdapter;
+using Bravevia.Tests.Framework;
 using NccmdDataManager;
 using Xunit;
 using Manager = NccmdDataManager.NccmdDataManager;
 
 namespace Bravevia.Tests.MotionControl
 {
+    [Collection("Phoenix")]
     public class NccmdDataManagerTests
     {
         [Fact]
@@ -27,6 +31,29 @@ namespace Bravevia.Tests.MotionControl
             Assert.Equal(new[] { 1.0, 5.0 }, second.AxisPos);
             Assert.Equal(4, manager.CurrentLineNo);
             Assert.Null(manager.GetMergedNccmdString().Item2);
+        }
+
+        [Fact]
+        public void ArcsRunOnTheirCircleAndCountTheirLength()
+        {
+            NcStudio.Startup.Boot(BootFolder.CopySample());
+            var channel = Kernel.Channels[0];
+            var manager = new Manager { Channel = channel };
+            channel.Auto.NccmdDispatch += manager.RecordCmd;
+            SimulatedRun.Run(channel, SimulatedRun.WriteFile("G0 X0 Y10 Z0", "G2 X10 Y0 I0 J-10", "G3 X20 Y10 R10"));
+
+            Assert.Equal(5 * Math.PI, channel.Auto.Statistics.G02Length, 6);
+            Assert.Equal(5 * Math.PI, channel.Auto.Statistics.G03Length, 6);
+            Assert.Equal(new[] { 20.0, 10.0 }, channel.Axes.Take(2).Select(a => Math.Round(a.Position, 6)));
+            int arcs = 0;
+            for (NccmdPosData p; (p = (NccmdPosData)manager.GetMergedNccmdString().Item2) != null; )
+            {
+                if (p.MotionType == MotionType.MOVE) continue;
+                double centre = p.MotionType.HasFlag(MotionType.ARC_CWTO) ? 0 : 10;
+                Assert.Equal(10, Math.Sqrt(Math.Pow(p.AxisPos[0] - centre, 2) + Math.Pow(p.AxisPos[1] - centre, 2)), 6);
+                arcs++;
+            }
+            Assert.True(arcs > 10);
         }
 
         [Fact]
