@@ -36,6 +36,7 @@ namespace NcTune
             if (axisName == null || !entity.OffsetDics.TryGetValue(axisName, out context) || context == null) return;
             PhoenixDelegate.Set(context.Path, 0.0);
             context.Update();
+            context.DataAccessor.ParameterInfo.Save();
         }
     }
 

@@ -70,6 +70,7 @@ namespace Bravevia.Phoenix.MotionControl.Channel
             Interlock = new Interlock();
             WorkCoor = new WorkCoor(name, axes.Length);
             Tools = new Tools(axes.Length);
+            CutterCompensations = new CutterCompensations(name, 20);
             Auto = new Auto(this);
             Track = new Track();
             AutoOption = new AutoOption();
@@ -106,6 +107,8 @@ namespace Bravevia.Phoenix.MotionControl.Channel
         public Jog Jog { get; private set; }
 
         public Tools Tools { get; private set; }
+
+        public CutterCompensations CutterCompensations { get; private set; }
 
         public AutoOption AutoOption { get; private set; }
 
@@ -267,6 +270,45 @@ namespace Bravevia.Phoenix.MotionControl.Channel
         public double[] Offset { get; private set; }
     }
 
+    /// <summary>The cutter compensations of a channel by tool number (1 to the number of tools; 0 is no tool).</summary>
+    public class CutterCompensations
+    {
+        public CutterCompensations(string channelName, int numOfTools)
+        {
+            Compensations = new List<CutterCompensation>();
+            for (int i = 0; i <= numOfTools; i++) Compensations.Add(new CutterCompensation(channelName + ".CutterCompensation" + i, i));
+        }
+
+        public List<CutterCompensation> Compensations { get; private set; }
+    }
+
+    /// <summary>
+    /// The compensation of one tool (mm), kept in the active configuration's parameter file
+    /// "Name.xml" (e.g. Ch0.CutterCompensation1.xml) and read back when made.
+    /// </summary>
+    public class CutterCompensation : SerializableObjectBase
+    {
+        public CutterCompensation(string name, int index) : base(name)
+        {
+            Index = index;
+            Load = true;
+        }
+
+        public int Index { get; private set; }
+
+        [Bravevia.Phoenix.Framework.Param("CutterCompensation")]
+        public double Diameter { get; set; }
+
+        [Bravevia.Phoenix.Framework.Param("CutterCompensation")]
+        public double DiameterWear { get; set; }
+
+        [Bravevia.Phoenix.Framework.Param("CutterCompensation")]
+        public double Length { get; set; }
+
+        [Bravevia.Phoenix.Framework.Param("CutterCompensation")]
+        public double LengthWear { get; set; }
+    }
+
     /// <summary>
     /// One work coordinate system: the offset of each axis. Save = true keeps the offsets in the
     /// active configuration's parameter file "Name.xml" (e.g. Ch0.G54.xml), Load = true reads them.
@@ -323,8 +365,12 @@ namespace Bravevia.Phoenix.MotionControl.Channel
         }
     }
 
-    /// <summary>The work coordinate systems of a channel (G54 ...) and the public offset.</summary>
-    public class WorkCoor
+    /// <summary>
+    /// The work coordinate systems of a channel (G54 ...), the public offset and the current
+    /// system; Save = true keeps the last two in the active configuration's parameter file
+    /// "Name.xml" (e.g. Ch0.WorkCoor.xml), Load = true reads them.
+    /// </summary>
+    public class WorkCoor : Bravevia.Phoenix.Framework.ISerializableObject
     {
         private readonly Dictionary<string, Coor> coors = new Dictionary<string, Coor>();
         private string workCoorType = "G54";
@@ -332,12 +378,48 @@ namespace Bravevia.Phoenix.MotionControl.Channel
         /// <summary>Each system reads its saved offsets.</summary>
         public WorkCoor(string channelName, int numOfAxes)
         {
+            Name = channelName + ".WorkCoor";
             foreach (var name in new[] { "G54", "G55", "G56", "G57", "G58", "G59" })
             {
                 coors[name] = new Coor(channelName + "." + name, numOfAxes);
                 coors[name].Load = true;
             }
             PublicOffsetEx = new double[numOfAxes];
+            Load = true;
+        }
+
+        public string Name { get; private set; }
+
+        public bool Load
+        {
+            set
+            {
+                if (!value) return;
+                var data = Bravevia.Phoenix.Framework.PresistenceService.Load(this);
+                string text;
+                for (int i = 0; i < PublicOffsetEx.Length; i++)
+                {
+                    if (data.Items.TryGetValue("PublicOffset" + i, out text)) PublicOffsetEx[i] = double.Parse(text, System.Globalization.CultureInfo.InvariantCulture);
+                }
+                if (data.Items.TryGetValue("WorkCoorType", out text) && coors.ContainsKey(text)) workCoorType = text;
+            }
+        }
+
+        public bool Save
+        {
+            set
+            {
+                if (!value) return;
+                var data = new Bravevia.Phoenix.Framework.SerializationData();
+                for (int i = 0; i < PublicOffsetEx.Length; i++)
+                {
+                    data.Items["PublicOffset" + i] = PublicOffsetEx[i].ToString("R", System.Globalization.CultureInfo.InvariantCulture);
+                    data.Groups["PublicOffset" + i] = "WorkCoor";
+                }
+                data.Items["WorkCoorType"] = workCoorType;
+                data.Groups["WorkCoorType"] = "WorkCoor";
+                Bravevia.Phoenix.Framework.PresistenceService.Save(this, data);
+            }
         }
 
         public event EventHandler<WorkCoorTypeEventArgs> WorkCoorTypeChanged;
@@ -355,6 +437,7 @@ namespace Bravevia.Phoenix.MotionControl.Channel
                 if (workCoorType == value || !coors.ContainsKey(value)) return;
                 string old = workCoorType;
                 workCoorType = value;
+                Save = true;
                 WorkCoorTypeChanged?.Invoke(this, new WorkCoorTypeEventArgs(old, value));
             }
         }

@@ -209,6 +209,30 @@ namespace Bravevia.Tests.NcTune
         }
 
         [Fact]
+        public void PadEditsOfWorkOffsetsAndToolCompensationsAreReadBackAfterARestart()
+        {
+            string folder = BootFolder.CopySample();
+            NcStudio.Startup.Boot(folder);
+            var channel = ChannelManager.Channels[0];
+            var coor = new WorkCoorDataContext(channel);
+            coor.PublicOffsetList[0].OffsetDics["X"].DisplayValue = 1.5;
+            var g55 = coor.WorkCoorOffsetList.Single(e => e.CoorName == "G55");
+            g55.OffsetDics["Y"].DisplayValue = 3.0;
+            g55.WorkCoorClearCommand.Execute("Y");
+            coor.WorkCoorType = "G55";
+            var tools = new InnerToolCompensationsViewModel(channel);
+            Assert.Equal(20, tools.Source.Count);
+            tools.Source[2].Items["Diameter"].DisplayValue = 6.0;
+
+            NcStudio.Startup.Boot(folder);
+            var kernel = Kernel.Channels[0];
+            Assert.Equal(1.5, kernel.WorkCoor.PublicOffsetEx[0]);
+            Assert.Equal(0, kernel.WorkCoor.G55.OffsetEx[1]);
+            Assert.Equal("G55", kernel.WorkCoor.WorkCoorType);
+            Assert.Equal(6, kernel.CutterCompensations.Compensations[3].Diameter);
+        }
+
+        [Fact]
         public void TheDataMonitorShowsTheCollectedPositions()
         {
             var kernel = Boot();
