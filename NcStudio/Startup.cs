@@ -38,7 +38,9 @@ namespace NcStudio
             var jiggle = new Jiggle("Jiggle");
             ch0.AddMotion(jiggle);
             jiggle.Initialization();
-            // The add-ins: every .addin file under the AddIns folder, their texts from the boot folder.
+            // The add-ins: every .addin file under the AddIns folder, their texts from the boot folder
+            // in the language of Setting.lua's Language, as Localizer's.
+            ICSharpCode.Core.ResourceService.Language = new System.Globalization.CultureInfo(Bravevia.Phoenix.Localization.Localizer.Lang).TwoLetterISOLanguageName;
             ICSharpCode.Core.ResourceService.LoadStrings(bootDir);
             ICSharpCode.Core.AddInTree.Load(System.IO.Path.Combine(bootDir, "AddIns"));
             G.AddObject("PageInformation", new PageInformation());
