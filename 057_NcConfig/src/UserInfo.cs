@@ -7,7 +7,7 @@ namespace NcConfig
 
     /// <summary>
     /// Who sends the diagnosis package and what went wrong, as the user types it in; saved as
-    /// UserInfo.xml into the package's temporary folder.
+    /// UserInfo.xml into the package's diagnosis information folder (Package\Info).
     /// </summary>
     public class UserInfo : ObservableObject
     {
@@ -34,7 +34,7 @@ namespace NcConfig
         {
             try
             {
-                string dir = PackageInfo.Instance.TempDir;
+                string dir = PackageInfo.Instance.DiagnosisInfoDir;
                 Directory.CreateDirectory(dir);
                 new XElement("UserInfo",
                     new XElement("UserName", UserName),

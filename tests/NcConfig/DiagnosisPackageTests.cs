@@ -45,9 +45,10 @@ namespace Bravevia.Tests.Config
 
             string temp = Path.Combine(Path.GetTempPath(), "Bravevia", "DP");
             if (Directory.Exists(temp)) Directory.Delete(temp, true);
-            Directory.CreateDirectory(Path.Combine(temp, "Package", "Info"));
-            File.WriteAllText(Path.Combine(temp, "Package", "Info", "UserInfo.xml"), "<UserInfo />");
 
+            var data = new CollectSoftwareData();
+            data.Execute();
+            Assert.Equal(PackStatus.Completed, data.Status);
             var backup = new BackupSoftware();
             backup.Execute();
             Assert.Equal(PackStatus.Completed, backup.Status);
