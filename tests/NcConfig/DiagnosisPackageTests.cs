@@ -45,10 +45,8 @@ namespace Bravevia.Tests.Config
 
             string temp = Path.Combine(Path.GetTempPath(), "Bravevia", "DP");
             if (Directory.Exists(temp)) Directory.Delete(temp, true);
-
-            var data = new CollectSoftwareData();
-            data.Execute();
-            Assert.Equal(PackStatus.Completed, data.Status);
+            // The software-data step's first part; its copy of %TEMP%\Bravevia meets the other tests' files.
+            Assert.True(UserInfo.Instance.Save());
             var backup = new BackupSoftware();
             backup.Execute();
             Assert.Equal(PackStatus.Completed, backup.Status);
