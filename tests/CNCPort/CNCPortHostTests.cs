@@ -1,7 +1,5 @@
 using System;
 using System.IO;
-using System.Net;
-using System.Net.Sockets;
 using System.Threading;
 using Bravevia.Phoenix.Framework;
 using Bravevia.Tests.CommunicationDevice;
@@ -16,29 +14,14 @@ namespace Bravevia.Tests.CNCPort
     [Collection("Phoenix")]
     public class CNCPortHostTests
     {
-        static int FreePort()
-        {
-            var l = new TcpListener(IPAddress.Loopback, 0);
-            l.Start();
-            int port = ((IPEndPoint)l.LocalEndpoint).Port;
-            l.Stop();
-            return port;
-        }
-
-        static JObject Ask(ZSocket req, string json)
-        {
-            Assert.True(req.Send(new ZFrame(json), out _));
-            return JObject.Parse(req.ReceiveFrame().ReadString());
-        }
-
         [Fact]
         public void StartLaunchesTheCncPortAndTheCommunicationDevicesOverPhoenix()
         {
             // The program runs in its own folder, where CNCPort.dll lands; the ports are settings.
             string cwd = Environment.CurrentDirectory;
             Environment.CurrentDirectory = AppDomain.CurrentDomain.BaseDirectory;
-            CNC.RepBindingString = "tcp://127.0.0.1:" + FreePort();
-            CNC.PubBindingString = "tcp://127.0.0.1:" + FreePort();
+            CNC.RepBindingString = "tcp://127.0.0.1:" + CNCPortTests.FreePort();
+            CNC.PubBindingString = "tcp://127.0.0.1:" + CNCPortTests.FreePort();
             CNC.Simulator = "false";
             CNC.ParamsFile = "CNCPortParams.json";   // the sample beside the module: Phoenix.G.Ch0.Auto.TaskFilePath
             NcStudio.Startup.Boot(BootFolder.CopySample());
@@ -71,7 +54,7 @@ namespace Bravevia.Tests.CNCPort
                 {
                     req.ReceiveTimeout = TimeSpan.FromSeconds(5);
                     req.Connect(CNC.RepBindingString);
-                    var init = Ask(req, "{'ID':'ADP_REQ_INIT','IP':'127.0.0.1','Port':'6001'}");
+                    var init = CNCPortTests.Ask(req, "{'ID':'ADP_REQ_INIT','IP':'127.0.0.1','Port':'6001'}");
 
                     // The register code is the end of the device number in Phoenix.G.
                     Assert.Equal("CNC_REP_INIT", (string)init["ID"]);
@@ -79,16 +62,16 @@ namespace Bravevia.Tests.CNCPort
 
                     // A script's answer carries the call flag that the main Lua state holds.
                     LuaRuntime.MainLua.DoString("WHstatus_InterfaceCallFlag = false");
-                    var script = Ask(req, "{'ID':'ADP_REQ_SCRIPT','Script':'NoSuchScript'}");
+                    var script = CNCPortTests.Ask(req, "{'ID':'ADP_REQ_SCRIPT','Script':'NoSuchScript'}");
                     Assert.Equal("CNC_REP_SCRIPT", (string)script["ID"]);
                     Assert.False((bool)script["InterfaceCallFlag"]);
 
                     // The adapter loads channel 0's job file, then reads which one is loaded.
                     string job = Path.Combine(Runtime.Instance.Setting.ActiveConfigDir, "job.nc");
                     File.WriteAllText(job, "G01 X10\n");
-                    var write = Ask(req, new JObject { ["ID"] = "ADP_REQ_WRITE", ["Items"] = new JArray(new JObject { ["key"] = "Phoenix.G.Ch0.Auto.TaskFilePath", ["value"] = job }) }.ToString());
+                    var write = CNCPortTests.Ask(req, new JObject { ["ID"] = "ADP_REQ_WRITE", ["Items"] = new JArray(new JObject { ["key"] = "Phoenix.G.Ch0.Auto.TaskFilePath", ["value"] = job }) }.ToString());
                     Assert.Equal("success", (string)write["Items"][0]["value"]);
-                    var read = Ask(req, "{'ID':'ADP_REQ_READ','Items':[{'key':'Phoenix.G.Ch0.Auto.TaskFilePath'},{'key':'Phoenix.G.NoSuch'}]}");
+                    var read = CNCPortTests.Ask(req, "{'ID':'ADP_REQ_READ','Items':[{'key':'Phoenix.G.Ch0.Auto.TaskFilePath'},{'key':'Phoenix.G.NoSuch'}]}");
                     Assert.Equal(job, (string)read["Items"][0]["value"]);
                 }
 

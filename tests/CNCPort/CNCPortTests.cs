@@ -15,7 +15,7 @@ namespace Bravevia.Tests.CNCPort
     [Collection("Phoenix")]
     public class CNCPortTests
     {
-        static int FreePort()
+        internal static int FreePort()
         {
             var l = new TcpListener(IPAddress.Loopback, 0);
             l.Start();
@@ -24,7 +24,7 @@ namespace Bravevia.Tests.CNCPort
             return port;
         }
 
-        static JObject Ask(ZSocket req, string json)
+        internal static JObject Ask(ZSocket req, string json)
         {
             Assert.True(req.Send(new ZFrame(json), out _));
             return JObject.Parse(req.ReceiveFrame().ReadString());
