@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Runtime.InteropServices;
 using Bravevia.Phoenix.Framework;
 using System.Diagnostics;
@@ -9,7 +10,7 @@ namespace Bravevia.Addins.Commons
 {
     /// <summary>
     /// Page state for display; assigning ExecuteApp starts an .exe or .bat unless a process with
-    /// the same name is already running.
+    /// the same name, or the same batch file started here, is already running.
     /// </summary>
     public class PageInformation
     {
@@ -31,6 +32,7 @@ namespace Bravevia.Addins.Commons
                 return fileName;
             } set { _autoFile = value; } }
         private string _autoFile = string.Empty;
+        private static readonly Dictionary<string, Process> StartedBatches = new Dictionary<string, Process>(StringComparer.OrdinalIgnoreCase);
         public string ExecuteApp
         {
             set
@@ -47,6 +49,9 @@ namespace Bravevia.Addins.Commons
                 if (arr.Length < 2) return;
                 var end = arr[arr.Length - 1].ToLower();
                 if (!end.Equals("exe") && !end.Equals("bat")) return;
+                Process startedBatch;
+                if (end.Equals("bat") && StartedBatches.TryGetValue(file, out startedBatch) && !startedBatch.HasExited)
+                    return;
                 fileName = fileName.Substring(0, fileName.LastIndexOf('.'));
                
 
@@ -56,8 +61,9 @@ namespace Bravevia.Addins.Commons
                 var proc = new System.Diagnostics.Process();
                 ProcessStartInfo startInfo = new ProcessStartInfo(file);
                 proc.StartInfo = startInfo;
-                if (proc.Start())
-                    SetForegroundWindow(proc.MainWindowHandle);
+                if (!proc.Start()) return;
+                if (end.Equals("bat")) StartedBatches[file] = proc;
+                SetForegroundWindow(proc.MainWindowHandle);
             }
         }
 
