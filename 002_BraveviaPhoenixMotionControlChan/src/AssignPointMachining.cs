@@ -194,10 +194,9 @@ namespace Bravevia.Phoenix.MotionControl.Channel.Motions
                 Task.Factory.StartNew(() =>
                 {
                     var canStart = CanStart();
-                    var setRelocateInfoResult = SetAssignInfo();
-                    // The single & evaluates both operands, so SetAssignInfo runs even when
-                    // CanStart returns false. FindResult is set before AssignPointFinished is
-                    // raised, so handlers read the final result.
+                    var setRelocateInfoResult = canStart && SetAssignInfo();
+                    // SetAssignInfo runs only when CanStart returns true. FindResult is set
+                    // before AssignPointFinished is raised, so handlers read the final result.
                     this.FindResult = canStart & setRelocateInfoResult;
                     Runtime.Instance.Application.SendMajor(state =>
                     {
@@ -221,7 +220,7 @@ namespace Bravevia.Phoenix.MotionControl.Channel.Motions
                     var canStart = CanStart();
                     // Passing true makes SetAssignInfo start with auto.StartTask instead of
                     // auto.Start.
-                    var setRelocateInfoResult = SetAssignInfo(true);
+                    var setRelocateInfoResult = canStart && SetAssignInfo(true);
                     this.FindResult = canStart & setRelocateInfoResult;
                     Runtime.Instance.Application.SendMajor(state =>
                     {
@@ -246,7 +245,7 @@ namespace Bravevia.Phoenix.MotionControl.Channel.Motions
                 Task.Factory.StartNew(() =>
                 {
                     var canStart = CanStart();
-                    var setRelocateInfoResult = SetAssignInfo();
+                    var setRelocateInfoResult = canStart && SetAssignInfo();
                     this.FindResult = canStart & setRelocateInfoResult;
                     if (this.FindResult) DoLocate();
                     Runtime.Instance.Application.SendMajor(state =>
@@ -271,7 +270,7 @@ namespace Bravevia.Phoenix.MotionControl.Channel.Motions
                 Task.Factory.StartNew(() =>
                 {
                     var canStart = CanStart();
-                    var setRelocateInfoResult = SetAssignInfo(true);
+                    var setRelocateInfoResult = canStart && SetAssignInfo(true);
                     this.FindResult = canStart & setRelocateInfoResult;
                     if (this.FindResult) DoLocate();
                     Runtime.Instance.Application.SendMajor(state =>
