@@ -51,8 +51,8 @@ namespace BoosterPump
                     // of max oil pressure: 3000 / 20 = 150, against 210 gives 7142.
                     int a = (int)(tt / Phoenix.G.BoosterPump.MaxOilPressure * 10000);
                     this.Param.SetParamValueById(73762, a);
-                    // The cast applies before the multiply, so flow 2.7 gives 200.
-                    int flow_param = (int)flow * 100;//流量适当扩大
+                    // The multiply applies before the cast, rounded by the +0.5: flow 2.3 gives 230.
+                    int flow_param = (int)(flow * 100 + 0.5);//流量适当扩大
                     this.Param.SetParamValueById(139298, flow_param);
                 }
             }
