@@ -46,8 +46,7 @@ namespace CNCPort
 
 
         /// <summary>
-        /// Only the entries and the two timestamps are taken from the source. InterfaceCallFlag and
-        /// InterfaceCallMsg keep this instance's values.
+        /// The entries, the two timestamps, InterfaceCallFlag and InterfaceCallMsg are taken from the source.
         /// </summary>
         protected override void copyFrom(object package)
         {
@@ -64,6 +63,8 @@ namespace CNCPort
                 this.Items.Add(item);
             this.RequestTimeStamp = tmpobj.RequestTimeStamp;
             this.ResponseTimeStamp = tmpobj.ResponseTimeStamp;
+            this.InterfaceCallFlag = tmpobj.InterfaceCallFlag;
+            this.InterfaceCallMsg = tmpobj.InterfaceCallMsg;
 
         }
     }
