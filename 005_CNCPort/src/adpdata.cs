@@ -277,6 +277,8 @@ namespace CNCPort
             if (temp != null)
             {
                 this.RequestTimeStamp = temp.RequestTimeStamp;
+                this.Items.Clear();
+                this.Items.AddRange(temp.Items);
             }
         }
     }
