@@ -605,7 +605,7 @@ namespace NcConfig.ConfigHelper.Toc
 		private string GetTocFileTabelText(string luaText)
 		{
 			//使用正则表达式把函数的正文内容摘取出来
-			Regex regexReadLuaTocDefItem = new Regex(@"Tocs.__TocFiles\s?=[\s\t\n]+?{([\s\S]*)\n}");
+			Regex regexReadLuaTocDefItem = new Regex(@"Tocs.__TocFiles\s?=[\s\t\n]+?{([\s\S]*?)\n}");
 
 			return regexReadLuaTocDefItem.Match(luaText).Value;	    	    
 		}
@@ -683,7 +683,7 @@ namespace NcConfig.ConfigHelper.Toc
 			var itemText=strBuilder2.ToString();
 			
 			Regex tocFilesRegex=new Regex(
-				@"Tocs.__TocFiles\s?=[\s\t\n]+?{([\s\S]*)\n}");
+				@"Tocs.__TocFiles\s?=[\s\t\n]+?{([\s\S]*?)\n}");
 			// If the file has no __TocFiles table, the text is returned with no table rewritten.
 			var luaTocsStr=tocFilesRegex.Replace(luaText,itemText);
 			
