@@ -462,16 +462,19 @@ namespace ControllerApp
         /// </summary>
         private bool IsEnoughToAlign()
         {
+            bool hasData = false;
             for (int i = 0; i < axisCount; i++)
             {
                 for (int j = 0; j < slotCount; j++)
                 {
                     if (dataFifo[i, j].Count != 0 && dataFifo[i, j].Count < DATA_COUNT)
                         return false;
+                    if (dataFifo[i, j].Count != 0)
+                        hasData = true;
                 }
             }
 
-            return true;
+            return hasData;
         }
     }
 
