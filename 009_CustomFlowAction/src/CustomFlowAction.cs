@@ -814,11 +814,11 @@ namespace CustomFlowAction
                 }
             }
 
-            if (!dic.ContainsKey(strLast))
+            if (strLast != "" && !dic.ContainsKey(strLast))
             {
                 dic.Add(strLast, strLastVal);
             }
-            else
+            else if (strLast != "")
             {
                 dic[strLast] = strLastVal;
             }
