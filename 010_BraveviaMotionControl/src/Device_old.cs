@@ -542,6 +542,10 @@ namespace Bravevia.MotionControl
                         try
                         {
                             m_hDevice = NativeMethods.OpenDevice();
+                            if (m_hDevice == invalidHandle)
+                            {
+                                m_hDevice = IntPtr.Zero;
+                            }
                             if (m_hDevice == IntPtr.Zero)
                             {
                                 throw new Exception(Resources.Msg_OpenHardwareFailed);
@@ -1220,6 +1224,7 @@ namespace Bravevia.MotionControl
         {
             // Close runs only on explicit Dispose. The finalizer path releases only the
             // controllers and leaves the handle as it is.
+            var adapter = Adapter;
             if (disposing)
             {
                 Close();
@@ -1229,10 +1234,10 @@ namespace Bravevia.MotionControl
             // are skipped.
             for (int i = 0; i < SpruceNum; i++)
             {
-                if (Adapter != null && Adapter.AdapterBus != null
-                    && Adapter.AdapterBus.Controllers[i] != null)
+                if (adapter != null && adapter.AdapterBus != null && i < adapter.AdapterBus.Controllers.Length
+                    && adapter.AdapterBus.Controllers[i] != null)
                 {
-                    Adapter.AdapterBus.Controllers[i].Dispose();
+                    adapter.AdapterBus.Controllers[i].Dispose();
                 }
             }
         }
