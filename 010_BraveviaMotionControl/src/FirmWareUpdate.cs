@@ -95,7 +95,10 @@ namespace Bravevia.MotionControl
         /// <exception cref="System.ApplicationException"></exception>
         public void Set(byte[] buf)
         {
-            Step = UpdateStep.SET;
+            if (Step == UpdateStep.IDLE)
+            {
+                Step = UpdateStep.SET;
+            }
             FirmWareUpdatePara para = new FirmWareUpdatePara();
             para.Buffer = buf;
             owner.Owner.Owner.appThread.appSynchronizationContext.Send(SetCallBack, para);
@@ -117,7 +120,10 @@ namespace Bravevia.MotionControl
             {
                 ErrorCode = SEND_FRAME_ERROR.SEND_FRAME_FILE_INVALID;
                 para.StepException = new ApplicationException("文件错误");
-                Step = UpdateStep.IDLE;
+                if (Step == UpdateStep.SET)
+                {
+                    Step = UpdateStep.IDLE;
+                }
                 return;
             }
             if (Step != UpdateStep.SET)
