@@ -265,7 +265,7 @@ namespace Bravevia.MotionControl
                 *(Int32*)(pointer + 4) = (Int32)para.ZeroEncoder;
             }
             para.Result = owner.WriteAppInfo(buffer, 0x06);
-            State = ReadZeroEncoderState.Reading;
+            if (para.Result) State = ReadZeroEncoderState.Reading;
 
             isZeroEncoderEnables[0] = false;
         }
@@ -443,7 +443,7 @@ namespace Bravevia.MotionControl
                 pointer[8] = para.Index;
             }
             para.Result = owner.WriteAppInfo(buffer, 0x06);
-            States[para.Index] = ReadZeroEncoderState.Reading;
+            if (para.Result) States[para.Index] = ReadZeroEncoderState.Reading;
 
             isZeroEncoderEnables[para.Index] = false;
         }
