@@ -31,7 +31,7 @@ namespace Bravevia.MotionControl
 
         #region IControllerApp
         /// <summary>
-        /// Index is allowed to equal NumofAxis. The config array length is not checked against the
+        /// Index is allowed to equal NumofAxis. The config array length is checked against the
         /// buffer's 32-entry capacity.
         /// </summary>
         public void Set(HoldConfig[] config)
@@ -46,6 +46,10 @@ namespace Bravevia.MotionControl
                 {
                     throw new ArgumentException("时间配置错误。");
                 }
+            }
+            if (config.Length > (buffer.Length - 3) / 5)
+            {
+                throw new ArgumentException("配置数量超出范围。");
             }
             if (this.writeEnable) throw new ArgumentException("正在配置中。");
 
