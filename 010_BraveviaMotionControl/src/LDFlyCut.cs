@@ -182,44 +182,47 @@ namespace Bravevia.MotionControl
         }
 
         /// <summary>
-        /// Synchronized serialises callers, since all of them share the single ConfigResult
-        /// instance and would otherwise overwrite each other's reply.
+        /// Locking the shared ConfigResult instance serialises callers across all LDFlyCut
+        /// instances, since all of them share it and would otherwise overwrite each other's reply.
         /// </summary>
         [MethodImpl(MethodImplOptions.Synchronized)]
         public bool Config(IConfig config, out ConfigErrorCode errorCode)
         {
-            // Reset must precede the send, otherwise a reply left over from an earlier call would
-            // satisfy the wait below at once.
-            ConfigResult.Instance.Reset();
-
-            var item = new SendOrPostCallbackItem()
+            lock (ConfigResult.Instance)
             {
-                Config = config,
-                Controller = this.owner,
-                Result = false
-            };
-            owner.Owner.Owner.appThread.appSynchronizationContext.Send(ConfigV4.ConfigCallback, item);
+                // Reset must precede the send, otherwise a reply left over from an earlier call would
+                // satisfy the wait below at once.
+                ConfigResult.Instance.Reset();
 
-            // The controller's reply arrives through Dispatch, which fills ConfigResult; ErrorCode
-            // stays Invalid until then, so a 3000 ms timeout is reported as Invalid even if the
-            // write itself succeeded.
-            if (!SpinWait.SpinUntil(() => ConfigResult.Instance.ErrorCode != ConfigErrorCode.Invalid, 3000))
-            {
-                errorCode = ConfigErrorCode.Invalid;
-                return false;
+                var item = new SendOrPostCallbackItem()
+                {
+                    Config = config,
+                    Controller = this.owner,
+                    Result = false
+                };
+                owner.Owner.Owner.appThread.appSynchronizationContext.Send(ConfigV4.ConfigCallback, item);
+
+                // The controller's reply arrives through Dispatch, which fills ConfigResult; ErrorCode
+                // stays Invalid until then, so a 3000 ms timeout is reported as Invalid even if the
+                // write itself succeeded.
+                if (!SpinWait.SpinUntil(() => ConfigResult.Instance.ErrorCode != ConfigErrorCode.Invalid, 3000))
+                {
+                    errorCode = ConfigErrorCode.Invalid;
+                    return false;
+                }
+
+                if (!item.Result)
+                {
+                    errorCode = ConfigErrorCode.WriteAppInfoFailed;
+                    return false;
+                }
+
+                // Verification runs after the reply because ConfigVerifier reads
+                // ConfigResult.Instance.Version, which is only set once the controller has answered;
+                // the older overloads verify before sending, when Version is still Unknown.
+                VerifyConfig(config);
+                return (errorCode = ConfigResult.Instance.ErrorCode) == ConfigErrorCode.OK;
             }
-
-            if (!item.Result)
-            {
-                errorCode = ConfigErrorCode.WriteAppInfoFailed;
-                return false;
-            }
-
-            // Verification runs after the reply because ConfigVerifier reads
-            // ConfigResult.Instance.Version, which is only set once the controller has answered;
-            // the older overloads verify before sending, when Version is still Unknown.
-            VerifyConfig(config);
-            return (errorCode = ConfigResult.Instance.ErrorCode) == ConfigErrorCode.OK;
         }
 
         private void VerifyConfig(object config)
