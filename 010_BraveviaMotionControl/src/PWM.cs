@@ -108,7 +108,7 @@ namespace Bravevia.MotionControl
                 p[5] = (byte)(param.Config.Mask);
                 if (param.Config.Data != null)
                 {
-                  for (int i = 0; i < param.Config.Data.Length; i++)
+                  for (int i = 0; i < param.Config.Data.Length && 6 + i < package.Length; i++)
                   {
                     p[6 + i] = param.Config.Data[i];
                   }
