@@ -140,8 +140,8 @@ namespace Diagnosis.ViewModel {
             get {
                 return clearFileListCommand ?? (clearFileListCommand = new RelayCommand(
                     o => {
-                        // Files are deleted from disk but FileList itself is not cleared, so
-                        // entries stay in the view after this runs.
+                        // Files are deleted from disk, then FileList and the selections are cleared
+                        // so no entries for removed files stay in the view.
                         foreach (var fileInfo in FileList) {
                             try {
                                 if (File.Exists(fileInfo.FilePath)) {
@@ -154,6 +154,10 @@ namespace Diagnosis.ViewModel {
                             } catch {
                             }
                         }
+                        FileList.Clear();
+                        SelectedFile = null;
+                        SelectedBaseFile = null;
+                        SelectedCompareFile = null;
                     }));
             }
         }
