@@ -129,9 +129,12 @@ namespace ExternalDeviceMonitor
             // sends both pairs to the coefficient calculation.
             if (isLowValueSet)
             {
-                // double.Parse throws on text that is not a number, so the text box must hold a
-                // plain numeric value when the button is clicked.
-                double highShowValue = double.Parse(correctionTextBox.Text);
+                // Text that is not a plain numeric value is ignored, and the click does nothing.
+                double highShowValue;
+                if (!double.TryParse(correctionTextBox.Text, out highShowValue))
+                {
+                    return;
+                }
                 // Both the shown values and the sensor readings must differ between the two
                 // points, or the two points cannot give a coefficient. Equal values fall to the
                 // error branch, which also resets so the low point must be taken again.
@@ -157,7 +160,10 @@ namespace ExternalDeviceMonitor
             }
             else
             {
-                showValueLow = double.Parse(correctionTextBox.Text);
+                if (!double.TryParse(correctionTextBox.Text, out showValueLow))
+                {
+                    return;
+                }
                 sensorValueLow = Phoenix.G.ExternalDeviceMonitor[correctionTypeSelected].SensorValue;
                 isLowValueSet = true;
                 correctionButton.Content = Localizer.LS("UI.HighLimitCorrection", "上限校正");
