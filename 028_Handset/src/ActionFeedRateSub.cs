@@ -16,7 +16,7 @@ namespace Handset
                 int xx = (int)Phoenix.G.Ch0.GXXFrp;
                 if (xx > 0)
                 {
-                    xx = xx - 10;
+                    xx = xx > 10 ? xx - 10 : 0;
                 }
                 Phoenix.G.Ch0.GXXFrp=xx;
                 Phoenix.TrySetObject("Phoenix.G.AutoOption.GXXR", xx);
