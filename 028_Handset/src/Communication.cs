@@ -119,7 +119,16 @@ namespace Handset
                 && this.lastErrCode == HandsetErr.ErrSignalWeak)
             {
                 int[] control = new int[4];
-                return this.Read(control);
+                this.state = HandsetCommuState.Connected;
+                if (this.Read(control))
+                {
+                    this.DisplayErrInfomation(HandsetErr.SuccessCode);
+                    this.isConnected = true;
+                    return true;
+                }
+
+                this.state = HandsetCommuState.Error;
+                return false;
             }
 
             // If the close fails, the state is left as it is and no reopen is tried.
