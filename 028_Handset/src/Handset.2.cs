@@ -176,12 +176,16 @@ namespace Handset
             if (buttonValue.CurValue > buttonValue.LastValue)
             {
                 // The ratio is only stepped by a tenth, never rounded, so repeated presses can
-                // drift from exact tenths. The check runs before the add, so a value just under 1
-                // (e.g. 0.95) ends above it (1.05); 1 is not a hard ceiling.
+                // drift from exact tenths. A step that would pass 1 is held at 1, so 1 is a hard
+                // ceiling.
                 double rate = (double)Phoenix.G.Abrasive.VoltageRate;
                 if (rate < 1)
                 {
                     rate += 0.1;
+                    if (rate > 1)
+                    {
+                        rate = 1;
+                    }
                 }
                 // Written back even when the limit blocked the step. The value is then unchanged
                 // apart from the double round trip.
@@ -205,11 +209,15 @@ namespace Handset
             if (buttonValue.CurValue > buttonValue.LastValue)
             {
                 double rate = (double)Phoenix.G.Abrasive.VoltageRate;
-                // Same pattern downward: the check runs before the subtraction, so 0.05 becomes
-                // -0.05. Any positive value can end up to one step below zero.
+                // Same pattern downward: a step that would pass 0 is held at 0, so the ratio
+                // never goes below zero.
                 if (rate > 0)
                 {
                     rate -= 0.1;
+                    if (rate < 0)
+                    {
+                        rate = 0;
+                    }
                 }
                 Phoenix.G.Abrasive.VoltageRate = rate;
             }
