@@ -324,7 +324,7 @@ namespace Installation
                 DefaultConfigDir = xdoc.Element("DefaultConfigDir").Value;
                 // Enum.Parse accepts member names (case-sensitive) or numeric strings.
                 this.AutoStartType = (AutoStartType)Enum.Parse(typeof(AutoStartType), xdoc.Element("AutoStartType").Value);
-                object installTypeobj = (object)xdoc.Element("InstallType").Value;
+                object installTypeobj = (object)xdoc.Element("InstallType")?.Value;
                 if (installTypeobj != null)
                 {
                     this.InstallType = (InstallType)Enum.Parse(typeof(InstallType), installTypeobj.ToString());
