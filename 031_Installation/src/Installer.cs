@@ -678,10 +678,10 @@ namespace Installation
             }
 
             progressInfo.Message = "启动守护进程...";
-            // The HKLM Run value starts the watchdog at logon as "<path> -p <AppName>".
+            // The HKLM Run value starts the watchdog at logon as "\"<path>\" -p <AppName>".
             WriteRegistryKey(Registry.LocalMachine,
                 @"SOFTWARE\Microsoft\Windows\CurrentVersion\Run",
-                "FirstRun", filePath + " -p " + config.AppName);
+                "FirstRun", "\"" + filePath + "\" -p " + config.AppName);
 
             if (config.AutoStartType == AutoStartType.Exclusive)
             {
