@@ -19,6 +19,7 @@ namespace Installation
         internal static bool IsCancel;
         private Installer installer;
         private BackgroundWorker worker;
+        private RunWorkerCompletedEventHandler workerCompleted;
         private static InstallerViewModel instance;
 
         public bool IsOpenDiagnosisInfo { get; set; } = true;
@@ -215,7 +216,10 @@ namespace Installation
                 };
             }
 
+            worker.DoWork -= Worker_DoWork;
             worker.DoWork += Worker_DoWork;
+            worker.RunWorkerCompleted -= workerCompleted;
+            workerCompleted = completed;
             worker.RunWorkerCompleted += completed;
 
             worker.RunWorkerAsync();
