@@ -379,6 +379,10 @@ namespace Simulator
         /// </summary>
         private bool ProcessUpdateLastOutmap()
         {
+            if (lastOutMapPackage == null)
+            {
+                return false;
+            }
             byte Portvalue = lastOutMapPackage[13];
             for (int i = 0; i < 8; i++)
             {
