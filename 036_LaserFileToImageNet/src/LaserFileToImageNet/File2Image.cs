@@ -39,10 +39,22 @@ namespace LaserFileToImageNet {
         {
             // Both paths are copied to ANSI strings in unmanaged memory, so they are limited to
             // what the system ANSI code page can represent.
-            return Module1.ConvertFileToImage(m_pImgConvertor,
-                (sbyte*)Marshal.StringToHGlobalAnsi(strFilePath_).ToPointer(),
-                nWidth_, nHeight_,
-                (sbyte*)Marshal.StringToHGlobalAnsi(strImagePath_).ToPointer());
+            IntPtr pFilePath = IntPtr.Zero;
+            IntPtr pImagePath = IntPtr.Zero;
+            try
+            {
+                pFilePath = Marshal.StringToHGlobalAnsi(strFilePath_);
+                pImagePath = Marshal.StringToHGlobalAnsi(strImagePath_);
+                return Module1.ConvertFileToImage(m_pImgConvertor,
+                    (sbyte*)pFilePath.ToPointer(),
+                    nWidth_, nHeight_,
+                    (sbyte*)pImagePath.ToPointer());
+            }
+            finally
+            {
+                Marshal.FreeHGlobal(pFilePath);
+                Marshal.FreeHGlobal(pImagePath);
+            }
         }
 
         /// <summary>
