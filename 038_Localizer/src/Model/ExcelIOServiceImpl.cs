@@ -47,7 +47,7 @@ namespace Localizer.Model
                 return null;
             }
             // Cell line breaks are LF; each becomes CRLF, so "a\nb" reads back as "a\r\nb".
-            return input.Replace("\n", "\r\n");
+            return input.Replace("\r\n", "\n").Replace("\n", "\r\n");
         }
 
         public void Export(Dictionary<string, ResourceCollection> collections, string filePath)
