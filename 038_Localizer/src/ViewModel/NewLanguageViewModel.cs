@@ -106,6 +106,11 @@ namespace Localizer.ViewModel
             {
                 this.selectedLanguageDisplayItem = value;
                 this.RaisePropertyChanged(() => this.SelectedLanguageDisplayItem);
+                RelayCommand relayCommand = this.addNewLanguageCommand as RelayCommand;
+                if (relayCommand != null)
+                {
+                    relayCommand.RaiseCanExecuteChanged();
+                }
             }
         }
 
@@ -118,7 +123,7 @@ namespace Localizer.ViewModel
             {
                 if (this.addNewLanguageCommand == null)
                 {
-                    this.addNewLanguageCommand = new RelayCommand(this.AddNewLanguage);
+                    this.addNewLanguageCommand = new RelayCommand(this.AddNewLanguage, () => this.SelectedLanguageDisplayItem != null);
                 }
                 return addNewLanguageCommand;
             }
