@@ -71,7 +71,11 @@ namespace Localizer.ViewModel
             get { return this.resourceStrings; }
             set
             {
+                if (this.resourceStrings != null)
+                    this.resourceStrings.ItemChanged -= new PropertyChangedEventHandler(OnItemChanged);
                 this.resourceStrings = value;
+                if (this.resourceStrings != null)
+                    this.resourceStrings.ItemChanged += new PropertyChangedEventHandler(OnItemChanged);
                 this.RaisePropertyChanged(() => this.ResourceStrings);
                 // Marks dirty regardless of CanEdit.
                 LocalizerViewModel.Instance.IsDirty = true;
