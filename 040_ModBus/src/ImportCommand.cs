@@ -47,6 +47,7 @@ namespace ModBus
 					return;
 				}
 
+				bool importFailed = false;
 				// Read in the system's default ANSI code page, with byte-order-mark detection off.
 				using (StreamReader sw = new StreamReader(fileName, System.Text.Encoding.Default, false))
 				{
@@ -99,6 +100,10 @@ namespace ModBus
 										// holds.
 										ModBusView.DeviceM.CurDevice.ParamInfos[index].CurValue = pvm.CurValue;
 									}
+									else
+									{
+										importFailed = true;
+									}
 								}
 							}
 						}
@@ -106,6 +111,12 @@ namespace ModBus
 				}
 
 
+				if (importFailed)
+				{
+					Log.Information(string.Format(Localizer.LS("ModBus.UI.ImportFail", "[{0}]{1}:导入失败!"),
+						                       ModBusView.DeviceM.CurDevice.DeviceNo, ModBusView.DeviceM.CurDevice.DeviceName));
+					return;
+				}
 				Log.Information(string.Format(Localizer.LS("ModBus.UI.ImportOk", "[{0}]{1}:导入成功."),
 						                       ModBusView.DeviceM.CurDevice.DeviceNo, ModBusView.DeviceM.CurDevice.DeviceName));
 			}
