@@ -378,10 +378,10 @@ namespace ModBus
                             {
                                 float.TryParse(param.Multiple, out multiple);
                                 serial.GetRxBuffer(byteRx);
-                                // This is the same raw-byte rebuild as the TCP branch. It writes
+                                // This is a raw-byte rebuild like the TCP branch, from RTU bytes 3-4. It writes
                                 // into the shared receive field, so the buffer used for the write
                                 // log is overwritten by this read.
-                                string hex = byteRx[4].ToString("X2") + byteRx[5].ToString("X2");//data substring(6,4)
+                                string hex = byteRx[3].ToString("X2") + byteRx[4].ToString("X2");//data substring(6,4)
                                 registerBuffer[0] = (short)Convert.ToInt32(hex, 16);
                                 param.CurValue = (registerBuffer[0] * multiple).ToString();
                             }
