@@ -178,6 +178,7 @@ namespace ModBus
                     ModBusView.DeviceM.UsedDevices[i].DeviceNo = i;
                     ModBusView.DeviceM.Devices[i] = ModBusView.DeviceM.UsedDevices[i];
                 }
+                ModBusView.DeviceM.Devices[ModBusView.DeviceM.UsedDevices.Count] = null;
                 // Clearing and resetting ItemsSource makes the grid rebuild its rows with the new
                 // numbers.
                 this.dgDevices.ItemsSource = null;
