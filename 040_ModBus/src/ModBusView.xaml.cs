@@ -55,7 +55,7 @@ namespace ModBus
                     Log.Warning(String.Format(Localizer.LS("ModBus.UI.ReadOnly", "[{0}]{1}:只读."), DeviceM.CurDevice.DeviceNo, DeviceM.CurDevice.DeviceName));
                     return;
                 }
-                else if (String.Compare(inputValue, oldValue) != 0 && DeviceM.CurDevice.CurParam.Attri == "0")
+                else if (e.EditAction == DataGridEditAction.Commit && String.Compare(inputValue, oldValue) != 0 && DeviceM.CurDevice.CurParam.Attri == "0")
                 {
                     // The previous value is kept beside the new one before the parameter is queued
                     // in WriteControls for writing.
