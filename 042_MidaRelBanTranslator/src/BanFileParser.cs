@@ -150,15 +150,15 @@ namespace MidaRel.BanTranslator
                                         if (outlineCountWithRadius1 > outlineCountWithRadius2)
                                         {
                                             // Under the Radius convention the point needs a
-                                            // following point. The closing vertex is only appended
-                                            // further down.
-                                            if (i != sixDrillPanel.Vertexes.Count - 1)
+                                            // following point. For the last point that is the first
+                                            // point, where the closing vertex is appended further down.
+                                            if (i != sixDrillPanel.Vertexes.Count - 1 || sixDrillPanel.Vertexes[i].Position != sixDrillPanel.Vertexes[0].Position)
                                             {
                                                 // The bulge is tan(sweep/4), with the sign taken
                                                 // from the radius. For example, a quarter circle
                                                 // gives tan(22.5°) ≈ 0.414, and a negative radius
                                                 // makes it -0.414.
-                                                var bulge = Math.Tan(MathHelper.GetArcSmallSweepAngle(sixDrillPanel.Vertexes[i].Position, sixDrillPanel.Vertexes[i + 1].Position,
+                                                var bulge = Math.Tan(MathHelper.GetArcSmallSweepAngle(sixDrillPanel.Vertexes[i].Position, sixDrillPanel.Vertexes[(i + 1) % sixDrillPanel.Vertexes.Count].Position,
                                                     Math.Abs(radiuses[i])) / 4d);
                                                 if (radiuses[i] < 0)
                                                 {
@@ -167,15 +167,17 @@ namespace MidaRel.BanTranslator
                                                 sixDrillPanel.Vertexes[i].Bulge = bulge;
                                             }
                                         }
-                                        else if (outlineCountWithRadius2 > outlineCountWithRadius1 && i != 0)
+                                        else if (outlineCountWithRadius2 > outlineCountWithRadius1 && (i != 0 || sixDrillPanel.Vertexes[sixDrillPanel.Vertexes.Count - 1].Position != sixDrillPanel.Vertexes[0].Position))
                                         {
-                                            var bulge = Math.Tan(MathHelper.GetArcSmallSweepAngle(sixDrillPanel.Vertexes[i - 1].Position, sixDrillPanel.Vertexes[i].Position,
+                                            // For the first point the arc arrives from the last point, over the closing segment.
+                                            var prev = (i + sixDrillPanel.Vertexes.Count - 1) % sixDrillPanel.Vertexes.Count;
+                                            var bulge = Math.Tan(MathHelper.GetArcSmallSweepAngle(sixDrillPanel.Vertexes[prev].Position, sixDrillPanel.Vertexes[i].Position,
                                                 Math.Abs(radiuses[i])) / 4d);
                                             if (radiuses[i] < 0)
                                             {
                                                 bulge *= -1d;
                                             }
-                                            sixDrillPanel.Vertexes[i - 1].Bulge = bulge;
+                                            sixDrillPanel.Vertexes[prev].Bulge = bulge;
                                         }
                                     }
                                 }
