@@ -95,7 +95,7 @@ namespace MidaRel.BanTranslator.Model
                 return false;
 
             for (var i = 0; i < ptVs1.Count; i++)
-                if (!ReferenceEquals(ptVs1[i], ptVs2[i]) || ptVs1[i].Position != ptVs2[i].Position)
+                if (!ReferenceEquals(ptVs1[i], ptVs2[i]) && ptVs1[i].Position != ptVs2[i].Position)
                     return false;
 
             return true;
