@@ -1,6 +1,7 @@
 using MidaRel.ImportXmlCommon;
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.IO;
@@ -125,19 +126,19 @@ namespace MidaRel.ImportMisaDexXml
                 bravevia.Material = org.Material;
                 // Panel Length is the cut length plus the two EBW banding values after dropping a
                 // "mm" suffix. For example, "600" + "1mm" + "0.5mm" gives "601.5000". double.Parse
-                // follows the current culture and throws on null, empty or non-numeric text, which
+                // uses the invariant culture and throws on null, empty or non-numeric text, which
                 // fails the whole file.
                 bravevia.Length =
-                    (double.Parse(org.CutLength)
-                    + double.Parse(org.EBW1.Replace("mm", ""))
-                    + double.Parse(org.EBW2.Replace("mm", ""))
+                    (double.Parse(org.CutLength, CultureInfo.InvariantCulture)
+                    + double.Parse(org.EBW1.Replace("mm", ""), CultureInfo.InvariantCulture)
+                    + double.Parse(org.EBW2.Replace("mm", ""), CultureInfo.InvariantCulture)
                     ).ToString("0.0000");
                 // Width adds the two EBL values to the cut width in the same way. For example,
                 // "400" + "2mm" + "0mm" gives "402.0000".
                 bravevia.Width =
-                   (double.Parse(org.CutWidth)
-                    + double.Parse(org.EBL1.Replace("mm", ""))
-                    + double.Parse(org.EBL2.Replace("mm", "")))
+                   (double.Parse(org.CutWidth, CultureInfo.InvariantCulture)
+                    + double.Parse(org.EBL1.Replace("mm", ""), CultureInfo.InvariantCulture)
+                    + double.Parse(org.EBL2.Replace("mm", ""), CultureInfo.InvariantCulture))
                     .ToString("0.0000");
                 bravevia.Thickness = org.Thickness;
                 // The Actual sizes keep the raw cut dimensions without banding, so Length and
