@@ -331,6 +331,7 @@ namespace NccmdDataManager
         private void StartNccmd()
         {
             ClearData();
+            lastUnuseData = null;
             state = NCCMD_STATE.RUNNING;
             // The queue is seeded with the axes' present positions, so the first merge has a
             // starting point.
