@@ -1,6 +1,7 @@
 using System;
 using System.Windows;
 using System.Windows.Media.Imaging;
+using System.Windows.Navigation;
 
 namespace NcConfig.Controls.Dialog
 {
@@ -29,13 +30,13 @@ namespace NcConfig.Controls.Dialog
                     this.img.Visibility = Visibility.Collapsed;
                     break;
                 case InquiryDialogImage.Error:
-                    this.img.Source = new BitmapImage(new Uri("../Resources/Error.png", UriKind.Relative));
+                    this.img.Source = new BitmapImage(new Uri(BaseUriHelper.GetBaseUri(this), "../Resources/Error.png"));
                     break;
                 case InquiryDialogImage.Warning:
-                    this.img.Source = new BitmapImage(new Uri("../Resources/Warning.ico", UriKind.Relative));
+                    this.img.Source = new BitmapImage(new Uri(BaseUriHelper.GetBaseUri(this), "../Resources/Warning.ico"));
                     break;
                 case InquiryDialogImage.Information:
-                    this.img.Source = new BitmapImage(new Uri("../Resources/Information.ico", UriKind.Relative));
+                    this.img.Source = new BitmapImage(new Uri(BaseUriHelper.GetBaseUri(this), "../Resources/Information.ico"));
                     break;
             }
         }
