@@ -65,9 +65,8 @@ namespace NcEditorHost
             if ((uint)msg.wParam.ToInt64() == 112u)
                 return;
             var window = Window.GetWindow(this);
-            // window is not checked for null, so this assumes the host is already inside a Window
-            // whenever messages arrive.
-            if (Adapter != null && window.IsActive)
+            // Messages that arrive while the host is not inside a Window are left to WPF.
+            if (Adapter != null && window != null && window.IsActive)
             {
                  // Whatever the editor reports as handled is marked handled, so WPF will not
                  // process that message again.
@@ -108,7 +107,7 @@ namespace NcEditorHost
         {
             string userConfig = GetUserConfigParameterPath();
             string configName = "6A_std";
-            string exePath =Environment.CurrentDirectory;
+            string exePath =AppDomain.CurrentDomain.BaseDirectory.TrimEnd('\\');
             var resParam = new  NcEditorAdapter.ResourceParam();      
             resParam.DefaultConfigDir = exePath + "\\NcEditor\\config\\";
             resParam.UserConfigDir = userConfig;
