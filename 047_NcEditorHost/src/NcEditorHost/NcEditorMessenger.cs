@@ -408,10 +408,14 @@ namespace NcEditorHost
         {
             var valueList = objects.OfType<string>().Select(t => Marshal.StringToHGlobalAnsi(t)).ToArray();
             var doubleList = objects.OfType<double>().ToArray();
+            GCHandle valueHandle = GCHandle.Alloc(valueList, GCHandleType.Pinned);
+            GCHandle doubleHandle = GCHandle.Alloc(doubleList, GCHandleType.Pinned);
             IntPtr para1 = Marshal.UnsafeAddrOfPinnedArrayElement(valueList, 0);
             IntPtr para2 = Marshal.UnsafeAddrOfPinnedArrayElement(doubleList, 0);
 
             int res = NcEditorMainViewHost.Instance.Adapter.SendNcEditorMsg("EditBaseZoneAdobe", para1, para2);
+            valueHandle.Free();
+            doubleHandle.Free();
             foreach (var i in valueList)
             {
                 Marshal.FreeHGlobal(i);
@@ -432,6 +436,7 @@ namespace NcEditorHost
             NcEditorNetEvent.PostImportFileEvent += new NcEditorNetEvent.PostImportFileEventHandler(this.OnPostImportFile);
             NcEditorNetEvent.PreSaveFileEvent += new NcEditorNetEvent.PreSaveFileEventHandler(this.OnPreSaveFile);
             NcEditorNetEvent.PostSaveFileEvent += new NcEditorNetEvent.PostSaveFileEventHandler(this.OnPostSaveFile);
+            NcEditorNetEvent.ActionPostDoEvent += new NcEditorNetEvent.ActionPreDoEventHandler(this.OnActionPostDo);
             NcEditorNetEvent.PreSetWorkOffsetEvent += new NcEditorNetEvent.PreSetWorkOffsetEventHandler(this.OnPreSetWorkOffset);
             NcEditorNetEvent.PopupMenuEvent += new NcEditorNetEvent.PopupMenuEventHandler(this.OnPopupMenu);
 
