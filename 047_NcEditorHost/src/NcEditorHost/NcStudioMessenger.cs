@@ -34,6 +34,7 @@ namespace NcEditorHost
         private double lastFeedbackX = double.PositiveInfinity;
         private double lastFeedbackY = double.PositiveInfinity;
         private double lastFeedbackX2 = double.PositiveInfinity;
+        private double lastFeedbackY2 = double.PositiveInfinity;
         public NcStudioMessenger(Object host_)
         {
             host = (CNcEditorHost)host_;
@@ -250,15 +251,17 @@ namespace NcEditorHost
                 berthWorkCoorY
             };
 
-            // The array is not pinned, so the address is only usable while the GC does not move
-            // it; SendNcEditorMsg must consume it before returning.
-            IntPtr pOffset = Marshal.UnsafeAddrOfPinnedArrayElement(offsets, 0);
+            // The array is pinned only for the send; SendNcEditorMsg must consume it before
+            // returning.
+            GCHandle hOffset = GCHandle.Alloc(offsets, GCHandleType.Pinned);
+            IntPtr pOffset = hOffset.AddrOfPinnedObject();
             // One byte carrying the virtual-mode flag, always false here; it is freed right after
             // the send, so the receiver must copy it.
             IntPtr iptr = Marshal.AllocHGlobal(1);
             Marshal.WriteByte(iptr, Convert.ToByte(false));//是否虚拟模式
             NcEditorMainViewHost.Instance.Adapter.SendNcEditorMsg("UpdateWorkcoorOffset", pOffset, iptr);
             Marshal.FreeHGlobal(iptr);
+            hOffset.Free();
         }
 
         private void AppendFeedbackNode()
@@ -298,17 +301,16 @@ namespace NcEditorHost
                 double curX2 = Phoenix.G.Ch0.Axes[3].Feedback;
                 double curWorkCoorX2 = (double)(Phoenix.G.Ch0.WorkCoor.Current.OffsetEx[3] + Phoenix.G.Ch0.WorkCoor.PublicOffsetEx[3]);
                 curX2 -= curWorkCoorX2;
-                // The second head shares the Y axis with the first, so it also tests against
-                // lastFeedbackY; because the first head already stored curY, this test only passes
-                // on the Y change when the first head's block did not run.
+                // The second head shares the Y axis with the first but keeps its own Y baseline,
+                // so a Y change draws a point for both heads.
                 if (lastFeedbackX2 == double.PositiveInfinity ||
-                    lastFeedbackY == double.PositiveInfinity ||
+                    lastFeedbackY2 == double.PositiveInfinity ||
                     Math.Abs(curX2 - lastFeedbackX2) >= 0.0001 ||
-                    Math.Abs(curY - lastFeedbackY) >= 0.0001)
+                    Math.Abs(curY - lastFeedbackY2) >= 0.0001)
                 {
                     lastFeedbackX2 = curX2;
-                    // Overwrites the shared Y baseline the first head uses too.
-                    lastFeedbackY = curY;
+                    // Stores the second head's own Y baseline.
+                    lastFeedbackY2 = curY;
                     NcEditorNet.AddTrackPoint(1, 0, Bravevia.Phoenix.Framework.UnitService.MetricFromSLU(curX2, "mm"), Bravevia.Phoenix.Framework.UnitService.MetricFromSLU(curY, "mm"), 0);
                 }
             }
