@@ -286,7 +286,7 @@ namespace NcTune
 
             if (ValueType == typeof(double) || ValueType == typeof(float))
             {
-                return ((double)Value).ToString("F" + accuracy);
+                return ((IFormattable)Value).ToString("F" + accuracy, null);
             }
             else if (ValueType == typeof(bool))
             {
