@@ -357,7 +357,7 @@ namespace NcTune
                     hasCheck = true;
                 }
 
-                if (hasCheck)
+                if (hasCheck || funcName == "Condition")
                 {
                     // Brace forms are handled here. Returning the text keeps Check non-null, while
                     // checkType decides how DoCheck tests values.
