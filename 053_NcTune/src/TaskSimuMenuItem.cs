@@ -19,9 +19,9 @@ namespace NcTune
         {
             get
             {
-                // Throws if read before IsEnabled has cached auto, or if the channel has no Auto
-                // part.
-                return auto.IsSimulation;
+                // Reads the Auto part of the current channel; unchecked if there is none.
+                auto = channel == null ? null : channel["Auto"] as Auto;
+                return auto != null && auto.IsSimulation;
             }
         }
 
