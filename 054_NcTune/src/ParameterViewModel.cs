@@ -608,10 +608,16 @@ namespace NcTune
                         else if (!this.IsNode && value == true)
                         {
                             int i = 0;
-                            // The count covers every entity in the shared list, not only this
-                            // parent's children. The parent is checked only when all of them are.
+                            int count = 0;
+                            // The count covers only this parent's children in the shared list.
+                            // The parent is checked only when all of them are.
                             foreach (TagEntity temp in List)
                             {
+                                if (temp.Parent != this.Parent)
+                                {
+                                    continue;
+                                }
+                                count++;
                                 if (temp.IsSelected == true)
                                 {
                                     i++;
@@ -622,7 +628,7 @@ namespace NcTune
                             {
                                 this.Parent.IsSelected = false;
                             }
-                            else if (i == List.Count)
+                            else if (i == count)
                             {
                                 this.Parent.IsSelected = true;
                             }
