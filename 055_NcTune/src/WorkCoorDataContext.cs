@@ -42,7 +42,10 @@ namespace NcTune
 			Delegate.ChannelManager.CurrentChannelChanged += ChannelManager_ChannelChangedEventHandler;			
 			
 			this.DataContext = new WorkCoorDataContext(Delegate.ChannelManager.CurrentChannel);
-			dataContexts.Add(Delegate.ChannelManager.CurrentChannel, this.DataContext);			
+			if (Delegate.ChannelManager.CurrentChannel != null)
+			{
+				dataContexts.Add(Delegate.ChannelManager.CurrentChannel, this.DataContext);
+			}
 		}
 		
 		void ChannelManager_ChannelChangedEventHandler(object o, Delegate.ChannelChangedEventArgs e)
