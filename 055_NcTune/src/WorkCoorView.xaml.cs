@@ -256,7 +256,7 @@ namespace NcTune
         /// <summary>
         /// Rebuilds both grids' columns from the keys of the first entity in each list. All
         /// entities are assumed to share the same axis keys and rotate-axis list. An empty shared
-        /// list returns before the work-coordinate grid is touched at all.
+        /// list leaves the shared grid without columns; the work-coordinate grid is still built.
         /// </summary>
         private void DoBinding()
         {
@@ -265,8 +265,8 @@ namespace NcTune
                 publicGrid.Columns.Clear();
                 ObservableCollection<OffsetEntity> ol = (DataContext as WorkCoorDataContext).
                                                         PublicOffsetList;
-                if (ol.Count <= 0)
-                    return;
+                if (ol.Count > 0)
+                {
                 // Columns follow the key order of the first entity's OffsetDics. Each column binds
                 // through the indexer path OffsetDics[key], so a key with characters that are
                 // special in a binding path would break that column.
@@ -285,6 +285,7 @@ namespace NcTune
                     dg.CellTemplate = CreateDataTemplate(string.Format("OffsetDics[{0}]", item), item, false);
                     dg.CellEditingTemplate = CreateEditDataTemplate(string.Format("OffsetDics[{0}]", item));
                     publicGrid.Columns.Add(dg);
+                }
                 }
                 publicGrid.ItemsSource = ol;
                 workCoorGrid.Columns.Clear();
