@@ -20,7 +20,7 @@ namespace Bravevia.MotionControl
             In01_Obj = new InAnalogPort(this, "In01_Obj", (byte)1, (byte)(1 * 4), (byte)4, false);
             In02_Obj = new InAnalogPort(this, "In02_Obj", (byte)2, (byte)(2 * 4), (byte)4, false);
             In03_Obj = new InAnalogPort(this, "In03_Obj", (byte)3, (byte)(3 * 4), (byte)4, false);
-            In04_Obj = new InAnalogPort(this, "In04_Obj", (byte)4, (byte)(4 * 4), (byte)2, false);
+            In04_Obj = new InAnalogPort(this, "In04_Obj", (byte)4, (byte)(4 * 4), (byte)4, false);
             In05_Obj = new InAnalogPort(this, "In05_Obj", (byte)5, (byte)(5 * 4), (byte)4, false);
             In06_Obj = new InAnalogPort(this, "In06_Obj", (byte)6, (byte)(6 * 4), (byte)4, false);
             In07_Obj = new InAnalogPort(this, "In07_Obj", (byte)7, (byte)(7 * 4), (byte)4, false);
