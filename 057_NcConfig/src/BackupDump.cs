@@ -129,7 +129,15 @@ namespace NcConfig
                 string filePath = Path.Combine(Path.GetTempPath(), dumpFileName);
                 // The dump is written to the temp folder first, then moved into the package only
                 // if it passes the age and size check.
-                TryDump(filePath, NativeMethods.Option.WithFullMemory);
+                if (!TryDump(filePath, NativeMethods.Option.WithFullMemory))
+                {
+                    if (!DiagnosisPackViewModel.IsCancel)
+                    {
+                        hasError = true;
+                    }
+                    File.Delete(filePath);
+                    return;
+                }
                 if (File.Exists(filePath))
                 {
                     if (!CheckFile(filePath))
@@ -225,8 +233,7 @@ namespace NcConfig
                 exceptionParam.ExceptionPointers = Marshal.GetExceptionPointers();
             }
 
-            // A cancel here leaves an empty dump file in place, which TryDump's caller then still
-            // checks and may move.
+            // A cancel here returns false, and CreateSoftwareDump deletes the empty dump file.
             if (DiagnosisPackViewModel.IsCancel) return false;
             return exceptionParam.ExceptionPointers == IntPtr.Zero
                 ? NativeMethods.MiniDumpWriteDump(
@@ -276,10 +283,13 @@ namespace NcConfig
             }
 
             // FileMode.Create truncates a dump left by an earlier run with the same name.
+            bool result;
             using (FileStream fileStream = new FileStream(fullPath, FileMode.Create))
             {
-                return Write(fileStream.SafeFileHandle, dmpType);
+                result = Write(fileStream.SafeFileHandle, dmpType);
             }
+            File.SetCreationTime(fullPath, DateTime.Now);
+            return result;
         }
     }
 }
