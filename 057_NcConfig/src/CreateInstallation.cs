@@ -47,9 +47,10 @@ namespace NcConfig
                     long num = (setup.Length + configFile.Length) + package.Length;
                     num += 32L;
                     base.progressInfo.Message = ResourceService.GetString("NcConfig.Package.CheckingDiskMemory");
-                    // This throws NullReferenceException if no drive root matches, such as for a
+                    // The free-space check is skipped if no drive root matches, such as for a
                     // UNC path.
-                    if (num > DriveInfo.GetDrives().FirstOrDefault<DriveInfo>(d => string.Equals(d.Name, Path.GetPathRoot(buildPath), StringComparison.OrdinalIgnoreCase)).TotalFreeSpace)
+                    DriveInfo targetDrive = DriveInfo.GetDrives().FirstOrDefault<DriveInfo>(d => string.Equals(d.Name, Path.GetPathRoot(buildPath), StringComparison.OrdinalIgnoreCase));
+                    if ((targetDrive != null) && (num > targetDrive.TotalFreeSpace))
                     {
                         throw new Exception(string.Format(ResourceService.GetString("NcConfig.Package.DiskMemoryNotEnough"), Path.GetPathRoot(buildPath)));
                     }
