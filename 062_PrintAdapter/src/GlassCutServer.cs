@@ -241,7 +241,11 @@ namespace PrintAdapter
                 }
                 try
                 {
-                    Bitmap bitmap = new Bitmap(value);
+                    byte[] imageData;
+                    using (Bitmap bitmap = new Bitmap(value))
+                    {
+                        imageData = GetImageData(bitmap);
+                    }
 
                     // LeftMargin is in mm and one dot is 0.125 mm, so 6.0 mm gives 48 dots; the
                     // dot count is split into a low and high byte, 48 % 256 = 48 and 48 / 256 = 0
@@ -276,7 +280,7 @@ namespace PrintAdapter
                     // Each chunk holds exactly SeparateRows full rows, except the last. The image
                     // data is always a whole number of rows, so dividing a chunk's length by aw
                     // gives its row count.
-                    List<byte[]> result = GetListByMaxLength(GetImageData(bitmap), aw * SeparateRows);
+                    List<byte[]> result = GetListByMaxLength(imageData, aw * SeparateRows);
 
                     svr.SendBytes(CurrentSession, bCmdL);
                     svr.SendBytes(CurrentSession, aCmdC);
