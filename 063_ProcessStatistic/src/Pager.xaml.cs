@@ -215,7 +215,7 @@ namespace ProcessStatistic
             if (IsNumber(pageGo.Text))
             {
                 // Out-of-range page numbers are clamped into 1..maxPageCount.
-                int cpage = int.Parse(pageGo.Text);
+                int cpage = int.TryParse(pageGo.Text, out int parsed) ? parsed : int.MaxValue;
                 this.pIndex = cpage;
                 if (cpage > maxPageCount)
                 {
