@@ -181,7 +181,7 @@ namespace ProcessStatistic
                 // The search goes back one day at a time, up to the span back to the start date,
                 // and keeps the first earlier day that has records. If no day in range has
                 // records, yesterdayList stays empty and the pads compare against zero.
-                int searchDays = DateTime.Now.Subtract(dtStart.SelectedDate.Value).Days;
+                int searchDays = DateTime.Now.Subtract(dtStart.SelectedDate ?? data.Min(c => c.EndTime)).Days;
                 List<ProcessPara> yesterdayList = new List<ProcessPara>();
                 for (int i = 1; i <= searchDays; i++)
                 {
@@ -373,9 +373,6 @@ namespace ProcessStatistic
             {
                 int deleted = processDataService.ClearData(dtClearEnd.SelectedDate.Value);
                 txbClearTip.Text = string.Format("{0}{1}{2}", Localizer.LS("ProcessStatistic.Clear", "清理"), deleted, Localizer.LS("ProcessStatistic.ItemCount", "条"));
-                // The setter resets the pickers to the default ten-day window and reloads the
-                // data.
-                LoadOrRefresh = true;
             }
             else
             {
@@ -383,8 +380,8 @@ namespace ProcessStatistic
                 txbSearchTipAvg.Text = string.Empty;
                 txbSearchTipTotal.Text = string.Empty;
             }
-            // These lines run after the reload, so the pads show zeros and no arrows even when the
-            // reloaded data has records.
+            // These lines run before the reload, so the pads show zeros and no arrows only when
+            // the reloaded data has no records.
             todayProcessCount.Text = "0";
             yesterdayProcessCount.Text = "0";
             proportionCount.Text = string.Empty;
@@ -400,6 +397,12 @@ namespace ProcessStatistic
             proportionTime.Text = string.Empty;
             timeUpArrow.Visibility = System.Windows.Visibility.Collapsed;
             timeDownArrow.Visibility = System.Windows.Visibility.Collapsed;
+            if (dtClearEnd.SelectedDate.HasValue)
+            {
+                // The setter resets the pickers to the default ten-day window and reloads the
+                // data.
+                LoadOrRefresh = true;
+            }
         }
 
         /// <summary>
