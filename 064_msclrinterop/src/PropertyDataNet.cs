@@ -145,12 +145,14 @@ namespace msclr
             [HandleProcessCorruptedStateExceptions]
             protected virtual void Dispose(bool disposing)
             {
-                // Disposing and finalizing free the same buffer; only the zero check guards
-                // against a null handle.
+                // Disposing zeroes the handle after freeing it, so a second Dispose frees nothing.
                 if (disposing)
                 {
                     if ((IntPtr)_ip != IntPtr.Zero)
+                    {
                         Marshal.FreeHGlobal(_ip);
+                        _ip = IntPtr.Zero;
+                    }
                 }
                 else
                 {
