@@ -162,6 +162,7 @@ namespace ScanCode
                 // anything is read; with 80, one 30 ms later is skipped.
                 if (timeSpan < TimeTolerance)
                 {
+                    serialPort.DiscardInBuffer();
                     return;
                 }
             }
