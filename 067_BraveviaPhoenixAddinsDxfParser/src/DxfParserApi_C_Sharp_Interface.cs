@@ -1,5 +1,6 @@
 using System;
 using System.Runtime.InteropServices;
+using System.Threading;
 
 namespace Bravevia.Phoenix.Addins.DxfParser
 {
@@ -26,17 +27,22 @@ namespace Bravevia.Phoenix.Addins.DxfParser
             }
         }
 
+        private static int liveCount;
+
         public SimpleDxfParser()
         {
             DxfParserInterface.CreateDxfParser();
+            Interlocked.Increment(ref liveCount);
         }
 
         /// <summary>
-        /// The finalizer runs on the GC thread at an unspecified time to release the native parser.
+        /// The finalizer runs on the GC thread at an unspecified time to release the native parser
+        /// once no other instance remains.
         /// </summary>
         ~SimpleDxfParser()
         {
-            DxfParserInterface.DestroyDxfParser();
+            if (Interlocked.Decrement(ref liveCount) == 0)
+                DxfParserInterface.DestroyDxfParser();
         }
 
         public double WorkSizeX { get; set; }
