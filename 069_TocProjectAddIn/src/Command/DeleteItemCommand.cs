@@ -114,9 +114,9 @@ namespace Toc.Project.AddIn.Command
                                 bool inManifest = false;
 
                                 // After the header line, the first line containing the file name
-                                // as a case-insensitive substring is removed, and at most one line
-                                // goes. A line that trims to "}" ends the block, and the header
-                                // line itself is never removed.
+                                // as a whole name, compared case-insensitively, is removed, and at
+                                // most one line goes. A line that trims to "}" ends the block, and
+                                // the header line itself is never removed.
                                 for (int index = 0; index < tocLines.Count; index++)
                                 {
                                     var line = tocLines[index];
@@ -128,7 +128,7 @@ namespace Toc.Project.AddIn.Command
                                         }
                                         else
                                         {
-                                            if (line.IndexOf(dataObj.Name, StringComparison.OrdinalIgnoreCase) >= 0)
+                                            if (ContainsWholeName(line, dataObj.Name))
                                             {
                                                 tocLines.RemoveAt(index);
                                                 break;
@@ -166,6 +166,28 @@ namespace Toc.Project.AddIn.Command
             {
                 TaskService.BuildMessageViewCategory.AppendLine(ex.Message + "\r\n" + ex.StackTrace);
             }
+        }
+
+        private static bool ContainsWholeName(string line, string name)
+        {
+            int start = 0;
+            while (start <= line.Length && (start = line.IndexOf(name, start, StringComparison.OrdinalIgnoreCase)) >= 0)
+            {
+                int end = start + name.Length;
+                bool before = start == 0 || !IsNameChar(line[start - 1]);
+                bool after = end == line.Length || !IsNameChar(line[end]);
+                if (before && after)
+                {
+                    return true;
+                }
+                start++;
+            }
+            return false;
+        }
+
+        private static bool IsNameChar(char c)
+        {
+            return char.IsLetterOrDigit(c) || c == '.' || c == '_' || c == '-';
         }
     }
 }
