@@ -78,10 +78,11 @@ namespace Toc.Project.AddIn.Command
 
                                 for (int fileInx = files.Count - 1; fileInx >= 0; fileInx--)
                                 {
-                                    // Only the name of the file's immediate parent folder is
-                                    // compared with FolderName, case-insensitively.
-                                    var dirName = new FileInfo(files[fileInx].FileName.ToString()).Directory.Name;
-                                    if (string.Compare(dirName, dataObj.FolderName, true) == 0)
+                                    // The file's full path is checked for lying under the deleted
+                                    // folder, case-insensitively.
+                                    var filePath = Path.GetFullPath(files[fileInx].FileName.ToString());
+                                    var dirPrefix = dirFullPath.TrimEnd(Path.DirectorySeparatorChar, Path.AltDirectorySeparatorChar) + Path.DirectorySeparatorChar;
+                                    if (filePath.StartsWith(dirPrefix, StringComparison.OrdinalIgnoreCase))
                                     {
                                         // Passing true forces the close, because the files behind
                                         // the editor are already gone.
