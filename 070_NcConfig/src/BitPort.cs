@@ -101,9 +101,9 @@ namespace NcConfig
             private set
             {
                 isPolarityModified = value;
-                // The name raised here does not match the property name, so bindings to
-                // IsPolarityModified are not refreshed by this event.
-                RaisePropertyChanged("IsPalarityModified");
+                // The name raised here matches the property name, so bindings to
+                // IsPolarityModified are refreshed by this event.
+                RaisePropertyChanged("IsPolarityModified");
             }
         }
 
@@ -149,8 +149,8 @@ namespace NcConfig
             private set
             {
                 isFilterEnableModified = value;
-                // The name raised here does not match the property's casing either.
-                RaisePropertyChanged("isFilterEnableModified");
+                // The name raised here matches the property's casing too.
+                RaisePropertyChanged("IsFilterEnableModified");
             }
         }
 
@@ -475,7 +475,7 @@ namespace NcConfig
         {
             // The clone copies only the identity, polarity and filter settings. Mappings,
             // description, protection type and modified flags are not copied.
-            return new BitPort(CtrlName, Name, IsIn, CanSetPolarity, CanSetFilter, polarity) { filterEnable = FilterEnable, filterInterval = FilterInterval };
+            return new BitPort(Name, IsIn, CanSetPolarity, CanSetFilter, polarity) { CtrlName = CtrlName, filterEnable = FilterEnable, filterInterval = FilterInterval };
         }
 
         /// <summary>
