@@ -112,6 +112,7 @@ namespace NcConfig
             }
             catch (Exception)
             {
+                ControllerInfos.Clear();
                 GetControllerInfos();
             }
 
@@ -222,7 +223,7 @@ namespace NcConfig
                 if (controller != null)
                 {
                     // Add throws on a duplicate name. The static constructor then catches that and
-                    // falls back to the folder scan, which adds to the already partly filled
+                    // falls back to the folder scan, which starts again from an empty
                     // dictionary.
                     ControllerInfos.Add(controller.Name, new ControllerInfo(controller.Name, controller.Type, controller.Dll, (ControllerCategory)(byte)controller.CType));
                 }
@@ -686,6 +687,7 @@ namespace NcConfig
                     OperatorReplaceEntity operatorReplaceEntity = entity as OperatorReplaceEntity;
                     ReplaceControllerHandler?.Invoke(operatorReplaceEntity.Controller.ControllerObjectName, operatorReplaceEntity.NewController.ControllerObjectName);
                 }
+                OperatorDic[OperatorType.Replace].Clear();
             }
             ControllerConfigChanged?.Invoke();
             ControllerChanged?.Invoke(new ControllerChangedArgs(operateType));
@@ -932,6 +934,10 @@ namespace NcConfig
                     bool.TryParse(item.Attribute("IsVisible")?.Value, out bool isVisible);
 
                     BitPort bitPort = bitPorts.FirstOrDefault(x1 => x1.Name == portName);
+                    if (bitPort != null && bool.TryParse(item.Attribute("Polarity")?.Value, out bool polarity))
+                    {
+                        bitPort.polarity = polarity;
+                    }
                 }
 
             }
@@ -1190,6 +1196,7 @@ namespace NcConfig
                 // The snapshot is taken after the default and OEM port files are applied but
                 // before the active file. Save compares ports against this baseline, so moving
                 // this line changes which ports count as differing and get written.
+                Oem_ControllerPorts.Clear();
                 CurrentControllers.Values.ToList().ForEach(ctrl => Oem_ControllerPorts.Add(ctrl.ControllerObjectName, CloneList(ctrl.Ports)));
                 LoadBitPortInfos(ActiveBitPortPath);
                 LoadMappingInfos();
@@ -1403,9 +1410,9 @@ namespace NcConfig
                     }
 
                     // Entries are pruned after the merge. An entry is kept only if its controller
-                    // still exists and the port's current polarity, filter flag and interval all
-                    // match the stored text. Anything else is removed, including entries for
-                    // renamed or deleted controllers.
+                    // still exists and the port's current polarity, filter flag and interval, where
+                    // the port can set them, match the stored text. Anything else is removed,
+                    // including entries for renamed or deleted controllers.
                     DeletePortData(doc);
 
                     using (var stream = new MemoryStream())
@@ -1453,12 +1460,11 @@ namespace NcConfig
                         if (port != null)
                         {
                             // This compares formatted text, such as "True" against "true", without
-                            // regard to case. A missing attribute gives null, which never matches,
-                            // so output ports, which are written without IsFilter or
-                            // SampleInterval, are always removed here.
-                            if (string.Format("{0}", port.Polarity).Equals(item.Attribute("Polarity")?.Value, StringComparison.OrdinalIgnoreCase)
-                                && string.Format("{0}", port.FilterEnable).Equals(item.Attribute("IsFilter")?.Value, StringComparison.OrdinalIgnoreCase)
-                                && string.Format("{0}", port.FilterInterval).Equals(item.Attribute("SampleInterval")?.Value, StringComparison.OrdinalIgnoreCase))
+                            // regard to case. Values a port cannot set are not written, so they
+                            // are not compared here.
+                            if ((!port.CanSetPolarity || string.Format("{0}", port.Polarity).Equals(item.Attribute("Polarity")?.Value, StringComparison.OrdinalIgnoreCase))
+                                && (!port.CanSetFilter || (string.Format("{0}", port.FilterEnable).Equals(item.Attribute("IsFilter")?.Value, StringComparison.OrdinalIgnoreCase)
+                                && string.Format("{0}", port.FilterInterval).Equals(item.Attribute("SampleInterval")?.Value, StringComparison.OrdinalIgnoreCase))))
                             {
                                 continue;
                             }
