@@ -9,10 +9,10 @@ namespace NcConfig
     public class LogicPortNameRule : ValidationRule
     {
         /// <summary>
-        /// The setter is private, so in the shown code ViewModel stays null, and validation then
+        /// The view model is assigned by the binding owner; while it is null, validation
         /// always fails.
         /// </summary>
-        public PortMappingViewModel ViewModel { get; private set; }
+        public PortMappingViewModel ViewModel { get; set; }
 
         /// <summary>
         /// 验证有效性
