@@ -181,9 +181,9 @@ namespace NcConfig
                             // B with child "2".
                             subNodeName = portName.Substring(startIndex + 1, endIndex - startIndex - 1);
 
-                            // A bracket that does not hold a number is read as a quoted key, the
-                            // text between the first and last double quote.
-                            if (!double.TryParse(subNodeName, out double result))
+                            // A bracket that does not hold a number but holds a quoted key is read
+                            // as the text between the first and last double quote.
+                            if (!double.TryParse(subNodeName, out double result) && portName.LastIndexOf("\"") > portName.IndexOf("\""))
                             {
                                 subNodeName = portName.Substring(portName.IndexOf("\"") + 1, portName.LastIndexOf("\"") - portName.IndexOf("\"") - 1);
                             }
