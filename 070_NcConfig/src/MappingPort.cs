@@ -440,6 +440,7 @@ namespace NcConfig
             }
 
             physicalAddress = address;
+            isBrakePort = null;
             IsPhysicalAddressModified = true;
             PortMappingViewModel.Instance.IsModified = true;
 
@@ -1110,6 +1111,7 @@ namespace NcConfig
         /// </summary>
         private void OnIsHideSystemPortChanged(object o, EventArgs e)
         {
+            this.currentPorts.Clear();
             RaisePropertyChanged(() => this.CurrentPorts);
         }
 
