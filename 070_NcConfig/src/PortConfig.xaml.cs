@@ -40,7 +40,10 @@ namespace NcConfig
         void OnMappingChanged(object sender, EventArgs args)
         {
             if (this.portWindow != null)
+            {
+                this.portWindow.Close();
                 this.portWindow = null;
+            }
         }
 
         private void savebtn_Click(object sender, RoutedEventArgs e)
