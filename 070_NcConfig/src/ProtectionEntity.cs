@@ -489,13 +489,28 @@ namespace NcConfig
             var map = sender as MappingPort;
             if (map != null)
             {
-                // Changes to input and analog input ports are ignored here.
+                MappingEventArgs margs = args as MappingEventArgs;
+
+                // A change to an input port refreshes follow validity when its new or old address
+                // matches this entity's follow port.
+                if (map.PortType == PortType.Input)
+                {
+                    if (!string.IsNullOrWhiteSpace(this.FollowPath) &&
+                        (map.LogicAddress.Replace(Phoenix.Prefix_G, "").Replace(Phoenix.Prefix_Sharp, "") == this.FollowPath.Replace(Phoenix.Prefix_G, "").Replace(Phoenix.Prefix_Sharp, "") ||
+                         (!string.IsNullOrWhiteSpace(margs.OldValue) && margs.OldValue.Replace(Phoenix.Prefix_G, "").Replace(Phoenix.Prefix_Sharp, "") == this.FollowPath.Replace(Phoenix.Prefix_G, "").Replace(Phoenix.Prefix_Sharp, ""))))
+                    {
+                        this.RaisePropertyChanged("IsFollowPathValid");
+                    }
+
+                    return;
+                }
+
+                // Changes to analog input ports are ignored here.
                 if (map.IsInvalid || map.PortType == PortType.Input || map.PortType == PortType.InputAnalog)
                 {
                     return;
                 }
 
-                MappingEventArgs margs = args as MappingEventArgs;
                 // For this entity's own port, the new address and description are copied in
                 // through the setters. This marks the path modified and the view model changed.
                 if (map.ID == this.ID)
