@@ -231,10 +231,11 @@ namespace Valve
                 {
                     string filePath = load.FileName;
                     // Empties the old list object in place, so any other holder of that reference
-                    // sees it empty. If the file cannot be read, the exception escapes after this
+                    // sees it empty. If the file cannot be read, the exception escapes before this
                     // clear.
+                    var importedLibs = XmlSerializeHelper.XmlDeserializeFromFile<List<ValveControlLib>>(filePath, defaultEncoding);
                     ValveControlLibIns.RemoveRange(0, ValveControlLibIns.Count);
-                    ValveControlLibIns = XmlSerializeHelper.XmlDeserializeFromFile<List<ValveControlLib>>(filePath, defaultEncoding);
+                    ValveControlLibIns = importedLibs;
                     //为使导入的任务也能调度，将导入的任务置为当前任务
                     Phoenix.G.Valve.IsImport = true;
                 }
@@ -251,8 +252,11 @@ namespace Valve
                         return;
                     }
                 }
-                CurLibName = ValveControlLibIns[0].ValveLibName;
-                CurLibItem = ValveControlLibIns[0];                 
+                if (ValveLibsCounts > 0)
+                {
+                    CurLibName = ValveControlLibIns[0].ValveLibName;
+                    CurLibItem = ValveControlLibIns[0];
+                }
             }
         }
         #endregion
