@@ -198,13 +198,13 @@ namespace WaterJetControls
                 {
                     // Rows keyed in the cache or with no StateId (events) are checked; other
                     // active alarms stay until StateOut.
-                    if (!this.CacheEvtStateIds.ContainsKey(logItem.StateId) &&
-                        !string.IsNullOrWhiteSpace(logItem.StateId))
+                    if (!string.IsNullOrWhiteSpace(logItem.StateId) &&
+                        !this.CacheEvtStateIds.ContainsKey(logItem.StateId))
                     {
                         continue;
                     }
 
-                    DateTime time = this.CacheEvtStateIds.ContainsKey(logItem.StateId)
+                    DateTime time = logItem.StateId != null && this.CacheEvtStateIds.ContainsKey(logItem.StateId)
                         ? this.CacheEvtStateIds[logItem.StateId]
                         : DateTime.Parse(logItem.CreateTime);
                     // Uses the seconds component only, so ages of a minute or more wrap around.
@@ -218,7 +218,7 @@ namespace WaterJetControls
 
                 foreach (var delEle in delEles)
                 {
-                    if (this.CacheEvtStateIds.ContainsKey(delEle.StateId))
+                    if (delEle.StateId != null && this.CacheEvtStateIds.ContainsKey(delEle.StateId))
                     {
                         this.CacheEvtStateIds.Remove(delEle.StateId);
                     }
