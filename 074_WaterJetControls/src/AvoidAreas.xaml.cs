@@ -36,7 +36,7 @@ namespace WaterJetControls
             {
                 param.AreaList.Insert(index, area);
             }
-            ApGrid.SelectedIndex = index + 1;
+            ApGrid.SelectedIndex = (index < 0 || index == total - 1) ? total : index;
             ApGrid.BringIntoView();
         }
         private void DeleteArea(object sender, RoutedEventArgs e)
