@@ -33,18 +33,18 @@ namespace WaterJetControls
         }
         private void AssociatedObject_Loaded(object sender, RoutedEventArgs e)
         {
-            // Unhooked first so a second Loaded does not subscribe to Closing again.
+            // Unhooked first so a second Loaded does not subscribe to Closed again.
             AssociatedObject.Loaded -= AssociatedObject_Loaded;
-            Window.GetWindow(AssociatedObject).Closing += OnWindowClosing;
+            Window.GetWindow(AssociatedObject).Closed += OnWindowClosed;
         }
         protected override void OnDetaching()
         {
             AssociatedObject.TextChanged -= AssociatedObject_TextChanged;
             base.OnDetaching();
         }
-        private void OnWindowClosing(object sender, CancelEventArgs e)
+        private void OnWindowClosed(object sender, EventArgs e)
         {
-            Window.GetWindow(AssociatedObject).Closing -= OnWindowClosing;
+            Window.GetWindow(AssociatedObject).Closed -= OnWindowClosed;
             this.Detach();
         }
         /// <summary>
