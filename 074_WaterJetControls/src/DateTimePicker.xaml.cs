@@ -20,6 +20,8 @@ namespace WaterJetControls
             : this()
         {
             this.tbDateTime.Text = txt;
+            if (DateTime.TryParse(txt, out DateTime dt))
+                DateTime = dt;
         }
 
         private void BtnPopup_Click(object sender, RoutedEventArgs e)
@@ -48,15 +50,18 @@ namespace WaterJetControls
 
         private void UserControl_Loaded(object sender, RoutedEventArgs e)
         {
-            // Loaded overwrites any text passed to the constructor. It runs again each time the
+            // Loaded fills in the current time only when no text is set. It runs again each time the
             // control is re-added to the tree.
-            DateTime dt = DateTime.Now;
-            tbDateTime.Text = dt.ToString("yyyy-MM-dd HH:mm:ss");
-            DateTime = dt;
+            if (string.IsNullOrEmpty(tbDateTime.Text))
+            {
+                DateTime dt = DateTime.Now;
+                tbDateTime.Text = dt.ToString("yyyy-MM-dd HH:mm:ss");
+                DateTime = dt;
+            }
         }
 
         /// <summary>
-        /// This class sets it only on Loaded and on confirm, not from constructor text.
+        /// This class sets it from constructor text, on Loaded when no text is set, and on confirm.
         /// </summary>
         public DateTime DateTime { get; set; }
     }
