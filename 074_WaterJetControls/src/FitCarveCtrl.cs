@@ -133,7 +133,6 @@ namespace WaterJetControls
             {
                 var point = new Point();
                 point.X = x;
-                getYPosition(x, ref y, sourcePointList, xIncrease);
                 // Sampled Y is clamped to 0..1000 after each step, and the clamped value carries
                 // into the next step.
                 if (y < 0) //边界
@@ -146,17 +145,20 @@ namespace WaterJetControls
                 }
                 point.Y = y;
                 sampleListPoint.Add(point);
+                getYPosition(x, ref y, sourcePointList, xIncrease);
                 x = x + xIncrease;
             }
 
             // Each real curve point overrides or joins the samples, which keeps the drawn line
-            // passing through the user's points. Point is a struct, so p.Y changes only a copy.
+            // passing through the user's points. Point is a struct, so the changed copy is written back.
             foreach (var i in sourcePointList)
             {
                 if (sampleListPoint.Exists(element => Math.Abs(i.X - element.X) <= 0.0000001))
                 {
-                    var p = sampleListPoint.Find(element => Math.Abs(i.X - element.X) <= 0.0000001);
+                    int index = sampleListPoint.FindIndex(element => Math.Abs(i.X - element.X) <= 0.0000001);
+                    var p = sampleListPoint[index];
                     p.Y = i.Y;
+                    sampleListPoint[index] = p;
                 }
                 else
                 {
