@@ -77,7 +77,7 @@ namespace WaterJetControls
             drawingContext.DrawLine(pen, point2.ToPoint(), arrowStart.ToPoint());
 
             FormattedText text = new FormattedText(
-                ScaleUnitName, 
+                ScaleUnitName ?? string.Empty, 
                 System.Globalization.CultureInfo.CurrentCulture, 
                 FlowDirection.LeftToRight, 
                 _typefaceText, 
