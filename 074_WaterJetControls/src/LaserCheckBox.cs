@@ -82,7 +82,7 @@ namespace WaterJetControls
 
         private void OnWindowClosed(object s, EventArgs e)
         {
-            Window.GetWindow(this).Closed -= OnWindowClosed;
+            ((Window)s).Closed -= OnWindowClosed;
             // Release runs at Background priority, after work already queued at higher priority,
             // before the Lua function is disposed.
             Dispatcher.BeginInvoke(new Action(ReleaseStateFunction), DispatcherPriority.Background);
