@@ -81,7 +81,7 @@ namespace WaterJetControls
 
         private void OnWindowClosed(object s, EventArgs e)
         {
-            Window.GetWindow(this).Closed -= OnWindowClosed;
+            ((Window)s).Closed -= OnWindowClosed;
             // Releasing at Background priority lets work already queued at higher priority finish
             // before the Lua function is disposed.
             Dispatcher.BeginInvoke(new Action(ReleaseStateFunction), DispatcherPriority.Background);
