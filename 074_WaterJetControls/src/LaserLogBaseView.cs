@@ -58,8 +58,26 @@ namespace WaterJetControls
         public LaserLogBaseView()
         {
             // Subscribes to the static LaserTabItemAlarm event of LaserAlarmLogView, so every
-            // instance of this view reacts to it.
+            // instance of this view reacts to it, also while its tab is not shown, until its
+            // window closes.
             LaserAlarmLogView.LaserTabItemAlarm += LaserAlarmLogView_LaserTabItemAlarm;
+            this.Loaded += (s, args) =>
+            {
+                LaserAlarmLogView.LaserTabItemAlarm -= LaserAlarmLogView_LaserTabItemAlarm;
+                LaserAlarmLogView.LaserTabItemAlarm += LaserAlarmLogView_LaserTabItemAlarm;
+                Window win = Window.GetWindow(this);
+                if (win != null)
+                {
+                    win.Closed -= OnWindowClosed;
+                    win.Closed += OnWindowClosed;
+                }
+            };
+        }
+
+        private void OnWindowClosed(object s, System.EventArgs e)
+        {
+            ((Window)s).Closed -= OnWindowClosed;
+            LaserAlarmLogView.LaserTabItemAlarm -= LaserAlarmLogView_LaserTabItemAlarm;
         }
 
         private void LaserAlarmLogView_LaserTabItemAlarm(object sender, LaserTabItemAlarmEventArgs e)
