@@ -30,6 +30,7 @@ namespace WaterJetControls
 
         protected override void OnOpened(EventArgs e)
         {
+            base.OnOpened(e);
             UpdateWindow();
         }
 
@@ -46,8 +47,10 @@ namespace WaterJetControls
             if (!NativeMethods.GetWindowRect(handle, out lpRect))
                 return;
             // -1 and -2 are the Win32 HWND_TOPMOST and HWND_NOTOPMOST insert-after values; the
-            // current position is kept while size comes from Width and Height.
-            NativeMethods.SetWindowPos(handle, this.Topmost ? -1 : -2, lpRect.Left, lpRect.Top, (int)this.Width, (int)this.Height, 0);
+            // current position is kept while size comes from Width and Height when set, else the current size.
+            NativeMethods.SetWindowPos(handle, this.Topmost ? -1 : -2, lpRect.Left, lpRect.Top,
+                double.IsNaN(this.Width) ? lpRect.Right - lpRect.Left : (int)this.Width,
+                double.IsNaN(this.Height) ? lpRect.Bottom - lpRect.Top : (int)this.Height, 0);
         }
 
         public static class NativeMethods
