@@ -226,7 +226,9 @@ namespace WaterJetControls
             {
                 if (!string.IsNullOrWhiteSpace(this.Text))
                 {
-                    this.privValue = Double.Parse(this.Text);
+                    // The text is in CurUnit, so it is converted back to the standard value.
+                    var back = Lua.CallFunction(this.unitConvertBackFunction, this.Text, this.CurUnit);
+                    this.privValue = back.Length > 1 ? Double.Parse(back[1].ToString()) : Double.Parse(this.Text);
                 }
                 else
                 {
@@ -740,7 +742,7 @@ namespace WaterJetControls
                     // box. This keeps the click from placing the caret and undoing the select-all.
                     textbox.PreviewMouseDown += new MouseButtonEventHandler(TextBoxPreviewMouseDown);
                     textbox.GotFocus += new RoutedEventHandler(TextBoxOnGotFocus);
-                    textbox.LostFocus += new RoutedEventHandler(TextBoxOnLostFocus);
+                    textbox.AddHandler(LostFocusEvent, new RoutedEventHandler(TextBoxOnLostFocus), true);
                 }
                 else
                 {
