@@ -53,7 +53,7 @@ namespace Bravevia.Phoenix.CommunicationDevice
                 throw new CdmConfigNotExists(cfgPath, "CFGFILE_NOT_EXISTS");
             }
             var serializer = new System.Xml.Serialization.XmlSerializer(typeof(T));
-            using (System.IO.FileStream fs = new System.IO.FileStream(cfgPath, System.IO.FileMode.Open))
+            using (System.IO.FileStream fs = new System.IO.FileStream(cfgPath, System.IO.FileMode.Open, System.IO.FileAccess.Read))
             using (var reader = System.Xml.XmlReader.Create(fs, new System.Xml.XmlReaderSettings { DtdProcessing = System.Xml.DtdProcessing.Prohibit, XmlResolver = null }))
             {
                 return (T)serializer.Deserialize(reader);
