@@ -1,13 +1,13 @@
 namespace Bravevia.Phoenix.CommunicationDevice
 {
     /// <summary>
-    /// Private constructor; Instance is an instance field, so it is not a shared static.
+    /// Private constructor; Instance is a static field, so it is a shared singleton.
     /// </summary>
     class CmtShareResourcePool
     {
         private CmtShareResourcePool(){
         }
 
-        public CmtShareResourcePool Instance = new CmtShareResourcePool();
+        public static CmtShareResourcePool Instance = new CmtShareResourcePool();
     }
 }
