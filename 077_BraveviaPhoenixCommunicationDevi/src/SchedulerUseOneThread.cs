@@ -98,7 +98,7 @@ namespace Bravevia.Phoenix.CommunicationDevice
             // Raises an error status only if the loop ended in some way other than cancellation.
             t.ContinueWith(_ =>
             {
-                if (!_.IsCanceled)
+                if (_.IsFaulted || (!_.IsCanceled && !_cancellationToken.IsCancellationRequested))
                 {
                     EventErrorStatusChange?.Invoke(true);
                 }
