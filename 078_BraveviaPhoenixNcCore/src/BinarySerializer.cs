@@ -77,7 +77,15 @@ namespace Bravevia.Phoenix.NcCore
                 if (Array.IndexOf(allowedAssemblies, new AssemblyName(assemblyName).Name) < 0)
                     throw new SerializationException("Type not allowed: " + typeName);
                 // Passing true throws if the type cannot be loaded, instead of returning null.
-                return Type.GetType(typeName + ", " + assemblyName, true);
+                // The resolver also applies the assembly list to generic type arguments.
+                return Type.GetType(typeName + ", " + assemblyName,
+                    name =>
+                    {
+                        if (Array.IndexOf(allowedAssemblies, name.Name) < 0)
+                            throw new SerializationException("Type not allowed: " + typeName);
+                        return Assembly.Load(name);
+                    },
+                    null, true);
             }
         }
     }
