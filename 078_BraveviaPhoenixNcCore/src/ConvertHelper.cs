@@ -63,8 +63,8 @@ namespace Bravevia.Phoenix.NcCore
                 if (idx>=-1)   //点位合法：不小于-1
                     map[i] = idx;
             }
-            // Pops only Map. Worker, pushed by GetGlobal, stays on the stack.
-            CLuaDLL.Pop(luaState, 1);
+            // Pops Map and Worker, pushed by GetGlobal.
+            CLuaDLL.Pop(luaState, 2);
 
             return map;
         }
