@@ -16,7 +16,7 @@ namespace Bravevia.Phoenix.UI.LaserControls
 {
     /// <summary>
     /// Shows active Error and Warning alarms, newest first, and toggles error events in and out of
-    /// the list on each refresh so they blink.
+    /// view on each refresh so they blink.
     /// </summary>
     public class AlarmListView : ListView
     {
@@ -31,10 +31,10 @@ namespace Bravevia.Phoenix.UI.LaserControls
         private List<string> listTypeFilter = new List<string>();
         private object queueLocker = new object();                          // 锁操作状态
         /// <summary>
-        /// StateIds of error events that are shown right now. An id in this list means the item
-        /// stays hidden on the next refresh pass.
+        /// Error events the view filter hides on this pass. Kept per item, since events have an
+        /// empty StateId; each refresh pass toggles every event in or out of this set.
         /// </summary>
-        private List<string> NewEvtStateIds = new List<string>();           // 用于闪烁显示报警事件
+        private HashSet<LogElement> hiddenEvts = new HashSet<LogElement>();  // 用于闪烁显示报警事件
         private Queue<LogItem> logCache = new Queue<LogItem>();
 
         public static readonly DependencyProperty SolutionFilePathProperty = DependencyProperty.Register(
@@ -44,9 +44,9 @@ namespace Bravevia.Phoenix.UI.LaserControls
         public static readonly DependencyProperty NoNumberAlarmHelperWindowStyleProperty = DependencyProperty.Register(
             "NoNumberAlarmHelperWindowStyle", typeof(Style), typeof(AlarmListView), new UIPropertyMetadata(null));
         public static readonly DependencyProperty HasAlarmProperty = DependencyProperty.Register(
-            "HasAlarm", typeof(bool), typeof(AlarmListView), new UIPropertyMetadata(null));
+            "HasAlarm", typeof(bool), typeof(AlarmListView), new UIPropertyMetadata(false));
         public static readonly DependencyProperty UpdateTimeIntervalProperty = DependencyProperty.Register(
-            "UpdateTimeInterval", typeof(int), typeof(AlarmListView), new UIPropertyMetadata(null));
+            "UpdateTimeInterval", typeof(int), typeof(AlarmListView), new UIPropertyMetadata(0));
 
         // 报警求助文件相关属性
         /// <summary>
@@ -105,6 +105,7 @@ namespace Bravevia.Phoenix.UI.LaserControls
         private void DoBinding()
         {
             view = CollectionViewSource.GetDefaultView(statusItems);
+            view.Filter = o => !hiddenEvts.Contains(o as LogElement);
             Binding dataBinging = new Binding();
             dataBinging.Source = view;
             BindingOperations.SetBinding(this, ItemsControl.ItemsSourceProperty, dataBinging);
@@ -268,15 +269,10 @@ namespace Bravevia.Phoenix.UI.LaserControls
                         continue;
                     }
 
-                    // Every second pass this drops an event that was shown and clears its id, so
-                    // the next pass shows it again. The item stays in the list the whole time.
-                    if (NewEvtStateIds.Contains(item.StateId))
-                    {
-                        NewEvtStateIds.Remove(item.StateId);
-                        continue;
-                    }
-
-                    NewEvtStateIds.Add(item.StateId);
+                    // Every second pass this hides an event that was shown, and the next pass
+                    // shows it again. The item stays in the list the whole time.
+                    if (!hiddenEvts.Remove(item))
+                        hiddenEvts.Add(item);
                     backItems.Add(item);
                 }
 
