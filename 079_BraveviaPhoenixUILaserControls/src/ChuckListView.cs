@@ -153,6 +153,10 @@ namespace Bravevia.Phoenix.UI.LaserControls
             {
                 string findSource = this.FindSource;
                 var itemsFind = Lua.GetTableItemsByPath(findSource);
+                if (itemsFind == null)
+                {
+                    return dataList;
+                }
 
                 object tubeType = null;
                 itemsFind.TryGetValue("TubeType", out tubeType);
@@ -173,7 +177,7 @@ namespace Bravevia.Phoenix.UI.LaserControls
 
 
                     object temp = null;
-                    if (tempTubeType.Equals(tubeType) && tempTubeMaterial.Equals(tubeMaterial) && tempTubeThickness.Equals(tubeThickness)
+                    if (object.Equals(tempTubeType, tubeType) && object.Equals(tempTubeMaterial, tubeMaterial) && object.Equals(tempTubeThickness, tubeThickness)
                         && theItemDic.TryGetValue("Name", out temp))
                     {
                         dataList.Add(temp.ToString());
