@@ -283,8 +283,8 @@ namespace Bravevia.Phoenix.UI.LaserControls
             }
             else
             {
-                neerIndex[0] = minIndex + 1;
-                neerIndex[1] = minIndex - 1;
+                neerIndex[0] = minIndex - 1;
+                neerIndex[1] = minIndex + 1;
             }
             return neerIndex;
         }
