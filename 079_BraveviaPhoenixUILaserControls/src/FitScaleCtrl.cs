@@ -89,7 +89,7 @@ namespace Bravevia.Phoenix.UI.LaserControls
             drawingContext.DrawLine(pn, xMax.ToPoint(), vexll.ToPoint());
             vexll.Y += 8;
             drawingContext.DrawLine(pn, xMax.ToPoint(), vexll.ToPoint());
-            var vsf = new FormattedText(ScaleUnitName, CultureInfo.CurrentCulture, FlowDirection.LeftToRight, typeface,
+            var vsf = new FormattedText(ScaleUnitName ?? string.Empty, CultureInfo.CurrentCulture, FlowDirection.LeftToRight, typeface,
                                         fontSize, pn.Brush);
             if (ifVer)
             {
