@@ -98,17 +98,17 @@ namespace Bravevia.Phoenix.UI.LaserControls
         private void BtnSelectPath_Click(object sender, RoutedEventArgs e)
         {
             string initFoler = Environment.GetFolderPath(Environment.SpecialFolder.DesktopDirectory);
-            this.ImportFilePath = ChooseImportFile(Localizer.LS("Technic.ImportBackupTechnics", "导入工艺"), initFoler);
-            if (ImportFilePath == null)
+            string selectedPath = ChooseImportFile(Localizer.LS("Technic.ImportBackupTechnics", "导入工艺"), initFoler);
+            if (selectedPath == null)
             {
                 return;
             }
 
-            this.TbFilePath.Text = ImportFilePath;
+            this.TbFilePath.Text = selectedPath;
             ObservableCollection<ImportTechnicInfo> list = new ObservableCollection<ImportTechnicInfo>();
             try
             {
-                using (ZipArchive archive = ZipFile.Open(this.ImportFilePath, ZipArchiveMode.Read))
+                using (ZipArchive archive = ZipFile.Open(selectedPath, ZipArchiveMode.Read))
                 {
                     for (int i = 0; i < archive.Entries.Count; i++)
                     {
@@ -156,6 +156,7 @@ namespace Bravevia.Phoenix.UI.LaserControls
                 Log.Error($"Import Technics File error:{ex.Message}", "TechnicLibraryManager");
             }
 
+            this.ImportFilePath = selectedPath;
             dataList.Clear();
             for (int i = 0; i < list.Count; i++)
             {
