@@ -43,7 +43,6 @@ namespace Bravevia.Phoenix.UI.LaserControls
 
         private void Unloaded_Handler(object sender, RoutedEventArgs e)
         {
-            Children.Clear();
             elements.Clear();
         }
 
