@@ -66,7 +66,7 @@ namespace Bravevia.Phoenix.UI.LaserControls
             get
             {
                 // Returns the selected item's Brush, not an integer.
-                return ((this.list.SelectedItem) as ListBoxItem).Background;
+                return ((this.list.SelectedItem) as ListBoxItem)?.Background;
             }
             set
             {
@@ -119,7 +119,7 @@ namespace Bravevia.Phoenix.UI.LaserControls
         /// </summary>
         public void Selection()
         {
-            (this.list.SelectedItem as Control).Focus();
+            (this.list.SelectedItem as Control)?.Focus();
         }
     }
 }
