@@ -325,7 +325,7 @@ namespace Bravevia.Phoenix.UI.LaserControls
                     }
 
                 }
-                else if (targetType.IsEnum)
+                else if (targetType != null && targetType.IsEnum)
                 {
                     string strValueCopy = strValue;
                     string msg = null;
