@@ -16,7 +16,7 @@ namespace Bravevia.Phoenix.UI.LaserControls
     public class LaserParameterSetContext : ObservableCollection<LaserParameterContext>
     {
         private int noNumberNum = 0;
-        private string tableName;
+        private string tableName = "Users.ParameterViewEx";
         /// <summary>
         /// 默认单表查询名称
         /// </summary>
@@ -158,8 +158,7 @@ namespace Bravevia.Phoenix.UI.LaserControls
                 if (File.Exists(path))
                 {
                     DataLua.DoFile(path);
-                    // TableName is null until it is set, because the setter's default only applies
-                    // when a null or empty value is assigned.
+                    // TableName holds the default name until another name is assigned.
                     object o = DataLua[TableName];
                     GetMembers(o, null);
                 }
