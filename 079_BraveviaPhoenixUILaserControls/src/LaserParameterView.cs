@@ -374,9 +374,8 @@ namespace Bravevia.Phoenix.UI.LaserControls
                     if (thisPV.SelectedIndex != -1)
                     {
                         var selectedItem = thisPV.ItemContainerGenerator.ContainerFromIndex(thisPV.SelectedIndex) as UIElement;
-                        if (selectedItem == null)
-                            return;
-                        selectedItem.Focus();
+                        if (selectedItem != null)
+                            selectedItem.Focus();
                     }
                 }
 
