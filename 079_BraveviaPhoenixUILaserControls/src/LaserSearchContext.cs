@@ -243,6 +243,8 @@ namespace Bravevia.Phoenix.UI.LaserControls
                 {
                     SearchParameterData data = e.Argument as SearchParameterData;
                     ItemCollection context = data.PContext;
+                    if (context.Count == 0)
+                        return;
 
                     Boolean hasChinese = false;
                     // If the query has any character in this CJK range, pinyin-initial matching is
@@ -278,7 +280,7 @@ namespace Bravevia.Phoenix.UI.LaserControls
 
                             item1 = context[j] as LaserParameterContext;
                             e.Result = SearchObject(item1, value, hasChinese);
-                            if (e.Result != null || item1 == data.Context)
+                            if (e.Result != null || item1 == data.Context || (data.Index < 0 && j == itemCount - 1))
                                 return;
                         }
                     }
