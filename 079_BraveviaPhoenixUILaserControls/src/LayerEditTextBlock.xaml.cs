@@ -26,6 +26,8 @@ namespace Bravevia.Phoenix.UI.LaserControls
         /// </summary>
         public static readonly DependencyProperty TextProperty = DependencyProperty.Register("Text", typeof(string), typeof(LayerEditTextBlock), new PropertyMetadata(null, OnTextPropertyValueChanged));
 
+        private bool isReverting;
+
         public LayerEditTextBlock()
         {
             InitializeComponent();
@@ -53,21 +55,27 @@ namespace Bravevia.Phoenix.UI.LaserControls
                 return;
             }
             LayerEditTextBlock layerEditBlock = d as LayerEditTextBlock;
-            string strTextChange = e.NewValue.ToString();
+            if (layerEditBlock.isReverting)
+                return;
+            string strTextChange = e.NewValue as string;
             //判断是否含图层名含有空格或非法字符
             if (string.IsNullOrEmpty(strTextChange) || strTextChange.Contains(" "))
             {
                 Bravevia.Phoenix.UI.Interactions.Controls.Input.Lua_ShowOK(Localizer.LS("UI.LayerNameUnlegal", "图层名含有空格或非法字符，请重新输入！"), "NcStudio", Localizer.LS("UI.Sure", "确定"), "Error");
-                // Putting back the old value re-enters this callback, so the old value is
-                // validated in turn.
-                layerEditBlock.Text = e.OldValue.ToString();
+                // Putting back the old value re-enters this callback, which returns at once
+                // while the old value is being put back.
+                layerEditBlock.isReverting = true;
+                layerEditBlock.Text = e.OldValue as string;
+                layerEditBlock.isReverting = false;
                 return;
             }
             // Names of exactly 50 characters are accepted. A 51-character name is put back.
             if (e.NewValue.ToString().Length > 50)
             {
                 Bravevia.Phoenix.UI.Interactions.Controls.Input.Lua_ShowOK(Localizer.LS("UI.LayerNameTooLong", "图层名不能超过50个字符，请重新输入！"), "NcStudio", Localizer.LS("UI.Sure", "确定"), "Error");
-                layerEditBlock.Text = e.OldValue.ToString();
+                layerEditBlock.isReverting = true;
+                layerEditBlock.Text = e.OldValue as string;
+                layerEditBlock.isReverting = false;
                 return;
             }
         }
