@@ -135,9 +135,8 @@ namespace Bravevia.Phoenix.UI.LaserControls
 				DisplaydTypes.Add(str);
 				disfaultCollection.Add(str);
 			}
-			// DefaultSource must be set whenever DefaultType is, because it is split without a
-			// null check.
-			string[] Sources = DefaultSource.Split(',');
+			// DefaultSource is optional; without it no source is excluded.
+			string[] Sources = DefaultSource != null ? DefaultSource.Split(',') : new string[0];
 			foreach (string Source in Sources)
 			{
 				string str = Source.Trim();
@@ -167,6 +166,10 @@ namespace Bravevia.Phoenix.UI.LaserControls
 
 			Log.LogItemCallBack -= CaseLog;
 			Log.LogItemCallBack += CaseLog;//确保只有单个响应
+			Loaded -= OnLoadedSubscribe;
+			Loaded += OnLoadedSubscribe;
+			Unloaded -= OnUnloadedUnsubscribe;
+			Unloaded += OnUnloadedUnsubscribe;
 
 			IniteLogCollection();
 			DoBinding();
@@ -206,7 +209,7 @@ namespace Bravevia.Phoenix.UI.LaserControls
 			// Newest first, at most LogLimit rows.
 			IEnumerable<LogItem> items = Log.Query(string.Format(
 				"select * from Log where ({0}) and ({1}) order by ID desc limit {2} ",
-				sql, srcsql, LogLimit));
+				sql, string.IsNullOrEmpty(srcsql) ? "1 = 1" : srcsql, LogLimit));
 
 			foreach (LogItem item in items)
 			{
@@ -216,6 +219,28 @@ namespace Bravevia.Phoenix.UI.LaserControls
 				}
 				LogCollection.Add(new LogElement(item));
 			}
+		}
+
+		private bool wasUnloaded;
+
+		private void OnLoadedSubscribe(object sender, RoutedEventArgs e)
+		{
+			Log.LogItemCallBack -= CaseLog;
+			Log.LogItemCallBack += CaseLog;
+			if (wasUnloaded)
+			{
+				// Entries written while unloaded were not received, so the list is read again.
+				wasUnloaded = false;
+				LogCollection.Clear();
+				IniteLogCollection();
+				Refresh();
+			}
+		}
+
+		private void OnUnloadedUnsubscribe(object sender, RoutedEventArgs e)
+		{
+			Log.LogItemCallBack -= CaseLog;
+			wasUnloaded = true;
 		}
 
 		private void CaseLog(LogItem item)
