@@ -207,7 +207,11 @@ namespace Bravevia.Phoenix.UI.LaserControls
         {
             // The whole list is written on every confirm, replacing the previous file contents.
             string tabStr = AssemblyStr(materialList);
-            WriteMaterialInfoToFile(this.MaterialFilePath, tabStr);
+            if (!TryWriteMaterialInfoToFile(this.MaterialFilePath, tabStr))
+            {
+                Input.Lua_ShowOK(Localizer.LS("UI.MaterialSaveFailed", "材料库保存失败！"), "NcStudio", Localizer.LS("UI.Sure", "确定"), "Error");
+                return;
+            }
             // BtnExit_Click does not use its arguments, so null is passed. The file is written
             // before the window closes.
             BtnExit_Click(null, null);
@@ -220,6 +224,11 @@ namespace Bravevia.Phoenix.UI.LaserControls
         /// <param name="tabStr"></param>
         public static void WriteMaterialInfoToFile(string filePath, string tabStr)
         {
+            TryWriteMaterialInfoToFile(filePath, tabStr);
+        }
+
+        private static bool TryWriteMaterialInfoToFile(string filePath, string tabStr)
+        {
             try
             {
                 // Empty the file first, because FileMode.OpenOrCreate does not truncate. Without
@@ -229,11 +238,13 @@ namespace Bravevia.Phoenix.UI.LaserControls
                 {
                     sw.WriteLine(tabStr);
                 }
+                return true;
             }
             catch (Exception ex)
             {
                 //材料信息写入文件Materials.dat失败
                 Log.Error(string.Format("WriteMaterialInfoToFile Error:{0}", ex.Message), "MaterialMaintain");
+                return false;
             }
         }
 
@@ -251,12 +262,22 @@ namespace Bravevia.Phoenix.UI.LaserControls
                 // Keys are written zero-based in list order. ParseData depends on these keys to
                 // rebuild the same order and renumber rows from 1.
                 material_cs_text += "\t" + "[" + i + "]={\n";
-                material_cs_text += "\t\t" + "Name=[[" + list[i].MaterialName + "]],\n"
-                                + "\t\t" + "Shorthand=[[" + list[i].MaterialShorthand + "]],\n";
+                material_cs_text += "\t\t" + "Name=" + ToLuaString(list[i].MaterialName) + ",\n"
+                                + "\t\t" + "Shorthand=" + ToLuaString(list[i].MaterialShorthand) + ",\n";
                 material_cs_text += "\t" + "},\n";
             }
             material_cs_text += "}";
             return material_cs_text;
+        }
+
+        private static string ToLuaString(string s)
+        {
+            // A long bracket keeps the text as it is (no escapes, so multi-byte text in the file's
+            // code page is safe); its level is raised until the text cannot close it early.
+            string eq = string.Empty;
+            while ((s + "]").Contains("]" + eq + "]"))
+                eq += "=";
+            return "[" + eq + "[" + s + "]" + eq + "]";
         }
 
         /// <summary>
