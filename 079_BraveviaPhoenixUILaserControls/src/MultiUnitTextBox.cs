@@ -349,6 +349,11 @@ namespace Bravevia.Phoenix.UI.LaserControls
         {
             // A paste is checked as if the pasted text were typed at the caret.
             string str = (string)e.DataObject.GetData(typeof(string));
+            if (str == null)
+            {
+                e.CancelCommand();
+                return;
+            }
 
             if (!this.IsInteger)
             {
