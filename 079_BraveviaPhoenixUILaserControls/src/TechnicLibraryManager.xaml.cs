@@ -134,6 +134,7 @@ namespace Bravevia.Phoenix.UI.LaserControls
             CmbMaterial.ItemsSource = materialList;
             CmbMaterialThickness.ItemsSource = materialThicknessList;
             CmbGas.ItemsSource = gasList;
+            SelectionChanged(null, null);
 
             // This checks the full list, not the filtered view, before selecting the first row.
             if (list.Count > 0)
@@ -407,7 +408,7 @@ namespace Bravevia.Phoenix.UI.LaserControls
                 {
                     // Compares the normalised form against the combo text, so it must match the
                     // double.ToString call used when the thickness list is filled.
-                    if ((materialThickness == "All" || double.Parse(item.MaterialThickness).ToString() == materialThickness))
+                    if ((materialThickness == "All" || NormalizeThickness(item.MaterialThickness) == materialThickness))
                     {
                         return gas == "All" || item.Gas == gas;
                     }
@@ -423,6 +424,13 @@ namespace Bravevia.Phoenix.UI.LaserControls
                 filterResult[i].OrderID = i + 1;
                 displayList.Add(filterResult[i]);
             }
+        }
+
+        private static string NormalizeThickness(string text)
+        {
+            double thickness = 0;
+            double.TryParse(text, out thickness);
+            return thickness.ToString();
         }
 
         private void Edit_Click(object sender, RoutedEventArgs e)
@@ -556,6 +564,8 @@ namespace Bravevia.Phoenix.UI.LaserControls
             catch (Exception ex)
             {
                 Log.Error(string.Format("Save Technics File error:{0}", ex.Message), nameof(TechnicLibraryManager));
+                Interactions.Controls.Input.Lua_ShowOK(Localizer.LS("UI.BackupFailed", "备份失败！"), Localizer.LS("UI.Tips", "提示"), Localizer.LS("UI.Confirm", "确定"), "Exclamation");
+                return;
             }
 
             #endregion
