@@ -578,6 +578,11 @@ namespace WaterJetControls
         public void NumberTextBox_Pasting(object sender, DataObjectPastingEventArgs e)
         {
             string s = (String)e.DataObject.GetData(typeof(String));
+            if (s == null)
+            {
+                e.CancelCommand();
+                return;
+            }
             if (!IsInteger)
             {
                 if (!SetIsDecimal(s))

@@ -500,6 +500,11 @@ namespace WaterJetControls
         public void NumberTextBox_Pasting(object sender, DataObjectPastingEventArgs e)
         {
             string text = (string)e.DataObject.GetData(typeof(string));
+            if (text == null)
+            {
+                e.CancelCommand();
+                return;
+            }
 
             if (!this.IsInteger)
             {
