@@ -25,7 +25,7 @@ namespace WaterJetControls
         /// <summary>
         /// 字符串 tableName。
         /// </summary>
-        private string tableName;
+        private string tableName = "Users.ParameterViewEx";
 
         /// <summary>
         /// 构造函数。
@@ -56,8 +56,7 @@ namespace WaterJetControls
             {
                 if (string.IsNullOrEmpty(value))
                 {
-                    // An empty name falls back to a fixed global table path. The field stays null
-                    // until this setter has been called once.
+                    // An empty name falls back to a fixed global table path.
                     tableName = "Users.ParameterViewEx";
                 }
                 else
