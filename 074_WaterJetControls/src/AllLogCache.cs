@@ -193,12 +193,12 @@ namespace WaterJetControls
                 {
                     // Only rows without a StateId or with a cached quick-clear time are candidates
                     // for expiry.
-                    if (!this.CacheEvtStateIds.ContainsKey(logItem.StateId) && !string.IsNullOrWhiteSpace(logItem.StateId))
+                    if (!string.IsNullOrWhiteSpace(logItem.StateId) && !this.CacheEvtStateIds.ContainsKey(logItem.StateId))
                     {
                         continue;
                     }
 
-                    DateTime time = this.CacheEvtStateIds.ContainsKey(logItem.StateId) ? 
+                    DateTime time = logItem.StateId != null && this.CacheEvtStateIds.ContainsKey(logItem.StateId) ? 
                                 this.CacheEvtStateIds[logItem.StateId] : DateTime.Parse(logItem.CreateTime);
                     int timeSpan = (now - time).Seconds;
                     if ((logItem.Type == LogType.Event && timeSpan > EventUpdateTimeInterval) || (logItem.Type == LogType.StateIn && timeSpan > MinShowTimeInterval))
@@ -211,7 +211,7 @@ namespace WaterJetControls
                 // is being enumerated.
                 foreach (var delEle in delEles)
                 {
-                    if (this.CacheEvtStateIds.ContainsKey(delEle.StateId))
+                    if (delEle.StateId != null && this.CacheEvtStateIds.ContainsKey(delEle.StateId))
                     {
                         this.CacheEvtStateIds.Remove(delEle.StateId);
                     }
