@@ -216,6 +216,7 @@ namespace WaterJetControls
 
         private void FpGrid_CellEditEnding(object sender, DataGridCellEditEndingEventArgs e)
         {
+            if (e.EditAction != DataGridEditAction.Commit) return;
             var selectedPoint = (System.Windows.Point)FpGrid.SelectedItem;
             //获取显示列的编号
             var columnIndex = e.Column.DisplayIndex;

@@ -208,6 +208,7 @@ namespace Bravevia.Phoenix.UI.LaserControls
         /// </summary>
         private void fpGird_CellEditEnding(object sender, DataGridCellEditEndingEventArgs e)
         {
+            if (e.EditAction != DataGridEditAction.Commit) return;
             Point vpoint = (Point)fpGird.SelectedItem;
             int vindex = e.Column.DisplayIndex;
             var vtext = e.EditingElement as TextBox;
