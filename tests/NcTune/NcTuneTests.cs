@@ -24,6 +24,8 @@ namespace Bravevia.Tests.NcTune
     {
         [Attr("Check", "{LE=0, G=100}")]
         public double Speed { get; set; }
+
+        public float Rate { get; set; } = 1.5f;
     }
 
     /// <summary>NcTune's pads and menu commands on channels of the simulated kernel.</summary>
@@ -126,6 +128,14 @@ namespace Bravevia.Tests.NcTune
             msg = null;
             Assert.True(context.ApplyCheck(0.0, ref msg));
             Assert.Null(msg);
+        }
+
+        [Fact]
+        public void AFloatParameterIsShownWithThreeDecimals()
+        {
+            Runtime.Boot(BootFolder.CopySample());
+            G.AddObject("NcTuneSpindle", new Spindle());
+            Assert.Equal("1.500", ParameterContext.Create("#NcTuneSpindle.Rate").DisplayValue);
         }
 
         [Fact]

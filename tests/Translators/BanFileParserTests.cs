@@ -75,5 +75,22 @@ namespace Bravevia.Tests.Translators
                 points.Select(p => (string)p.Attribute("Angle")));
             Assert.Equal("0.0000", (string)points[5].Attribute("X"));
         }
+        [Fact]
+        public void ARadiusOnTheLastPointPutsTheArcOnTheClosingSegment()
+        {
+            const string ban = @"<MicroDrawBan_XML><Plane Name='Top' Material='Oak' Grain='H' Width='600' Hight='400' Thickness='18' PlaneSize='1'>
+    <Outline><Point Value='50 0'/><Point Value='600 0'/><Point Value='600 400'/><Point Value='0 400'/><Point Value='0 50' Radius='50'/></Outline>
+  </Plane></MicroDrawBan_XML>";
+            string dir = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            string file = Path.Combine(dir, "job3.ban"), xml = Path.Combine(dir, "job3.xml");
+            File.WriteAllText(file, ban);
+
+            new BanFileParser().ToXml(new[] { file }, xml);
+
+            var points = XDocument.Load(xml).Root.Element("Panel").Element("Outline").Elements("Point").ToList();
+            Assert.Equal(new[] { "0.0000", "0.0000", "0.0000", "0.0000", "90.0000", "0.0000" },
+                points.Select(p => (string)p.Attribute("Angle")));
+        }
     }
 }
