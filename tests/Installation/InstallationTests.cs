@@ -83,6 +83,21 @@ namespace Bravevia.Tests.Installation
             Assert.True(File.Exists(Path.Combine(target, "Bin", "OEM", "OEM.cfg")));
             Assert.True(File.Exists(Path.Combine(target, "Bin", "Active", "Active.cfg")));
         }
+
+        [Fact]
+        public void AConfigWithoutInstallTypeIsReadAsPC()
+        {
+            AppDomain domain = AppDomain.CreateDomain("Installation", null, new AppDomainSetup { ApplicationBase = AppDomain.CurrentDomain.BaseDirectory });
+            try
+            {
+                var runner = (InstallationRunner)domain.CreateInstanceAndUnwrap(typeof(InstallationRunner).Assembly.FullName, typeof(InstallationRunner).FullName);
+                Assert.Equal("PC", runner.ReadWithoutInstallType());
+            }
+            finally
+            {
+                AppDomain.Unload(domain);
+            }
+        }
     }
 
     /// <summary>
@@ -116,14 +131,7 @@ namespace Bravevia.Tests.Installation
         /// </summary>
         public void CopyConfig(string targetPath)
         {
-            ConfigInfo config = ConfigInfo.Instance;
-            Directory.CreateDirectory(config.SetupPath);
-            new XElement("Configuration",
-                new[] { "OSFullName", "OSVersion", "FrameworkVersion", "OSArchitecture", "AppConfig", "BackgroundProcesses" }.Select(n => new XElement(n, "")),
-                new XElement("AppName", "NcStudio"), new XElement("ExeName", "NcStudio.exe"), new XElement("IsStartup", "False"),
-                new XElement("IsCreateShortcut", "False"), new XElement("IsInstallSunloginClient", "False"), new XElement("AutoStartType", "None"),
-                new XElement("InstallType", "PC"), new XElement("DefaultConfigDir", "Default"), new XElement("OEMConfigDir", "OEM"),
-                new XElement("ActiveConfigDir", "Active")).Save(Path.Combine(config.SetupPath, "Installer.config"));
+            ConfigInfo config = WriteInstallerConfig(new XElement("InstallType", "PC"));
             foreach (string folder in new[] { "Default", "OEM", "Active" })
             {
                 string info = Path.Combine(config.SetupPath, "Package", "Info", folder);
@@ -136,6 +144,27 @@ namespace Bravevia.Tests.Installation
             const BindingFlags flags = BindingFlags.Instance | BindingFlags.NonPublic;
             typeof(Installer).GetMethod("Initialize", flags).Invoke(Installer.Instance, null);
             typeof(Installer).GetMethod("CopyConfig", flags).Invoke(Installer.Instance, null);
+        }
+
+        /// <summary>Reads an Installer.config that has no InstallType, as older packages wrote it.</summary>
+        public string ReadWithoutInstallType()
+        {
+            ConfigInfo config = WriteInstallerConfig();
+            config.ReadConfig();
+            return config.InstallType.ToString();
+        }
+
+        private static ConfigInfo WriteInstallerConfig(params XElement[] extra)
+        {
+            ConfigInfo config = ConfigInfo.Instance;
+            Directory.CreateDirectory(config.SetupPath);
+            new XElement("Configuration",
+                new[] { "OSFullName", "OSVersion", "FrameworkVersion", "OSArchitecture", "AppConfig", "BackgroundProcesses" }.Select(n => new XElement(n, "")),
+                new XElement("AppName", "NcStudio"), new XElement("ExeName", "NcStudio.exe"), new XElement("IsStartup", "False"),
+                new XElement("IsCreateShortcut", "False"), new XElement("IsInstallSunloginClient", "False"), new XElement("AutoStartType", "None"),
+                extra, new XElement("DefaultConfigDir", "Default"), new XElement("OEMConfigDir", "OEM"),
+                new XElement("ActiveConfigDir", "Active")).Save(Path.Combine(config.SetupPath, "Installer.config"));
+            return config;
         }
 
         private static Assembly EmitApplicationBase()
