@@ -472,8 +472,9 @@ namespace NcTune
             ChannelManager.CurrentChannelChanged += ChannelManager_ChannelChangedEventHandler;
 
             InnerControlViewModel viewModel = new InnerControlViewModel(ChannelManager.CurrentChannel);
-            // CurrentChannel must not be null, because Dictionary.Add throws on a null key.
-            entityCollection.Add(ChannelManager.CurrentChannel, viewModel);
+            // Without a current channel there is no key to keep the view model under.
+            if (ChannelManager.CurrentChannel != null)
+                entityCollection.Add(ChannelManager.CurrentChannel, viewModel);
 
             DataContext = viewModel;
         }

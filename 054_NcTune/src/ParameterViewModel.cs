@@ -700,8 +700,9 @@ namespace NcTune
             ChannelManager.CurrentChannelChanged += new EventHandler<ChannelChangedEventArgs>(ChannelManager_ChannelChangedEventHandler);
             InnerToolCompensationsViewModel defaultContext = new InnerToolCompensationsViewModel(ChannelManager.CurrentChannel);
             this.DataContext = defaultContext;
-            // CurrentChannel must not be null here, because a null key makes Dictionary.Add throw.
-            entityCollection.Add(ChannelManager.CurrentChannel, defaultContext);
+            // Without a current channel there is no key to keep the context under.
+            if (ChannelManager.CurrentChannel != null)
+                entityCollection.Add(ChannelManager.CurrentChannel, defaultContext);
         }
 
         void ChannelManager_ChannelChangedEventHandler(object target, ChannelChangedEventArgs arg)

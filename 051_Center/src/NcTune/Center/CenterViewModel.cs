@@ -23,8 +23,9 @@ namespace NcTune.Center
 
             var entity = new InnerCenterViewModel(NcTune.Delegate.ChannelManager.CurrentChannel);
             DataContext = entity;
-            // If CurrentChannel is null here, Dictionary.Add throws on the null key.
-            entityCollection.Add(NcTune.Delegate.ChannelManager.CurrentChannel, entity);
+            // Without a current channel there is no key to keep the entity under.
+            if (NcTune.Delegate.ChannelManager.CurrentChannel != null)
+                entityCollection.Add(NcTune.Delegate.ChannelManager.CurrentChannel, entity);
         }
 
         void OnChannelChanged(object O, NcTune.Delegate.ChannelChangedEventArgs e)
