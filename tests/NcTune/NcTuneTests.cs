@@ -131,6 +131,13 @@ namespace Bravevia.Tests.NcTune
         }
 
         [Fact]
+        public void TheSimulationItemIsUncheckedOnANewMenu()
+        {
+            Boot();
+            Assert.False(new TaskSimuMenuItem().IsChecked);
+        }
+
+        [Fact]
         public void AFloatParameterIsShownWithThreeDecimals()
         {
             Runtime.Boot(BootFolder.CopySample());
