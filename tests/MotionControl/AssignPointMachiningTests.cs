@@ -43,5 +43,26 @@ namespace Bravevia.Tests.MotionControl
                 Assert.Equal(5.0, channel.Axes[1].Position, 1);
             }
         }
+
+        [Fact]
+        public void LocateWithoutAGivenPointNeitherLoadsTheFileNorStartsARun()
+        {
+            Runtime.Boot(BootFolder.CopySample());
+            var channel = Kernel.Register(2)[0];
+            var assign = new AssignPointMachining("AssignPointMachining", channel.Auto);
+            assign.Initialize();
+            assign.FilePath = SimulatedRun.WriteFile("G1 X10 Y0");
+            bool started = false;
+            channel.Auto.TaskStarting += simu => started = true;
+            using (var finished = new AutoResetEvent(false))
+            {
+                assign.AssignPointFinished += () => finished.Set();
+                assign.Locate = true;
+                Assert.True(finished.WaitOne(10000));
+                Assert.False(assign.FindResult);
+                Assert.False(started);
+                Assert.NotEqual(assign.FilePath, channel.Auto.FilePath);
+            }
+        }
     }
 }

@@ -37,6 +37,26 @@ namespace Bravevia.Tests.Config
         }
 
         [Fact]
+        public void RewritingTocsLuaKeepsTheDefinitionsAfterTheTocFilesTable()
+        {
+            string root = NcConfigBoot.Root;
+            string oem = TocService.OEMLuaFile;
+            string before = System.IO.File.Exists(oem) ? System.IO.File.ReadAllText(oem) : null;
+            try
+            {
+                System.IO.File.WriteAllText(oem, "local tocsDir = Phoenix.G.Setting.TocsDir .. \"/\"\nTocs = Tocs or {}\nTocs.__TocFiles = {\n" +
+                    "\t{\"B\", tocsDir .. \"B/\"};\n}\nTocs.Extra = {\n\t1;\n}\n");
+                TocService.Instance.UpdateTocsLuaFile(new System.Collections.Generic.List<TocDirectory>());
+                Assert.Contains("Tocs.Extra = {", System.IO.File.ReadAllText(oem));
+            }
+            finally
+            {
+                if (before == null) System.IO.File.Delete(oem);
+                else System.IO.File.WriteAllText(oem, before);
+            }
+        }
+
+        [Fact]
         public void AnEncryptedVendorCannotBeReadBecauseNoKeyShips()
         {
             Assert.ThrowsAny<System.Exception>(() => NcPhoenix.Decrypt("QUJDREVGR0hJSktMTU5PUA=="));
