@@ -246,10 +246,8 @@ namespace WaterJetControls
                 }
                 else
                 {
-                    // On an exact match with an inner point, the next index comes first and the
-                    // previous one second.
-                    index[0] = nearestIndex + 1;
-                    index[1] = nearestIndex - 1;
+                    index[0] = nearestIndex - 1;
+                    index[1] = nearestIndex + 1;
                 }
             }
 

@@ -52,7 +52,7 @@ namespace WaterJetControls
 
         private void OnWindowClosed(object s, EventArgs e)
         {
-            Window.GetWindow((DependencyObject)this).Closed -= new EventHandler(this.OnWindowClosed);
+            ((Window)s).Closed -= new EventHandler(this.OnWindowClosed);
             // Clearing the cache makes the next Refresh rescan the logical tree.
             this.elements.Clear();
         }
