@@ -12,6 +12,7 @@ namespace Bravevia.Phoenix.MotionControl.Core
         private const int Period = 10;
         private readonly DataCollectorAxis[] axes;
         private readonly Timer timer;
+        private readonly object sampling = new object();
 
         public DataCollector(int numOfAxes)
         {
@@ -41,8 +42,12 @@ namespace Bravevia.Phoenix.MotionControl.Core
             set
             {
                 if (!value) return;
-                timer.Change(Timeout.Infinite, Timeout.Infinite);
-                IsBusy = false;
+                // A sample already under way finishes first; none starts after the stop.
+                lock (sampling)
+                {
+                    timer.Change(Timeout.Infinite, Timeout.Infinite);
+                    IsBusy = false;
+                }
             }
         }
 
@@ -61,6 +66,14 @@ namespace Bravevia.Phoenix.MotionControl.Core
         }
 
         private void Sample()
+        {
+            lock (sampling)
+            {
+                if (IsBusy) SampleAxes();
+            }
+        }
+
+        private void SampleAxes()
         {
             for (int i = 0; i < axes.Length && i < Axes.Instance.Length; i++)
             {
