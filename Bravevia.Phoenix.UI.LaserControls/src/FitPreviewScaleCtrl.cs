@@ -44,84 +44,84 @@ namespace Bravevia.Phoenix.UI.LaserControls
         /// </summary>
         protected override void OnRender(DrawingContext drawingContext)
         {
-            double vnewWidth = 0;
-            var pn =  Color==null ? new Pen(Brushes.Black, 1)
+            double controlWidth = 0;
+            var pen =  Color==null ? new Pen(Brushes.Black, 1)
                                                   : new Pen(Color, 1);
-            double xm = RenderSize.Width;
-            double ym = RenderSize.Height;
-            double xymin = xm;
-            Point yP = new Point(0, 0);
-            bool ifVer = false;
-            if (ym >= xm)
+            double renderWidth = RenderSize.Width;
+            double renderHeight = RenderSize.Height;
+            double sideLength = renderWidth;
+            Point originalPoint = new Point(0, 0);
+            bool isVertical = false;
+            if (renderHeight >= renderWidth)
             {
-                xymin = ym;
-                yP = new Point(xm, ym);
-                ifVer = true;
+                sideLength = renderHeight;
+                originalPoint = new Point(renderWidth, renderHeight);
+                isVertical = true;
             }
             // Only 10 pixels are held back here, e.g. a length of 210 gives a step of 10.
-            int vlen = ((int) (xymin - 10)) / 20;
-            ExtendPoint yX0 = new ExtendPoint(0, 0, ifVer, yP);
-            ExtendPoint xMax = new ExtendPoint(xymin, 0, ifVer, yP);
-            drawingContext.DrawLine(pn, yX0.ToPoint(), xMax.ToPoint());
-            ExtendPoint vexll = new ExtendPoint(xMax);
-            vexll.X -= 4;
-            vexll.Y -= 4;
-            drawingContext.DrawLine(pn, xMax.ToPoint(), vexll.ToPoint());
-            vexll.Y += 8;
-            drawingContext.DrawLine(pn, xMax.ToPoint(), vexll.ToPoint());
-            var vsf = new FormattedText(ScaleUnitName ?? string.Empty, CultureInfo.CurrentCulture, FlowDirection.LeftToRight, typeface,
-                                        fontSize, pn.Brush);
-            if (ifVer)
+            int gridWidth = ((int) (sideLength - 10)) / 20;
+            ExtendPoint axisStart = new ExtendPoint(0, 0, isVertical, originalPoint);
+            ExtendPoint axisEnd = new ExtendPoint(sideLength, 0, isVertical, originalPoint);
+            drawingContext.DrawLine(pen, axisStart.ToPoint(), axisEnd.ToPoint());
+            ExtendPoint unitPos = new ExtendPoint(axisEnd);
+            unitPos.X -= 4;
+            unitPos.Y -= 4;
+            drawingContext.DrawLine(pen, axisEnd.ToPoint(), unitPos.ToPoint());
+            unitPos.Y += 8;
+            drawingContext.DrawLine(pen, axisEnd.ToPoint(), unitPos.ToPoint());
+            var unitText = new FormattedText(ScaleUnitName ?? string.Empty, CultureInfo.CurrentCulture, FlowDirection.LeftToRight, typeface,
+                                        fontSize, pen.Brush);
+            if (isVertical)
             {
-                vexll.X  += 2;
-                vexll.Y -= 12;
-                vnewWidth = vsf.Width + 5;
+                unitPos.X  += 2;
+                unitPos.Y -= 12;
+                controlWidth = unitText.Width + 5;
             }
             else
             {
                 // Horizontally the unit name sits above and to the left of the arrow so the ticks
                 // do not cover it.
-                vexll.Y -= 28;
-                vexll.X = vexll.X - vsf.Width-2;
+                unitPos.Y -= 28;
+                unitPos.X = unitPos.X - unitText.Width-2;
             }
-            drawingContext.DrawText(vsf, vexll.ToPoint());
-            ExtendPoint vpi = new ExtendPoint(yX0);
-            ExtendPoint vpiStart = new ExtendPoint(yX0);
-            vpi.Y = vpi.Y - ScaleMarkLen;
+            drawingContext.DrawText(unitText, unitPos.ToPoint());
+            ExtendPoint tickEnd = new ExtendPoint(axisStart);
+            ExtendPoint tickStart = new ExtendPoint(axisStart);
+            tickEnd.Y = tickEnd.Y - ScaleMarkLen;
             for (int i = 0; i <= 20; i++)
             {
-                vpi.X = vpiStart.X;
-                Point vv1 = vpiStart.ToPoint();
-                var vp = vv1;
+                tickEnd.X = tickStart.X;
+                Point tickFoot = tickStart.ToPoint();
+                var tickHead = tickFoot;
                 if (i != 0)
                 {
-                    if (!ifVer)
+                    if (!isVertical)
                     {
                         // Ticks at 5, 10, 15 and 20 are 8 pixels long and the rest 4; horizontal
                         // ticks rise, vertical ones go right.
                         if (i%5==0)
                         {
-                            vp.Y = vp.Y -8;
+                            tickHead.Y = tickHead.Y -8;
                         }
                         else
                         {
-                            vp.Y = vp.Y - 4;
+                            tickHead.Y = tickHead.Y - 4;
                         }
                     }
                     else if (i % 5 == 0)
                     {
-                        vp.X = vp.X + 8;
+                        tickHead.X = tickHead.X + 8;
                     }
                     else
                     {
-                        vp.X = vp.X + 4;
+                        tickHead.X = tickHead.X + 4;
                     }
-                    drawingContext.DrawLine(pn, vp, vv1);
+                    drawingContext.DrawLine(pen, tickHead, tickFoot);
                 }
-                vpiStart.X = vpiStart.X + vlen;
+                tickStart.X = tickStart.X + gridWidth;
             }
             // Vertically the width is set from the unit name alone, as no numbers are drawn.
-            if (ifVer) Width = vnewWidth;
+            if (isVertical) Width = controlWidth;
             base.OnRender(drawingContext);
         }
     }

@@ -56,97 +56,97 @@ namespace Bravevia.Phoenix.UI.LaserControls
         /// </summary>
         protected override void OnRender(DrawingContext drawingContext)
         {
-            double vnewWidth = 0;
-            var pn =  Color==null ? new Pen(Brushes.Black, 1)
+            double controlWidth = 0;
+            var pen =  Color==null ? new Pen(Brushes.Black, 1)
                                                   : new Pen(Color, 1);
-            var pn1 = DashedColor == null ? new Pen(Brushes.LightGray, 1)
+            var dashedPen = DashedColor == null ? new Pen(Brushes.LightGray, 1)
                                                   : new Pen(DashedColor, 1);
-            pn1.DashStyle = new DashStyle(new List<double>() {2, 4}, 1);
-            double xm = RenderSize.Width;
-            double ym = RenderSize.Height;
-            double xymin = xm;
-            Point yP = new Point(0, 0);
-            bool ifVer = false;
-            if (ym >= xm)
+            dashedPen.DashStyle = new DashStyle(new List<double>() {2, 4}, 1);
+            double renderWidth = RenderSize.Width;
+            double renderHeight = RenderSize.Height;
+            double sideLength = renderWidth;
+            Point originalPoint = new Point(0, 0);
+            bool isVertical = false;
+            if (renderHeight >= renderWidth)
             {
-                xymin = ym;
-                yP = new Point(xm, ym);
-                ifVer = true;
+                sideLength = renderHeight;
+                originalPoint = new Point(renderWidth, renderHeight);
+                isVertical = true;
             }
             // Step size in pixels, with 20 pixels held back for the arrow and unit, e.g. a length
             // of 420 gives (420 - 20) / 20 = 20.
-            int vlen = ((int) (xymin - 20)) / 20;
-            // ExtendPoint maps axis coordinates onto the control, using yP and the vertical flag
+            int gridWidth = ((int) (sideLength - 20)) / 20;
+            // ExtendPoint maps axis coordinates onto the control, using originalPoint and the vertical flag
             // when the axis runs upright.
-            ExtendPoint yX0 = new ExtendPoint(0, 0, ifVer, yP);
-            ExtendPoint xMax = new ExtendPoint(xymin, 0, ifVer, yP);
-            drawingContext.DrawLine(pn, yX0.ToPoint(), xMax.ToPoint());
+            ExtendPoint axisStart = new ExtendPoint(0, 0, isVertical, originalPoint);
+            ExtendPoint axisEnd = new ExtendPoint(sideLength, 0, isVertical, originalPoint);
+            drawingContext.DrawLine(pen, axisStart.ToPoint(), axisEnd.ToPoint());
             // Two short strokes from the axis end form the arrowhead, 4 pixels back and 4 to each
             // side.
-            ExtendPoint vexll = new ExtendPoint(xMax);
-            vexll.X -= 4;
-            vexll.Y -= 4;
-            drawingContext.DrawLine(pn, xMax.ToPoint(), vexll.ToPoint());
-            vexll.Y += 8;
-            drawingContext.DrawLine(pn, xMax.ToPoint(), vexll.ToPoint());
-            var vsf = new FormattedText(ScaleUnitName ?? string.Empty, CultureInfo.CurrentCulture, FlowDirection.LeftToRight, typeface,
-                                        fontSize, pn.Brush);
-            if (ifVer)
+            ExtendPoint unitPos = new ExtendPoint(axisEnd);
+            unitPos.X -= 4;
+            unitPos.Y -= 4;
+            drawingContext.DrawLine(pen, axisEnd.ToPoint(), unitPos.ToPoint());
+            unitPos.Y += 8;
+            drawingContext.DrawLine(pen, axisEnd.ToPoint(), unitPos.ToPoint());
+            var unitText = new FormattedText(ScaleUnitName ?? string.Empty, CultureInfo.CurrentCulture, FlowDirection.LeftToRight, typeface,
+                                        fontSize, pen.Brush);
+            if (isVertical)
             {
                 // Vertically the unit text is moved clear of the arrow, and the width it needs
                 // starts the control width count.
-                vexll.X += vsf.Width/2+8;
-                vexll.Y += vsf.Width + 2;
-                vnewWidth = vsf.Width + 5;
+                unitPos.X += unitText.Width/2+8;
+                unitPos.Y += unitText.Width + 2;
+                controlWidth = unitText.Width + 5;
             }
             else
             {
-                vexll.Y += 8;
-                vexll.X =vexll.X - vsf.Width+4 ;
+                unitPos.Y += 8;
+                unitPos.X =unitPos.X - unitText.Width+4 ;
             }
-            drawingContext.DrawText(vsf, vexll.ToPoint());
-            ExtendPoint vpi = new ExtendPoint(yX0);
-            ExtendPoint vpiStart = new ExtendPoint(yX0);
-            vpi.Y = vpi.Y - ScaleMarkLen;
+            drawingContext.DrawText(unitText, unitPos.ToPoint());
+            ExtendPoint tickEnd = new ExtendPoint(axisStart);
+            ExtendPoint tickStart = new ExtendPoint(axisStart);
+            tickEnd.Y = tickEnd.Y - ScaleMarkLen;
             for (int i = 0; i <= 20; i++)
             {
-                vpi.X = vpiStart.X;
+                tickEnd.X = tickStart.X;
                 if (i % 2 == 0)
                 {
-                    int varg = i*5;
-                    var vtmpstr = new FormattedText(varg.ToString(), CultureInfo.CurrentCulture, FlowDirection.LeftToRight,
-                                                    typeface, fontSize, pn.Brush);
-                    var vload = vpiStart.ToPoint();
+                    int labelValue = i*5;
+                    var label = new FormattedText(labelValue.ToString(), CultureInfo.CurrentCulture, FlowDirection.LeftToRight,
+                                                    typeface, fontSize, pen.Brush);
+                    var labelPos = tickStart.ToPoint();
                     // Labels are centred on their tick; vertical labels move another half width
                     // and half height to sit beside the axis.
-                    vload.X -= vtmpstr.Width/2;
-                    if (ifVer)
+                    labelPos.X -= label.Width/2;
+                    if (isVertical)
                     {
-                        int vwidth = (int)(vtmpstr.Width +2);
+                        int labelWidth = (int)(label.Width +2);
                         // Tracks the widest label so the control can take that width once drawing
                         // is done.
-                        if (vwidth>vnewWidth) vnewWidth = vwidth;
-                        vload.X -= vtmpstr.Width / 2;
-                        vload.Y -= vtmpstr.Height / 2;
+                        if (labelWidth>controlWidth) controlWidth = labelWidth;
+                        labelPos.X -= label.Width / 2;
+                        labelPos.Y -= label.Height / 2;
                     }
                     else if (i == 0)
                     {
-                        vload.X -= vtmpstr.Width/4;
+                        labelPos.X -= label.Width/4;
                     }
                     // The 0 label is left out on a vertical axis, where it would overlap the other
                     // axis.
-                    if (!(i==0&ifVer)) drawingContext.DrawText(vtmpstr, vload);
+                    if (!(i==0&isVertical)) drawingContext.DrawText(label, labelPos);
                 }
-                var vv1 = vpiStart.ToPoint();
-                var vv2 = vpi.ToPoint();
+                var tickFoot = tickStart.ToPoint();
+                var tickHead = tickEnd.ToPoint();
 
 
                 // No dashed line at 0, which lies on the axis itself.
-                if (i != 0) drawingContext.DrawLine(pn1, vv2, vv1);
-                vpiStart.X = vpiStart.X + vlen;
+                if (i != 0) drawingContext.DrawLine(dashedPen, tickHead, tickFoot);
+                tickStart.X = tickStart.X + gridWidth;
             }
             // Setting Width while rendering causes a new layout pass when the width changes.
-            if (ifVer) Width = vnewWidth;
+            if (isVertical) Width = controlWidth;
             base.OnRender(drawingContext);
         }
 }
