@@ -26,7 +26,7 @@ namespace Bravevia.Phoenix.UI.LaserControls
         protected override void OnInitialized(EventArgs e)
         {
             base.OnInitialized(e);
-            fpGird.ItemsSource = list;
+            fpGrid.ItemsSource = list;
         }
 
         private static readonly DependencyProperty FitParamNameProperty
@@ -112,23 +112,23 @@ namespace Bravevia.Phoenix.UI.LaserControls
         public void AddPoint(object sender,RoutedEventArgs e)
         {
             var par = FitParam.GetObjects(FitParamName, "");
-            var vs = par.PointList;
-            var vcount = vs.Count;
-            int vx, vy;
-            var vw = vs[vcount - 2].X;
-            var vn = vs[vcount - 1].X;
+            var points = par.PointList;
+            var count = points.Count;
+            int midX, midY;
+            var lastButOneX = points[count - 2].X;
+            var lastX = points[count - 1].X;
             // The cast truncates, so X 99 and 100 give 99, which already exists and makes the
             // method return without adding.
-            vx = (int)((vw + vn) / 2);
-            vy = (int)((vs[vcount - 2].Y + vs[vcount - 1].Y) / 2);
-            foreach (var t in vs)
+            midX = (int)((lastButOneX + lastX) / 2);
+            midY = (int)((points[count - 2].Y + points[count - 1].Y) / 2);
+            foreach (var t in points)
             {
-                if (t.X ==vx) return;
+                if (t.X ==midX) return;
             }
-            var vt = new Point(vx, vy);
-            if (!par.PointList.Contains(vt))
+            var midPoint = new Point(midX, midY);
+            if (!par.PointList.Contains(midPoint))
             {
-                par.PointList.Add(vt);
+                par.PointList.Add(midPoint);
                 Refresh();
             }
         }
@@ -136,15 +136,15 @@ namespace Bravevia.Phoenix.UI.LaserControls
         public void DeletePoint(object sender, RoutedEventArgs e)
         {
             var par = FitParam.GetObjects(FitParamName, "");
-            var vs = par.PointList;
-            int vindex = fpGird.SelectedIndex;
-            if (vindex >= 0)
+            var points = par.PointList;
+            int selectedIndex = fpGrid.SelectedIndex;
+            if (selectedIndex >= 0)
             {
                 // Points at X 0 and X 100 are the fixed endpoints and are never removed;
                 // SelectedIndex matches the list only while both are sorted by X.
-                if (vs[vindex].X!=0 && vs[vindex].X!=100)
+                if (points[selectedIndex].X!=0 && points[selectedIndex].X!=100)
                 {
-                    par.PointList.RemoveAt(vindex);
+                    par.PointList.RemoveAt(selectedIndex);
                     Refresh();
                 }
             }
@@ -157,9 +157,9 @@ namespace Bravevia.Phoenix.UI.LaserControls
         public void ClearPoint(object sender, RoutedEventArgs e)
         {
             var par = FitParam.GetObjects(FitParamName, "");
-            var vs = par.PointList;
-            var vcount = vs.Count;
-            par.PointList.RemoveRange(1, vcount - 2); 
+            var points = par.PointList;
+            var count = points.Count;
+            par.PointList.RemoveRange(1, count - 2); 
             Refresh();
         }
 
@@ -206,139 +206,139 @@ namespace Bravevia.Phoenix.UI.LaserControls
         /// Column 0 edits X, column 1 edits Y. Invalid input puts the old text back instead of
         /// cancelling the edit.
         /// </summary>
-        private void fpGird_CellEditEnding(object sender, DataGridCellEditEndingEventArgs e)
+        private void fpGrid_CellEditEnding(object sender, DataGridCellEditEndingEventArgs e)
         {
             if (e.EditAction != DataGridEditAction.Commit) return;
-            Point vpoint = (Point)fpGird.SelectedItem;
-            int vindex = e.Column.DisplayIndex;
-            var vtext = e.EditingElement as TextBox;
-            if (vtext == null) return;
-            if (vindex == 0)
+            Point selectedPoint = (Point)fpGrid.SelectedItem;
+            int columnIndex = e.Column.DisplayIndex;
+            var textBox = e.EditingElement as TextBox;
+            if (textBox == null) return;
+            if (columnIndex == 0)
             {
                 // Endpoint X values are fixed, so edits to their X are reverted.
-                if (vpoint.X == 0 || vpoint.X == 100)
+                if (selectedPoint.X == 0 || selectedPoint.X == 100)
                 {
-                    vtext.Text =vpoint.X.ToString();
+                    textBox.Text =selectedPoint.X.ToString();
                     return;
                 }
             }
-            var vvalue = vtext.Text;
-            int vargs1 = -1;
+            var textValue = textBox.Text;
+            int newValue = -1;
             // Values must be whole numbers from 0 to 100; anything else restores the old value of
             // the edited column.
-            if (!int.TryParse(vvalue, out vargs1) || vargs1 < 0 || vargs1 > 100)
+            if (!int.TryParse(textValue, out newValue) || newValue < 0 || newValue > 100)
             {
-                if (vindex == 0)
+                if (columnIndex == 0)
                 {
-                    vtext.Text = vpoint.X.ToString();
+                    textBox.Text = selectedPoint.X.ToString();
                     return;
                 }
-                vtext.Text = vpoint.Y.ToString();
+                textBox.Text = selectedPoint.Y.ToString();
                 return;
             }
-            bool vbool = false;
+            bool hasMatch = false;
             var par = FitParam.GetObjects(FitParamName, "");
-            if (vindex == 0)
+            if (columnIndex == 0)
             {
                 // A non-endpoint may not move onto 0 or 100, which would duplicate an endpoint.
-                if (vargs1 == 0 || vargs1 == 100)
+                if (newValue == 0 || newValue == 100)
                 {
-                    vtext.Text = vpoint.X.ToString();
+                    textBox.Text = selectedPoint.X.ToString();
                     return;
                 }
                 // Two points may not share an X; on a match the X text is restored.
                 foreach (var t in par.PointList)
                 {
-                    int vv = (int) t.X;
-                    if (vargs1 == vv)
+                    int pointX = (int) t.X;
+                    if (newValue == pointX)
                     {
-                        vbool=true;
+                        hasMatch=true;
                         break;
                     }
                 }
             }
-            if (vbool)
+            if (hasMatch)
             {
-                int vxnum = (int)vpoint.X;
-                (e.EditingElement as TextBox).Text =vxnum.ToString();
+                int selectedX = (int)selectedPoint.X;
+                (e.EditingElement as TextBox).Text =selectedX.ToString();
                 return;
             }
-            if (vindex == 0)
+            if (columnIndex == 0)
             {
-                Point vNewpoint = new Point();
-                vNewpoint.Y = vpoint.Y;
-                var vseindex = fpGird.SelectedIndex;
-                var count = fpGird.Items.Count;
+                Point newPoint = new Point();
+                newPoint.Y = selectedPoint.Y;
+                var selectedIndex = fpGrid.SelectedIndex;
+                var count = fpGrid.Items.Count;
                 // A new X outside the range of its neighbours leaves X unchanged, so the order by
                 // X holds without changing who is next to whom.
-                if (vseindex == 0)
+                if (selectedIndex == 0)
                 {
-                    if (vargs1 > par.PointList[vseindex+1].X)
+                    if (newValue > par.PointList[selectedIndex+1].X)
                     {
-                        vNewpoint.X = vpoint.X;
+                        newPoint.X = selectedPoint.X;
                     }
                     else
                     {
-                        vNewpoint.X = vargs1;
+                        newPoint.X = newValue;
                     }
                 }
-                else if (vseindex == count-1)
+                else if (selectedIndex == count-1)
                 {
-                    if (vargs1 < par.PointList[count-2].X)
+                    if (newValue < par.PointList[count-2].X)
                     {
-                        vNewpoint.X = vpoint.X;
+                        newPoint.X = selectedPoint.X;
                     }
                     else
                     {
-                        vNewpoint.X = vargs1;
+                        newPoint.X = newValue;
                     }
                 }
                 else
                 {
-                    if (vargs1 < par.PointList[vseindex-1].X || vargs1 > par.PointList[vseindex+1].X)  vNewpoint.X = vpoint.X;
-                    else vNewpoint.X = vargs1;
+                    if (newValue < par.PointList[selectedIndex-1].X || newValue > par.PointList[selectedIndex+1].X)  newPoint.X = selectedPoint.X;
+                    else newPoint.X = newValue;
                 }
                 // The point is replaced by adding a new copy and removing the old one by value, as
                 // Point has no identity to edit in place.
-                par.PointList.Add(vNewpoint);
+                par.PointList.Add(newPoint);
             }
             else
             {
-                Point vNewpoint = new Point();
-                vNewpoint.X = vpoint.X;
-                var vseindex = fpGird.SelectedIndex;
-                var count = fpGird.Items.Count;
+                Point newPoint = new Point();
+                newPoint.X = selectedPoint.X;
+                var selectedIndex = fpGrid.SelectedIndex;
+                var count = fpGrid.Items.Count;
                 // Y follows the same neighbour bounds, so Y never decreases as X increases.
-                if (vseindex == 0)
+                if (selectedIndex == 0)
                 {
-                    if (vargs1 > par.PointList[vseindex + 1].Y)
+                    if (newValue > par.PointList[selectedIndex + 1].Y)
                     {
-                        vNewpoint.Y = vpoint.Y;
+                        newPoint.Y = selectedPoint.Y;
                     }
                     else
                     {
-                        vNewpoint.Y = vargs1;
+                        newPoint.Y = newValue;
                     }
                 }
-                else if (vseindex == count - 1)
+                else if (selectedIndex == count - 1)
                 {
-                    if (vargs1 < par.PointList[count-2].Y)
+                    if (newValue < par.PointList[count-2].Y)
                     {
-                        vNewpoint.Y = vpoint.Y;
+                        newPoint.Y = selectedPoint.Y;
                     }
                     else
                     {
-                        vNewpoint.Y = vargs1;
+                        newPoint.Y = newValue;
                     }
                 }
                 else
                 {
-                    if (vargs1 < par.PointList[vseindex - 1].Y || vargs1 > par.PointList[vseindex + 1].Y) vNewpoint.Y = vpoint.Y;
-                    else vNewpoint.Y = vargs1;
+                    if (newValue < par.PointList[selectedIndex - 1].Y || newValue > par.PointList[selectedIndex + 1].Y) newPoint.Y = selectedPoint.Y;
+                    else newPoint.Y = newValue;
                 }
-                par.PointList.Add(vNewpoint);
+                par.PointList.Add(newPoint);
             }
-            par.PointList.Remove(vpoint);
+            par.PointList.Remove(selectedPoint);
             // Sorting again puts the replacement back at its X position before the refresh.
             par.PointList.Sort(
                 (x, y) => x.X.CompareTo(y.X));
