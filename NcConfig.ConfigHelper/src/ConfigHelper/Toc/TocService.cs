@@ -243,7 +243,7 @@ namespace NcConfig.ConfigHelper.Toc
 		/// when the file starts with it. A file shorter than five bytes leaves zeros in the buffer,
 		/// so it returns true.
 		/// </summary>
-		public bool IsEncrypt(string filePath)
+		public bool IsNotEncrypted(string filePath)
 		{
 			using (FileStream fs = System.IO.File.Open(filePath,System.IO.FileMode.Open,FileAccess.Read,FileShare.ReadWrite))
 			{
@@ -389,7 +389,7 @@ namespace NcConfig.ConfigHelper.Toc
 			ISolutionDirectoryItem parentItem,Dictionary<string,bool> tocIncludeFile=null)
         {
         	//加密文件不能显示
-        	if(!this.IsEncrypt(file.FullName))
+        	if(!this.IsNotEncrypted(file.FullName))
         		return;
 
         	var item=new TocFile(file.FullName){TocDirectory=tocDirectory};
