@@ -24,8 +24,8 @@ namespace BoosterPump
                 if (!value) return;
                 Instance.Model.LeftCount.Clear();
                 Instance.Model.RightCount.Clear();
-                ((dynamic) (((dynamic)Phoenix.G).BoosterPump)).TurnLeftCount = 0;
-                ((dynamic)(((dynamic)Phoenix.G).BoosterPump)).TurnRightCount = 0;
+                Phoenix.G.BoosterPump.TurnLeftCount = 0;
+                Phoenix.G.BoosterPump.TurnRightCount = 0;
             }
         }
 
@@ -40,9 +40,9 @@ namespace BoosterPump
                     return;
                 // The mode only switches when OilPumpType is 0. Any other pump type leaves the
                 // servo parameter unchanged.
-                if (((dynamic) (((dynamic) Phoenix.G).BoosterPump)).OilPumpType != 0)
+                if (Phoenix.G.BoosterPump.OilPumpType != 0)
                     return;
-                if (((dynamic) (((dynamic) Phoenix.G).BoosterPump)).SpeedCtrlP)
+                if (Phoenix.G.BoosterPump.SpeedCtrlP)
                 {
                     Param.SetParamValueById(ParamServoID.逆变单元_伺服Y03_速率控制选择_270370_BIN, 8);
                     Log.Information(Localizer.LS("BoosterPump.SpeedCtrlPOn", "切换到恒转速模式。"));

@@ -65,7 +65,7 @@ namespace BoosterPump
             // starts a second timer.
             Instance.Model.LeftCount = new List<int>();
             Instance.Model.RightCount = new List<int>();
-            Instance.Timer = new Timer(50);
+            Instance.Timer = new Timer(REFRESH_INTERVAL);
             Instance.Timer.Elapsed += TimerElapsed;
             Instance.Timer.Start();
         }

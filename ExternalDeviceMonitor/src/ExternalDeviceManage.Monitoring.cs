@@ -52,14 +52,14 @@ namespace ExternalDeviceMonitor
 
         private static void UpdateSensorValue(byte[] comIns)
         {
-            double[] sensorValues = new double[8];
-            for (int i = 0; i < 8; i++)
+            double[] sensorValues = new double[NUM_OF_SENSORS];
+            for (int i = 0; i < NUM_OF_SENSORS; i++)
             {
                 // Readings start at byte 3 and take two bytes each, so channel i sits at bytes
                 // 3+2i and 4+2i; the buffer needs at least 19 bytes for all eight.
                 sensorValues[i] = GetData(3 + 2 * i, comIns);
             }
-            for (int i=0;i<8;i++)
+            for (int i=0;i<NUM_OF_SENSORS;i++)
             {
                 var dataItem = Instance.ExternalDeviceDataItems[i];
                 var passageway = dataItem.Passageway;
@@ -111,7 +111,7 @@ namespace ExternalDeviceMonitor
         #region 计算测量值
         private static void CalculateShowValue()
         {           
-            for (int i = 0; i < 8; i++)
+            for (int i = 0; i < NUM_OF_SENSORS; i++)
             {
                 var dataItem = Instance.ExternalDeviceDataItems[i];
                 var passageway = dataItem.Passageway;
@@ -143,14 +143,14 @@ namespace ExternalDeviceMonitor
         {
             MonitorStateType totalState = MonitorStateType.NORMAL;
             MonitorStateType curState = MonitorStateType.NORMAL;
-            for (int i = 0; i < 8; i++)
+            for (int i = 0; i < NUM_OF_SENSORS; i++)
             {
                 CheckState(i);
             }
 
             // The overall state is the worst channel state: any ESTOP wins at once, otherwise any
             // WARNING, otherwise NORMAL.
-            for (int i = 0; i < 8; i++)
+            for (int i = 0; i < NUM_OF_SENSORS; i++)
             {
                 curState = (MonitorStateType)Instance.ExternalDeviceDataItems[i].MonitorState;
                 if (curState == MonitorStateType.ESTOP)

@@ -270,8 +270,8 @@ namespace Simulator
             HoldPorts = new bool[numof_axis];
 
             //NE Follo ON OFF
-            FollowOnOff = new bool[8];
-            FollowStatu = new bool[24];
+            FollowOnOff = new bool[FollowEnablePorts];
+            FollowStatu = new bool[FollowStatusPorts];
 
             ExInPorts = new bool[ExInPortNum];
             ExOutPorts1 = new bool[ExOutPortNum];
