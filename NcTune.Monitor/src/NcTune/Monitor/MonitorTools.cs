@@ -16,7 +16,7 @@ namespace NcTune.Monitor
     /// </summary>
     public class MonitorPad : AbstractPadContent
     {
-        private UserControl1 view;
+        private MonitorView view;
 
         public override object Control
         {
@@ -24,7 +24,7 @@ namespace NcTune.Monitor
             {
                 if (view == null)
                 {
-                    view = new UserControl1();
+                    view = new MonitorView();
                 }
 
                 return view;

@@ -5,11 +5,11 @@ using System.Windows.Controls;
 namespace NcTune.Monitor
 {
     /// <summary>
-    /// UserControl1.xaml 的交互逻辑
+    /// MonitorView.xaml 的交互逻辑
     /// </summary>
-    public partial class UserControl1 : UserControl
+    public partial class MonitorView : UserControl
     {
-        public UserControl1()
+        public MonitorView()
         {
             InitializeComponent();
             // Each panel gets its own view model; bindings refresh once it's set.
