@@ -338,10 +338,10 @@ namespace Simulator
             this.flowLayoutPanel6 = NewPanel(this.tabPage5);
             this.Parameters = new Button { Text = "Parameters", AutoSize = true };
             this.Parameters.Click += new EventHandler(this.Parameters_Click);
-            this.button1 = new Button { Text = "Servos", AutoSize = true };
-            this.button1.Click += new EventHandler(this.button2_Click);
+            this.servosButton = new Button { Text = "Servos", AutoSize = true };
+            this.servosButton.Click += new EventHandler(this.ServosButton_Click);
             this.flowLayoutPanel6.Controls.Add(this.Parameters);
-            this.flowLayoutPanel6.Controls.Add(this.button1);
+            this.flowLayoutPanel6.Controls.Add(this.servosButton);
             this.toolStripStatusLabel2 = new ToolStripStatusLabel("下行:");
             this.labelNumofDownMessage = new ToolStripStatusLabel("0");
             this.toolStripStatusLabel1 = new ToolStripStatusLabel("上行:");

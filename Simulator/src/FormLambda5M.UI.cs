@@ -354,7 +354,7 @@ namespace Simulator
             ParameterBox pb = new ParameterBox(Program.lambda.Axes);
             pb.ShowDialog();
         }
-        private void button2_Click(object sender, EventArgs e)
+        private void ServosButton_Click(object sender, EventArgs e)
         {
             CreateServoBox csb = new CreateServoBox();
             // Modeless, so several servo boxes can be open at once while this form keeps running.

@@ -96,7 +96,7 @@ namespace Simulator
   private ToolStripStatusLabel labelPulseQueueLength;
   private ToolStripStatusLabel toolStripStatusLabelError;
   private Button Parameters;
-  private Button button1;
+  private Button servosButton;
   private ToolStripStatusLabel toolStripStatusLabel5;
   private ToolStripStatusLabel labelLosingMessage;
   private Label CYCLE;
