@@ -39,11 +39,11 @@ namespace Bravevia.Phoenix.UI.LaserControls
             // A single byte is taken as a plain ASCII character and returned upper-cased.
             if (p.Length == 1)
                 return c.ToUpper();
-            var chinese = Convert.ChangeType(p[0], typeof(int));
-            var seascape = Convert.ChangeType(p[1], typeof(int));
+            int highByte = p[0];
+            int lowByte = p[1];
             // The two bytes form one big-endian number, for example bytes 176 and 161 give
             // 176*256+161 = 45217, the start of the "A" range.
-            intVal = (int)chinese*256 + (int)seascape;
+            intVal = highByte*256 + lowByte;
             // "a"		45217
             // "b"		45253
             // "c"		45761

@@ -1186,22 +1186,22 @@ namespace Bravevia.MotionControl
                 try
                 {
 
-                    Assembly farss = Assembly.LoadFrom(Path.Combine(subpath, file));
+                    Assembly assembly = Assembly.LoadFrom(Path.Combine(subpath, file));
  
 
 				    //取出所有的类型
-				    Type[] types = farss.GetTypes();
+				    Type[] types = assembly.GetTypes();
  
 				    foreach (Type st in types)
 				    {
 					    // One type can carry several ControllerSubClass attributes. Each one adds
 					    // its own entry.
-					    ControllerSubClassAttribute[] scas = (ControllerSubClassAttribute[])Attribute.GetCustomAttributes(st, typeof(ControllerSubClassAttribute));
-					    for (int j = 0; j < scas.Length; j++)
+					    ControllerSubClassAttribute[] subClassAttributes = (ControllerSubClassAttribute[])Attribute.GetCustomAttributes(st, typeof(ControllerSubClassAttribute));
+					    for (int j = 0; j < subClassAttributes.Length; j++)
 					    {
-						    if (scas[j] != null)
+						    if (subClassAttributes[j] != null)
 						    {
-							    result[index++] = scas[j].GetAssembly();
+							    result[index++] = subClassAttributes[j].GetAssembly();
 						    }
 					    }
 				    }

@@ -419,12 +419,12 @@ namespace Bravevia.MotionControl
 
             fixed (byte* p = package)
             {
-                byte rubbish = p[1];
+                byte messageCode = p[1];
                 byte pnn = p[2];
 
                 // Any other packet still returns true once in WAIT_ACK_START, so it is taken by
                 // this app and not passed on.
-                if ((pnn == SUB_PNN) && (rubbish == 0xf1))
+                if ((pnn == SUB_PNN) && (messageCode == 0xf1))
                 {
                     //receive ACK_START
                     if (p[3] == 0x01)//start failed
