@@ -2,11 +2,11 @@ using System;
 
 public class Smx
 {
-    private unsafe byte *adder;
+    private unsafe byte *address;
     private unsafe byte *ctsAddr;
     public unsafe Smx(byte *addr,byte *ctsSpruceMap)
     {
-        adder = addr;
+        address = addr;
         ctsAddr = ctsSpruceMap;
     }
     public bool this[int index]
@@ -33,13 +33,13 @@ public class Smx
         // the same 80 bytes.
         if(ctsAddr==null)
         {
-            int bit = (*(adder + index / 8) >> (index % 8)) & 0x01;
+            int bit = (*(address + index / 8) >> (index % 8)) & 0x01;
             return (bit != 1) ? false : true;
         }
         else
         {
             int bit0 = (*(ctsAddr + index / 8) >> (index % 8)) & 0x01;
-            int bit1 = (*(adder + index / 8) >> (index % 8)) & 0x01;
+            int bit1 = (*(address + index / 8) >> (index % 8)) & 0x01;
             // Taking the larger of two 0/1 values amounts to OR. The bit reads as set if either
             // map has it set.
             int bit = (bit0 > bit1) ? bit0 : bit1;
@@ -50,11 +50,11 @@ public class Smx
 
 public class Smb
 {
-    private unsafe byte* adder;
+    private unsafe byte* address;
     private unsafe byte* ctsAddr;
     public unsafe Smb(byte* addr, byte* ctsSpruceMap)
     {
-        adder = addr;
+        address = addr;
         ctsAddr = ctsSpruceMap;
     }
     public byte this[int index]
@@ -74,12 +74,12 @@ public class Smb
         }
         if(ctsAddr==null)
         {
-            return *(adder + index);
+            return *(address + index);
         }
         else
         {
             byte b0 = *(ctsAddr + index);
-            byte b1 = *(adder + index);
+            byte b1 = *(address + index);
             // The maximum is taken per byte, not per bit. Bytes 0x0F and 0xF0 give 0xF0, not 0xFF.
             return (b0 >= b1) ? b0 : b1;
         }
@@ -88,11 +88,11 @@ public class Smb
 
 public class Sms
 {
-    private unsafe byte* adder;
+    private unsafe byte* address;
     private unsafe byte* ctsAddr;
     public unsafe Sms(byte* addr, byte* ctsSpruceMap)
     {
-        adder = addr;
+        address = addr;
         ctsAddr = ctsSpruceMap;
     }
     public UInt16 this[int index]
@@ -111,7 +111,7 @@ public class Sms
         {
             throw new ApplicationException("GetWord 参数不在范围内");
         }
-        UInt16* w = (UInt16*)adder;
+        UInt16* w = (UInt16*)address;
         if(ctsAddr==null)
         {
             return w[index];
@@ -128,11 +128,11 @@ public class Sms
 
 public class Smd
 {
-    private unsafe byte* adder;
+    private unsafe byte* address;
     private unsafe byte* ctsAddr;
     public unsafe Smd(byte* addr, byte* ctsSpruceMap)
     {
-        adder = addr;
+        address = addr;
         ctsAddr = ctsSpruceMap;
     }
     public UInt32 this[int index]
@@ -150,7 +150,7 @@ public class Smd
         {
             throw new ApplicationException("GetDWord 参数不在范围内");
         }
-        UInt32* w = (UInt32*)adder;
+        UInt32* w = (UInt32*)address;
         if (ctsAddr == null)
         {
             return w[index];
@@ -165,11 +165,11 @@ public class Smd
 
 public class Smq
 {
-    private unsafe byte* adder;
+    private unsafe byte* address;
     private unsafe byte* ctsAddr;
     public unsafe Smq(byte* addr, byte* ctsSpruceMap)
     {
-        adder = addr;
+        address = addr;
         ctsAddr = ctsSpruceMap;
     }
     public UInt64 this[int index]
@@ -189,7 +189,7 @@ public class Smq
         {
             throw new ApplicationException("GetQWord 参数不在范围内");
         }
-        UInt64* w = (UInt64*)adder;
+        UInt64* w = (UInt64*)address;
         if (ctsAddr == null)
         {
             return w[index];
@@ -204,11 +204,11 @@ public class Smq
 
 public class Smflt
 {
-    private unsafe byte* adder;
+    private unsafe byte* address;
     private unsafe byte* ctsAddr;
     public unsafe Smflt(byte* addr, byte* ctsSpruceMap)
     {
-        adder = addr;
+        address = addr;
         ctsAddr = ctsSpruceMap;
     }
     public float this[int index]
@@ -226,7 +226,7 @@ public class Smflt
         {
             throw new ApplicationException("GetFloat 参数不在范围内");
         }
-        float* flt = (float*)adder;
+        float* flt = (float*)address;
         if (ctsAddr == null)
         {
             return flt[index];
@@ -241,11 +241,11 @@ public class Smflt
 
 public class Smdbl
 {
-    private unsafe byte* adder;
+    private unsafe byte* address;
     private unsafe byte* ctsAddr;
     public unsafe Smdbl(byte* addr, byte* ctsSpruceMap)
     {
-        adder = addr;
+        address = addr;
         ctsAddr = ctsSpruceMap;
     }
     public double this[int index]
@@ -263,7 +263,7 @@ public class Smdbl
         {
             throw new ApplicationException("GetDouble 参数不在范围内");
         }
-        double* dbl = (double*)adder;
+        double* dbl = (double*)address;
         if (ctsAddr == null)
         {
             return dbl[index];

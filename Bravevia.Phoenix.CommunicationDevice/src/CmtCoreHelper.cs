@@ -82,22 +82,22 @@ namespace Bravevia.Phoenix.CommunicationDevice
                 return true;
 
             // Strings are IEnumerable too, so they are compared character by character.
-            var ienumerablea = a as IEnumerable;
-            if (ienumerablea != null)
+            var sequenceA = a as IEnumerable;
+            if (sequenceA != null)
             {
-                var ienumerableb = b as IEnumerable;
-                if (ienumerableb != null)
+                var sequenceB = b as IEnumerable;
+                if (sequenceB != null)
                 {
-                    var etora=ienumerablea.GetEnumerator();
-                    var etorb=ienumerableb.GetEnumerator();
+                    var enumeratorA=sequenceA.GetEnumerator();
+                    var enumeratorB=sequenceB.GetEnumerator();
                     bool hasA, hasB;
                     // The non-short-circuit & makes both enumerators advance each pass; with && a
                     // shorter first sequence would leave hasB stale and unequal lengths would
                     // compare equal. Example: {1,2} against {1,2,3} ends with hasA false, hasB
                     // true, so the result is false.
-                    while ((hasA = etora.MoveNext()) & (hasB = etorb.MoveNext()))
+                    while ((hasA = enumeratorA.MoveNext()) & (hasB = enumeratorB.MoveNext()))
                     {
-                        if (!IsObjEqual(etora.Current, etorb.Current))
+                        if (!IsObjEqual(enumeratorA.Current, enumeratorB.Current))
                         {
                             return false;
                         }

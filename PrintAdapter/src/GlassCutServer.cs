@@ -273,9 +273,9 @@ namespace PrintAdapter
 
                     // The header carries PictureSize, the row width in bytes and the row count per
                     // chunk. Bytes 6 and 7 are rewritten for a short final chunk.
-                    byte[] zm_datapo = { 29, 118, 48, (byte)PictureSize, (byte)Bit, (byte)BYTE, (byte)height_p1, (byte)height_p2 };//单行切的格式
+                    byte[] rasterHeader = { 29, 118, 48, (byte)PictureSize, (byte)Bit, (byte)BYTE, (byte)height_p1, (byte)height_p2 };//单行切的格式
 
-                    byte[] zm_cut = { 29, 12 };  //执行切纸命令
+                    byte[] cutCommand = { 29, 12 };  //执行切纸命令
 
                     // Each chunk holds exactly SeparateRows full rows, except the last. The image
                     // data is always a whole number of rows, so dividing a chunk's length by aw
@@ -287,9 +287,6 @@ namespace PrintAdapter
                     // The pause gives the printer time to apply the margin and paper-return
                     // settings before raster data arrives.
                     System.Threading.Thread.Sleep(200);
-                    // This refers to the same array as zm_datapo. Patching the row count changes
-                    // the shared header, which only matters for the last chunk.
-                    byte[] testzm_data = zm_datapo;
                     foreach (var item in result)
                     {
                         // Only the final chunk can be shorter. For example, 200 rows with
@@ -303,21 +300,20 @@ namespace PrintAdapter
                             int newHighByte = newByteCount / 256;
 
                             // 更新 C# 字节数组中的最后两个字节
-                            testzm_data[6] = (byte)newLowByte;
-                            testzm_data[7] = (byte)newHighByte;
+                            rasterHeader[6] = (byte)newLowByte;
+                            rasterHeader[7] = (byte)newHighByte;
                         }
 
-                        var testzm = testzm_data;
                         // Concat builds a new array, so the header bytes are not changed by
                         // appending the chunk.
-                        testzm = testzm.Concat(item).ToArray();
-                        svr.SendBytes(CurrentSession, testzm);
+                        var packet = rasterHeader.Concat(item).ToArray();
+                        svr.SendBytes(CurrentSession, packet);
                         // The short pause between chunks spaces out the writes to the printer.
                         System.Threading.Thread.Sleep(40);
                     }
                     // The cut is sent only after every chunk, so the label is cut after the whole
                     // image is printed.
-                    svr.SendBytes(CurrentSession, zm_cut);
+                    svr.SendBytes(CurrentSession, cutCommand);
 
                 }
                 catch (SocketException ex)
