@@ -38,12 +38,12 @@ namespace BoosterPump
                 else
                     {
                     int _SpeedCtrlP = -1;
-                    bool ret = this.Param.GetParamValueById(270370, ref _SpeedCtrlP, true);
+                    this.Param.GetParamValueById(270370, ref _SpeedCtrlP, true);
                     // Only writes 270370 when it is not already 0, so pressure mode is selected
                     // before the setpoints.
                     if(_SpeedCtrlP!=0)
                     {
-                        var _ret =this.Param.SetParamValueById(270370, 0);
+                        this.Param.SetParamValueById(270370, 0);
                     }
 
                     var tt = pressure / Phoenix.G.BoosterPump.PlungerRatio;
@@ -83,7 +83,7 @@ namespace BoosterPump
                         // Scales speed to thousandths of max spindle speed, rounded by the +0.5:
                         // speed 1000, max 3000 gives 333.
                         var value1 = (int)(speed * 1000 / Phoenix.G.BoosterPump.MaxSpindleSpeed + 0.5);
-                        var ret1 = this.Param.SetParamValueById(10572, value1);
+                        this.Param.SetParamValueById(10572, value1);
 
 
                     }
@@ -106,9 +106,9 @@ namespace BoosterPump
 
 
                         //流量的单位是 L/min     压力的单位bar
-                        var wr = this.Param.SetParamValueById(10572, (int)(flow * 10));//流量放大，防止采集点丢失
+                        this.Param.SetParamValueById(10572, (int)(flow * 10));//流量放大，防止采集点丢失
                         // Pressure 3000 is written as 15000.
-                        var rw2 = this.Param.SetParamValueById(10571, (int)(pressure * 100 / 20));//压力暂时直接赋值给它 
+                        this.Param.SetParamValueById(10571, (int)(pressure * 100 / 20));//压力暂时直接赋值给它 
                     }
                 }
                 else
