@@ -28,7 +28,7 @@ namespace BoosterPump
             {
                 if (Phoenix.G.BoosterPump.SpeedCtrlP == true)
                 {
-                    this.Param.SetParamValueById(270370, 8);//SpeedCtrlP
+                    this.Param.SetParamValueById(ParamServoID.逆变单元_伺服Y03_速率控制选择_270370_BIN, 8);//SpeedCtrlP
                     //第一步  设置旋转速度 参数0x42202  
                     //设置电机压力对应的速度值
                     var motor_speed1 = (speed * 10000)/ Phoenix.G.BoosterPump.MaxSpindleSpeed;
@@ -38,12 +38,12 @@ namespace BoosterPump
                 else
                     {
                     int _SpeedCtrlP = -1;
-                    this.Param.GetParamValueById(270370, ref _SpeedCtrlP, true);
+                    this.Param.GetParamValueById((int)ParamServoID.逆变单元_伺服Y03_速率控制选择_270370_BIN, ref _SpeedCtrlP, true);
                     // Only writes 270370 when it is not already 0, so pressure mode is selected
                     // before the setpoints.
                     if(_SpeedCtrlP!=0)
                     {
-                        this.Param.SetParamValueById(270370, 0);
+                        this.Param.SetParamValueById(ParamServoID.逆变单元_伺服Y03_速率控制选择_270370_BIN, 0);
                     }
 
                     var tt = pressure / Phoenix.G.BoosterPump.PlungerRatio;
