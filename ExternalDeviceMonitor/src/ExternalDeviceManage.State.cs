@@ -21,11 +21,11 @@ namespace ExternalDeviceMonitor
         /// </summary>
         public void ChangeState(int index, MonitorStateType state, bool isHighValue = true)
         {
-            if (state == MonitorStateType.WARNING && ExternalDeviceDataItems[index].MonitorState == 0)
+            if (state == MonitorStateType.WARNING && ExternalDeviceDataItems[index].MonitorState == (int)MonitorStateType.NORMAL)
             {
                 Log.Warning(GetMessage(index, false, isHighValue), (string)null);
             }
-            else if (state == MonitorStateType.ESTOP && ExternalDeviceDataItems[index].MonitorState != 2)
+            else if (state == MonitorStateType.ESTOP && ExternalDeviceDataItems[index].MonitorState != (int)MonitorStateType.ESTOP)
             {
                 Log.Error(GetMessage(index, true, isHighValue), (string)null);
             }
