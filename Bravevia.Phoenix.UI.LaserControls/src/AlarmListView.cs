@@ -354,6 +354,7 @@ namespace Bravevia.Phoenix.UI.LaserControls
                     {
                         if (statusItems[iLoop].StateId == item.StateId)
                         {
+                            hiddenEvts.Remove(statusItems[iLoop]);
                             statusItems.RemoveAt(iLoop);
                             break;
                         }
