@@ -5,7 +5,7 @@ using System;
 using System.Collections.Concurrent;
 using System.Net;
 using System.Net.Sockets;
-using System.Threading.Tasks;
+using System.Threading;
 
 namespace NetCoreServer
 {
@@ -50,7 +50,8 @@ namespace NetCoreServer
             listener = new TcpListener(Address, Port);
             listener.Start();
             Port = ((IPEndPoint)listener.LocalEndpoint).Port;
-            Task.Run(() => AcceptLoop(listener));
+            var l = listener;
+            new Thread(() => AcceptLoop(l)) { IsBackground = true }.Start();
             OnStarted();
             return true;
         }
@@ -66,14 +67,14 @@ namespace NetCoreServer
             return true;
         }
 
-        private async Task AcceptLoop(TcpListener l)
+        private void AcceptLoop(TcpListener l)
         {
             while (listener == l)
             {
                 Socket socket;
                 try
                 {
-                    socket = await l.AcceptSocketAsync().ConfigureAwait(false);
+                    socket = l.AcceptSocket();
                 }
                 catch (Exception)
                 {
@@ -124,7 +125,7 @@ namespace NetCoreServer
             socket = s;
             OnConnected();
             Server.Connected(this);
-            Task.Run(() => ReceiveLoop(s));
+            new Thread(() => ReceiveLoop(s)) { IsBackground = true }.Start();
         }
 
         private void ReceiveLoop(Socket s)
