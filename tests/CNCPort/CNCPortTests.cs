@@ -67,12 +67,13 @@ namespace Bravevia.Tests.CNCPort
                     Assert.Equal("CNC_REP_INIT", (string)init["ID"]);
                     Assert.Equal("SIM0001", (string)init["uuid"]);
                     Assert.Equal("tcp://127.0.0.1:6001", global::CNCPort.CNCPort.AdapterAddress);
-                    Assert.True(phoenix.ContainsKey("CncInfo"));
 
                     // Values go out through the map: multiplied, and filtered to the adapter's words.
                     var read = Ask(req, "{'ID':'ADP_REQ_READ','Items':[{'key':'G.Spindle.Speed'},{'key':'G.State'}]}");
                     Assert.Equal(50.0, (double)read["Items"][0]["value"]);
                     Assert.Equal("Running", (string)read["Items"][1]["value"]);
+                    // CncInfo joins the tree after the INIT reply goes out, so it is there by the next reply.
+                    Assert.True(phoenix.ContainsKey("CncInfo"));
 
                     // Written values come back divided; a ReadOnly entry is refused.
                     var write = Ask(req, "{'ID':'ADP_REQ_WRITE','Items':[{'key':'G.Spindle.Speed','value':'300'},{'key':'G.State','value':'Running'}]}");
