@@ -256,16 +256,13 @@ namespace Bravevia.Phoenix.UI.LaserControls
 
             lock (queueLocker)
             {
-                List<LogElement> backItems = new List<LogElement>();
-
                 for (int iLoop = 0; iLoop < statusItems.Count; ++iLoop)
                 {
                     LogElement item = statusItems[iLoop];
 
-                    // Only Event items blink. States and warnings are always carried over.
+                    // Only Event items blink. States and warnings are always shown.
                     if (item.Type != LogType.Event)
                     {
-                        backItems.Add(item);
                         continue;
                     }
 
@@ -273,15 +270,6 @@ namespace Bravevia.Phoenix.UI.LaserControls
                     // shows it again. The item stays in the list the whole time.
                     if (!hiddenEvts.Remove(item))
                         hiddenEvts.Add(item);
-                    backItems.Add(item);
-                }
-
-                // The list is rebuilt in place so the default view keeps tracking the same list
-                // object.
-                statusItems.Clear();
-                foreach (LogElement backItem in backItems)
-                {
-                    statusItems.Add(backItem);
                 }
             }
 
