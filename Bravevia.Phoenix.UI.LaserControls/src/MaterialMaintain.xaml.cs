@@ -207,7 +207,7 @@ namespace Bravevia.Phoenix.UI.LaserControls
         {
             // The whole list is written on every confirm, replacing the previous file contents.
             string tabStr = AssemblyStr(materialList);
-            if (!TryWriteMaterialInfoToFile(this.MaterialFilePath, tabStr))
+            if (!WriteMaterialInfoToFile(this.MaterialFilePath, tabStr))
             {
                 Input.Lua_ShowOK(Localizer.LS("UI.MaterialSaveFailed", "材料库保存失败！"), "NcStudio", Localizer.LS("UI.Sure", "确定"), "Error");
                 return;
@@ -222,12 +222,7 @@ namespace Bravevia.Phoenix.UI.LaserControls
         /// </summary>
         /// <param name="filePath"></param>
         /// <param name="tabStr"></param>
-        public static void WriteMaterialInfoToFile(string filePath, string tabStr)
-        {
-            TryWriteMaterialInfoToFile(filePath, tabStr);
-        }
-
-        private static bool TryWriteMaterialInfoToFile(string filePath, string tabStr)
+        public static bool WriteMaterialInfoToFile(string filePath, string tabStr)
         {
             try
             {
