@@ -218,16 +218,15 @@ namespace Bravevia.Phoenix.UI.LaserControls
                                 break;
                             case "MaterialThickness":
                                 string materialThickness = item.Value.ToString();
-                                double thickness = 0;
                                 // Thickness is normalised through double before it goes into the
                                 // combo, so "2", "2.0" and "2.00" all appear once, as "2", and
                                 // "2.50" appears as "2.5". Text that doesn't parse shows as "0".
                                 // The item keeps the raw text, and the filter normalises it the
                                 // same way.
-                                double.TryParse(materialThickness, out thickness);
-                                if (!materialThicknessList.Contains(thickness.ToString()))
+                                string thickness = NormalizeThickness(materialThickness);
+                                if (!materialThicknessList.Contains(thickness))
                                 {
-                                    materialThicknessList.Add(thickness.ToString());
+                                    materialThicknessList.Add(thickness);
                                 }
                                 technicFileInfo.MaterialThickness = materialThickness;
                                 break;
@@ -406,8 +405,8 @@ namespace Bravevia.Phoenix.UI.LaserControls
             {
                 if ((material == "All" || item.Material == material))
                 {
-                    // Compares the normalised form against the combo text, so it must match the
-                    // double.ToString call used when the thickness list is filled.
+                    // Compares the normalised form against the combo text, as the thickness
+                    // list is filled.
                     if ((materialThickness == "All" || NormalizeThickness(item.MaterialThickness) == materialThickness))
                     {
                         return gas == "All" || item.Gas == gas;
