@@ -814,13 +814,16 @@ namespace CustomFlowAction
                 }
             }
 
-            if (strLast != "" && !dic.ContainsKey(strLast))
+            if (strLast != "")
             {
-                dic.Add(strLast, strLastVal);
-            }
-            else if (strLast != "")
-            {
-                dic[strLast] = strLastVal;
+                if (!dic.ContainsKey(strLast))
+                {
+                    dic.Add(strLast, strLastVal);
+                }
+                else
+                {
+                    dic[strLast] = strLastVal;
+                }
             }
 
             string strCoor = "";
