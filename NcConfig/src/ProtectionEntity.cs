@@ -506,7 +506,7 @@ namespace NcConfig
                 }
 
                 // Changes to analog input ports are ignored here.
-                if (map.IsInvalid || map.PortType == PortType.Input || map.PortType == PortType.InputAnalog)
+                if (map.IsInvalid || map.PortType == PortType.InputAnalog)
                 {
                     return;
                 }
