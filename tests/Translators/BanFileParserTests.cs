@@ -23,17 +23,22 @@ namespace Bravevia.Tests.Translators
   </Plane>
 </MicroDrawBan_XML>";
 
-        [Fact]
-        public void EachPlaneBecomesAPanelWithOnlyItsOwnMachinings()
+        /// <summary>Translates the text, saved as name.ban in a new temp folder, and reads back the XML written.</summary>
+        private static XDocument Translate(string text, string name)
         {
             string dir = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(dir);
-            string ban = Path.Combine(dir, "job1.ban"), xml = Path.Combine(dir, "job1.xml");
-            File.WriteAllText(ban, TwoPlanes);
+            string ban = Path.Combine(dir, name + ".ban"), xml = Path.Combine(dir, name + ".xml");
+            File.WriteAllText(ban, text);
 
             Assert.True(new BanFileParser().ToXml(new[] { ban }, xml));
+            return XDocument.Load(xml);
+        }
 
-            var panels = XDocument.Load(xml).Root.Elements("Panel").ToList();
+        [Fact]
+        public void EachPlaneBecomesAPanelWithOnlyItsOwnMachinings()
+        {
+            var panels = Translate(TwoPlanes, "job1").Root.Elements("Panel").ToList();
             Assert.Equal(2, panels.Count);
             var side = panels[0];
             Assert.Equal(new[] { "job1", "Side", "600.0000", "400.0000", "18.0000" },
@@ -62,33 +67,21 @@ namespace Bravevia.Tests.Translators
         [Fact]
         public void RadiusPutsAQuarterArcOnTheSegmentLeavingItsPointAndTheOutlineIsClosed()
         {
-            string dir = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(dir);
-            string ban = Path.Combine(dir, "job2.ban"), xml = Path.Combine(dir, "job2.xml");
-            File.WriteAllText(ban, TwoPlanes);
-
-            new BanFileParser().ToXml(new[] { ban }, xml);
-
-            var points = XDocument.Load(xml).Root.Elements("Panel").Last().Element("Outline").Elements("Point").ToList();
+            var points = Translate(TwoPlanes, "job2").Root.Elements("Panel").Last().Element("Outline").Elements("Point").ToList();
             Assert.Equal(6, points.Count);
             Assert.Equal(new[] { "0.0000", "0.0000", "90.0000", "0.0000", "0.0000", "0.0000" },
                 points.Select(p => (string)p.Attribute("Angle")));
             Assert.Equal("0.0000", (string)points[5].Attribute("X"));
         }
+
         [Fact]
         public void ARadiusOnTheLastPointPutsTheArcOnTheClosingSegment()
         {
             const string ban = @"<MicroDrawBan_XML><Plane Name='Top' Material='Oak' Grain='H' Width='600' Hight='400' Thickness='18' PlaneSize='1'>
     <Outline><Point Value='50 0'/><Point Value='600 0'/><Point Value='600 400'/><Point Value='0 400'/><Point Value='0 50' Radius='50'/></Outline>
   </Plane></MicroDrawBan_XML>";
-            string dir = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(dir);
-            string file = Path.Combine(dir, "job3.ban"), xml = Path.Combine(dir, "job3.xml");
-            File.WriteAllText(file, ban);
 
-            new BanFileParser().ToXml(new[] { file }, xml);
-
-            var points = XDocument.Load(xml).Root.Element("Panel").Element("Outline").Elements("Point").ToList();
+            var points = Translate(ban, "job3").Root.Element("Panel").Element("Outline").Elements("Point").ToList();
             Assert.Equal(new[] { "0.0000", "0.0000", "0.0000", "0.0000", "90.0000", "0.0000" },
                 points.Select(p => (string)p.Attribute("Angle")));
         }
