@@ -927,6 +927,7 @@ namespace Simulator
             if (down == null)
             {
                 this.DebugError(BUS_CMD.CMD_PRM_RD);
+                return;
             }
             cmd.No = down.No;
             cmd.Length = down.Length;
@@ -976,6 +977,7 @@ namespace Simulator
             if (down == null)
             {
                 this.DebugError(BUS_CMD.CMD_PRM_RD);
+                return;
             }
             cmd.No = down.No;
             cmd.Length = down.Length;
@@ -995,6 +997,7 @@ namespace Simulator
             if (down == null)
             {
                 this.DebugError(BUS_CMD.CMD_ALM_RD);
+                return;
             }
             cmd.AlarmReadMode = down.AlarmReadMode;
             cmd.AlarmIndex = down.AlarmIndex;
@@ -1013,6 +1016,7 @@ namespace Simulator
             if (down == null)
             {
                 this.DebugError(BUS_CMD.CMD_PPRM_WR);
+                return;
             }
             cmd.No = down.No;
             cmd.Length = down.Length;
