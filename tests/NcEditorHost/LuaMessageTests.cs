@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using NcEditorWPF.Message;
 using Xunit;
 
@@ -19,6 +20,13 @@ namespace Bravevia.Tests.NcEditorHost
             [DeserializeLuaValue("factor")] public float Factor { get; set; }
             [DeserializeLuaValue("count")] public int Count { get; set; }
             [DeserializeLuaStringValue("name")] public string Name { get; set; }
+        }
+
+        // An answer param with a nested table and a list of tables of the same fields.
+        public class ViewsIn : PParam
+        {
+            [DeserializeLuaTable("main")] public ViewFactorIn Main { get; set; } = new ViewFactorIn();
+            [DeserializeLuaTableArray("others")] public List<ViewFactorIn> Others { get; set; } = new List<ViewFactorIn>();
         }
 
         [Fact]
@@ -60,6 +68,23 @@ namespace Bravevia.Tests.NcEditorHost
 
             Assert.False(MessageParse.ParseAnswer(read, "answer={header={},verify={},content={err_code=0,err_msg=[==[]==],},}"));
             Assert.False(MessageParse.ParseAnswer(read, "answer={header={},verify={},content={err_code=0,err_msg=[==[]==],notify_event=[==[a]==],param={count=1},},}"));
+        }
+
+        [Fact]
+        public void NestedTablesAreReadIntoTheirOwnObjects()
+        {
+            const string head = "answer={header={},verify={},content={err_code=0,err_msg=[==[]==],notify_event=[==[a]==],"
+                + "param={main={factor=2,count=1,name=[==[m]==],},others={[0]={factor=3,count=2,name=[==[o]==],},";
+            var read = new PAnswer();
+            var param = new ViewsIn();
+            read.Content.Param = param;
+            Assert.True(MessageParse.ParseAnswer(read, head + "},},},}"));
+            Assert.Equal(2f, param.Main.Factor);
+            Assert.Equal("o", Assert.Single(param.Others).Name);
+
+            // An element without its count fails the answer instead of cutting the list there.
+            read.Content.Param = new ViewsIn();
+            Assert.False(MessageParse.ParseAnswer(read, head + "[1]={factor=4,name=[==[p]==],},},},},}"));
         }
     }
 }

@@ -137,7 +137,7 @@ namespace NcEditorWPF.Message
             }
             else if (luaElementAttribute is DeserializeLuaTableAttribute)
             {
-                return Deserializer(prop, data);
+                return Deserializer(luaElementAttribute as DeserializeLuaTableAttribute, prop, data);
             }
             else if (luaElementAttribute is DeserializeLuaTableArrayAttribute)
             {
@@ -228,25 +228,31 @@ namespace NcEditorWPF.Message
         }
 
         /// <summary>
-        /// The nested object's properties are read from the current table without entering a
-        /// subtable, and each is set on the parent object passed as data.
+        /// The nested object's properties are read from the named subtable and set on the nested
+        /// object; a missing subtable leaves it as it is.
         /// </summary>
-        private bool Deserializer(PropertyInfo prop, object data)
+        private bool Deserializer(DeserializeLuaTableAttribute tableAttri, PropertyInfo prop, object data)
         {
             // Throws if the nested property is null, so table properties need an instance before
             // deserializing.
-            var subProps = prop.GetValue(data).GetType().GetProperties();
-            foreach (var p in subProps)
+            var subData = prop.GetValue(data);
+            var subProps = subData.GetType().GetProperties();
+            if (Lua.Enter(tableAttri.Name))
             {
-                var attr = p.GetCustomAttribute(typeof(LuaElementAttribute), false) as LuaElementAttribute;
-                if (attr != null)
+                foreach (var p in subProps)
                 {
-                    if (!DoDeserialize(attr, p, data))
+                    var attr = p.GetCustomAttribute(typeof(LuaElementAttribute), false) as LuaElementAttribute;
+                    if (attr != null)
                     {
-                        return false;
+                        if (!DoDeserialize(attr, p, subData))
+                        {
+                            Lua.Leave();
+                            return false;
+                        }
                     }
                 }
             }
+            Lua.Leave();
             return true;
         }
 
@@ -296,11 +302,12 @@ namespace NcEditorWPF.Message
                         }
                     }
 
-                    // A failing element is dropped along with every later one; the partial list is
-                    // still assigned and success is reported.
+                    // A failing element fails the whole list; the cursor is restored as above.
                     if (bFailed)
                     {
-                        break;
+                        Lua.Leave();
+                        Lua.Leave();
+                        return false;
                     }
 
                     method.Invoke(listinstance, new object[] { subinstance });
