@@ -435,8 +435,8 @@ namespace WaterPreVelocityPlanningParam
                 this.InterpType = Convert.ToInt32(en);
             }
 
-            // With no stored value Jerk becomes 0.0. The trapezoid length calculation divides by
-            // Jerk.
+            // With no stored value Jerk becomes 0.0, and the segment lengths then take the
+            // constant-acceleration formula.
             this.Jerk = this.GetVPValue<double>("Jerk");
 
             // 加工速度
@@ -544,13 +544,13 @@ namespace WaterPreVelocityPlanningParam
         private double GetAccUpMaxLenght()
         {
             double startSpeed = this.GxxSpeed / 60;
-            // Multiplies by 60 while AccFrequency is already scaled to per-minute. For example,
-            // GxxSpeed 900, AccFrequency 60 and AccStep 2 give a start of 15 and a target of 15 −
-            // 7200, which is −7185.
-            double targetSpeed = startSpeed - (this.AccFrequency * 60 * this.AccStep);
-            // InterpType 0 and 1 use the constant-acceleration formula. Values 2 to 5 use the
-            // jerk-limited profile.
-            if (this.InterpType < 2)
+            // AccFrequency is per minute after Init, so it goes back to per second as the speed
+            // does. For example, GxxSpeed 900, AccFrequency 60 and AccStep 2 give a start of 15
+            // and a target of 15 − 2, which is 13.
+            double targetSpeed = startSpeed - (this.AccFrequency / 60 * this.AccStep);
+            // InterpType 0 and 1, or no jerk, use the constant-acceleration formula. Values 2 to 5
+            // use the jerk-limited profile.
+            if (this.InterpType < 2 || this.Jerk == 0)
             {
                 return this.GetLineAccLength(targetSpeed, startSpeed, this.GxxAccUp);
             }
@@ -566,10 +566,10 @@ namespace WaterPreVelocityPlanningParam
         private double GetAccDownMaxLenght()
         {
             double startSpeed = this.GxxSpeed / 60;
-            // This uses the acceleration frequency and step, not the deceleration ones. Only the
-            // acceleration value differs from GetAccUpMaxLenght.
-            double targetSpeed = startSpeed - (this.AccFrequency * 60 * this.AccStep);
-            if (this.InterpType < 2)
+            // The deceleration frequency and step, as GetAccUpMaxLenght takes the acceleration
+            // ones.
+            double targetSpeed = startSpeed - (this.DecFrequency / 60 * this.DecStep);
+            if (this.InterpType < 2 || this.Jerk == 0)
             {
                 return this.GetLineAccLength(targetSpeed, startSpeed, this.GxxAccDown);
             }
@@ -602,8 +602,7 @@ namespace WaterPreVelocityPlanningParam
             double a2 = 0d;
             double t2 = 0d;
             double st2 = 0d;
-            // t1 is the time for acceleration to ramp from 0 to a at jerk j. When j is 0 this is
-            // infinity.
+            // t1 is the time for acceleration to ramp from 0 to a at jerk j (never 0 here).
             double t1 = a / j;
             double vp = v1 + (a * t1);
             // If ramping up and back down cannot reach vt, there is a constant-acceleration middle
@@ -633,7 +632,7 @@ namespace WaterPreVelocityPlanningParam
             double vst2 = v1 + ((j * t2 * t2) / 2);
             double s2 = (vst2 * st2) + ((a2 * st2 * st2) / 2);
             double vst3 = vst2 + (a2 * st2);
-            double s3 = (vst3 * t3) - ((j * t3 * t3 * t3) / 6);
+            double s3 = (vst3 * t3) + ((a2 * t3 * t3) / 2) - ((j * t3 * t3 * t3) / 6);
 
             return s1 + s2 + s3;
         }
