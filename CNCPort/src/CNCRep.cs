@@ -364,10 +364,13 @@ namespace CNCPort
                         List<paramsInfo> params_list = CNC.GetParamlist();
                         foreach (paramsInfo param in params_list)
                         {
-                            if (param.whcname.Equals(item.key) || item.key.Equals("Phoenix.G.Ch0.Auto.TaskFilePath")) //set cnc name and value read from dic json
+                            // The task file path is written even when it is not listed; another key's
+                            // multiplier, filter and access are then not applied to it.
+                            bool ownParam = param.whcname.Equals(item.key);
+                            if (ownParam || item.key.Equals("Phoenix.G.Ch0.Auto.TaskFilePath")) //set cnc name and value read from dic json
                             {
                                 object cncvalue = item.value;
-                                if (param.Multiplying != 0)
+                                if (ownParam && param.Multiplying != 0)
                                 {
                                     double multiply = param.Multiplying;
                                     cncvalue = (double.Parse(item.value.ToString())) / multiply;
@@ -385,14 +388,14 @@ namespace CNCPort
                                
                                 foreach (object onekey in param.filter.Keys)
                                 {
-                                    if (cncvalue.Equals(param.filter[onekey]))
+                                    if (ownParam && cncvalue.Equals(param.filter[onekey]))
                                     {
                                         cncvalue = onekey;
                                         break;
                                     }
                                 }
 
-                                if (param.Access != "ReadOnly")//write cnc value
+                                if (!ownParam || param.Access != "ReadOnly")//write cnc value
                                 {
                                     CNC.SetPhoenix(item.key, cncvalue);
                                     CncwriteResult = "success";
