@@ -147,6 +147,8 @@ namespace CNCPort
             if (temp != null)
             {
                 this.RequestTimeStamp = temp.RequestTimeStamp;
+                this.uuid = temp.uuid;
+                this.rc = temp.rc;
             }
         }
     }

@@ -66,6 +66,9 @@ namespace Bravevia.Tests.CNCPort
                     var init = Ask(req, "{'ID':'ADP_REQ_INIT','IP':'127.0.0.1','Port':'6001'}");
                     Assert.Equal("CNC_REP_INIT", (string)init["ID"]);
                     Assert.Equal("SIM0001", (string)init["uuid"]);
+                    var reply = new global::CNCPort.CNC_REP_INIT_CLASS();
+                    Assert.True(reply.trySetJson<global::CNCPort.CNC_REP_INIT_CLASS>(init.ToString()));
+                    Assert.Equal("SIM0001", reply.uuid);
                     Assert.Equal("tcp://127.0.0.1:6001", global::CNCPort.CNCPort.AdapterAddress);
 
                     // Values go out through the map: multiplied, and filtered to the adapter's words.
@@ -81,6 +84,10 @@ namespace Bravevia.Tests.CNCPort
                     Assert.Equal("success", (string)write["Items"][0]["value"]);
                     Assert.Equal("fail", (string)write["Items"][1]["value"]);
                     Assert.Equal(1, phoenix["G.State"]);
+                    // The task file path, not listed here, is written as given, not by the first entry's map.
+                    write = Ask(req, "{'ID':'ADP_REQ_WRITE','Items':[{'key':'Phoenix.G.Ch0.Auto.TaskFilePath','value':'D:/job.nc'}]}");
+                    Assert.Equal("success", (string)write["Items"][0]["value"]);
+                    Assert.Equal("D:/job.nc", phoenix["Phoenix.G.Ch0.Auto.TaskFilePath"]);
 
                     // A SCRIPT request that does not parse, and an unknown one, still get a reply,
                     // so the REP socket goes on answering.
