@@ -18,8 +18,8 @@ namespace MidaRel.BanTranslator
     {
 
         /// <summary>
-        /// The result is true whenever saving returns; a failure inside SaveToXml surfaces only as
-        /// an exception.
+        /// The result is true whenever saving returns; a failure in reading a file or inside
+        /// SaveToXml surfaces only as an exception.
         /// </summary>
         public bool ToXml(string[] banFileNames, string xmlFileName)
         {
@@ -54,8 +54,8 @@ namespace MidaRel.BanTranslator
         }
 
         /// <summary>
-        /// A missing file gives an empty array. Any exception while reading ends this file and
-        /// returns only the panels already added.
+        /// A missing file gives an empty array. Any exception while reading goes on to the caller,
+        /// so no job file is written without the file's panels.
         /// </summary>
         private Panel[] ParseToPanel(string fileName)
         {
@@ -382,6 +382,7 @@ namespace MidaRel.BanTranslator
             }
             catch (Exception)
             {
+                throw;
             }
             return panels.ToArray();
         }

@@ -85,5 +85,11 @@ namespace Bravevia.Tests.Translators
             Assert.Equal(new[] { "0.0000", "0.0000", "0.0000", "0.0000", "90.0000", "0.0000" },
                 points.Select(p => (string)p.Attribute("Angle")));
         }
+
+        [Fact]
+        public void AFileThatCannotBeReadFailsTheJobInsteadOfLeavingItsPanelsOut()
+        {
+            Assert.ThrowsAny<Exception>(() => Translate("not a drawing", "bad"));
+        }
     }
 }
