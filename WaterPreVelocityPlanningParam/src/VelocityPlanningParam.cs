@@ -548,9 +548,9 @@ namespace WaterPreVelocityPlanningParam
             // does. For example, GxxSpeed 900, AccFrequency 60 and AccStep 2 give a start of 15
             // and a target of 15 − 2, which is 13.
             double targetSpeed = startSpeed - (this.AccFrequency / 60 * this.AccStep);
-            // InterpType 0 and 1, or no jerk, use the constant-acceleration formula. Values 2 to 5
-            // use the jerk-limited profile.
-            if (this.InterpType < 2 || this.Jerk == 0)
+            // InterpType 0 and 1 use the constant-acceleration formula. Values 2 to 5 use the
+            // jerk-limited profile.
+            if (this.InterpType < 2)
             {
                 return this.GetLineAccLength(targetSpeed, startSpeed, this.GxxAccUp);
             }
@@ -569,7 +569,7 @@ namespace WaterPreVelocityPlanningParam
             // The deceleration frequency and step, as GetAccUpMaxLenght takes the acceleration
             // ones.
             double targetSpeed = startSpeed - (this.DecFrequency / 60 * this.DecStep);
-            if (this.InterpType < 2 || this.Jerk == 0)
+            if (this.InterpType < 2)
             {
                 return this.GetLineAccLength(targetSpeed, startSpeed, this.GxxAccDown);
             }
@@ -602,7 +602,13 @@ namespace WaterPreVelocityPlanningParam
             double a2 = 0d;
             double t2 = 0d;
             double st2 = 0d;
-            // t1 is the time for acceleration to ramp from 0 to a at jerk j (never 0 here).
+            // No jerk stored (0) gives no jerk limit, so the constant-acceleration formula holds.
+            if (j == 0)
+            {
+                return this.GetLineAccLength(speed, targetSpeed, accSpeed);
+            }
+
+            // t1 is the time for acceleration to ramp from 0 to a at jerk j.
             double t1 = a / j;
             double vp = v1 + (a * t1);
             // If ramping up and back down cannot reach vt, there is a constant-acceleration middle
