@@ -177,9 +177,10 @@ namespace Simulator
                     BuildMaincmd_SMON(upcmdbytes);
                     break;
                 case BUS_CMD.CMD_SV_ON:
-                    // The axis is enabled before the reply is built. The reply's status, however,
-                    // comes from mainStatus, which this path does not update.
+                    // The axis is enabled and its state copied into mainStatus before the reply is
+                    // built, so the reply shows the servo on.
                     this.servoAxis.Enable = true;
+                    this.UpdateStatus();
                     BuildMaincmd_SV_ON(upcmdbytes);
                     break;
                 case BUS_CMD.CMD_SV_OFF:

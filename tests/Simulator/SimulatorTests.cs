@@ -1,6 +1,7 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
@@ -52,6 +53,25 @@ namespace Bravevia.Tests.Simulator
                 if (xvfb != null)
                     xvfb.Kill();
             }
+        }
+
+        /// <summary>
+        /// An SV_ON reply carries the axis state: the servo on, and an alarm the form has set.
+        /// </summary>
+        [Fact]
+        public void SvOnReplyReportsTheServoOnAndItsAlarm()
+        {
+            var axis = new Axis { Alarm = true };
+            var servo = new MIIServo(axis, 1, 0);
+            byte[] package = new byte[8 + M2Cmd.FrameLength];
+            package[1] = 9 + M2Cmd.FrameLength;
+            package[8] = (byte)BUS_CMD.CMD_SV_ON;
+
+            var reply = new M2Cmd { CmdData = servo.ProcessMIIServoCmd(new M2DownPackage(package)).ToArray() };
+
+            Assert.True(axis.Enable);
+            Assert.Equal(255, reply.Alarm);
+            Assert.Equal(0x0D, reply.Status & 0x0F); // ALM, CMDRDY and SVON
         }
 
         /// <summary>
