@@ -93,7 +93,7 @@ namespace NcConfig
                 return;
 
             DataGridCell cell = this.dgdPortConfig.GetCurrentCell();
-            if (this.dgdPortConfig.CurrentColumn.SortMemberPath == "PhysicalAddress" && cell != null && cell.IsMouseOver)
+            if (this.dgdPortConfig.CurrentColumn?.SortMemberPath == "PhysicalAddress" && cell != null && cell.IsMouseOver)
             {
                 // One window is reused and pointed at the newly selected port, so at most one
                 // editor is open at a time.
@@ -556,9 +556,7 @@ namespace NcConfig
                     this.Polaritys = this.GetFilterList(pVal);
                     this.RaisePropertyChanged("Polaritys");
                     break;
-                // The key is "Filters", not a property name, so this case runs only when the event
-                // uses that exact string.
-                case "Filters":
+                case "FilterEnable":
                     List<bool?> b = this.currentController.Ports.GroupBy(x => x.FilterEnable).Select(x => x.Key).ToList();
                     this.Filters = this.GetFilterList(b);
                     this.RaisePropertyChanged("Filters");
